@@ -1,0 +1,61 @@
+using System;
+
+using MetaWebEx;
+using MetaTubeEx;
+using System.Runtime.ExceptionServices;
+
+
+class AudioVideoMultiplexerFactoryManaged : IAudioVideoMultiplexerFactory
+{
+    //==========================================================
+    // Constructor and destructor
+    //==========================================================
+    #region Constructor / Destructor
+    //----------------------------------------------------------
+    // AudioVideoMultiplexerFactoryManaged
+    //----------------------------------------------------------
+    public AudioVideoMultiplexerFactoryManaged()
+    {
+    }
+
+    ~AudioVideoMultiplexerFactoryManaged()
+    {
+        Dispose(false);
+    }
+    #endregion
+
+    //==========================================================
+    // Inherited methods
+    //==========================================================
+    #region IDisposable Members
+    //----------------------------------------------------------
+    // Dispose
+    //----------------------------------------------------------
+    [HandleProcessCorruptedStateExceptions()]
+    protected virtual void Dispose(bool disposing)
+    {
+        SafeDispose();
+    }
+
+    //----------------------------------------------------------
+    // Dispose
+    //----------------------------------------------------------
+    public sealed override void Dispose()
+    {
+        Dispose(true);
+        GC.SuppressFinalize(this);
+    }
+    #endregion
+
+    //==========================================================
+    // Private methods
+    //==========================================================
+    #region Private methods
+    //----------------------------------------------------------
+    // SafeDispose
+    //----------------------------------------------------------
+    private void SafeDispose()
+    {
+    }
+    #endregion
+};
