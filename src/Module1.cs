@@ -1,3 +1,8 @@
+using ha = IMetaWebEx_Handle;
+using he = CaptureCoreManaged_Handle;
+using gv = CaptureCoreLicenseCheckerManaged_Handle;
+using gw = UserDataEventsManaged_Handle;
+using gj = PostProcessingDeviceManaged_Handle;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -1,3 +1,8 @@
+using IntPtr = nint;
+using CIdList = CaptureCore.CIdList;
+using ISCDownloaderCallback = CaptureCore.ISCDownloaderCallback;
+using CCaptureCoreStreamNotifier = CaptureCore.CCaptureCoreStreamNotifier;
+using StreamCallbackPtr = CaptureCoreManaged_Handle;
 using System;
 using System.Runtime.InteropServices;
 using TormeraComponents;
@@ -666,7 +671,7 @@ internal partial class Module1
     internal unsafe static void CCaptureCoreStreamNotifier_NotifyStreamCreated_0x1022(CCaptureCoreStreamNotifier* p, int id)
     {
         IdList_Add((CIdList*)p, (uint)id);
-        CCaptureCoreStreamNotifier_GetCaptureCoreStreamNotifier_0x1022((StreamCallbackPtr*)((byte*)p + (IntPtr)11 * 4)).OnStreamCreated(id);
+        blx((StreamCallbackPtr*)((byte*)p + (IntPtr)11 * 4)).OnStreamCreated(id);
     }
 
     internal unsafe static void CCaptureCoreStreamNotifier_NotifyStreamDestroyed_0x1022(CCaptureCoreStreamNotifier* p, int id)
@@ -675,7 +680,7 @@ internal partial class Module1
         {
             return ;
         };
-        CCaptureCoreStreamNotifier_GetCaptureCoreStreamNotifier_0x1022((StreamCallbackPtr*)((byte*)p + (IntPtr)11 * 4)).OnStreamDestroyed(id);
+        blx((StreamCallbackPtr*)((byte*)p + (IntPtr)11 * 4)).OnStreamDestroyed(id);
     }
 
     internal unsafe static void CCaptureCoreStreamNotifier_NotifyStreamStarted_0x1022(CCaptureCoreStreamNotifier* p, int id)
@@ -684,7 +689,7 @@ internal partial class Module1
         {
             return ;
         };
-        CCaptureCoreStreamNotifier_GetCaptureCoreStreamNotifier_0x1022((StreamCallbackPtr*)((byte*)p + (IntPtr)11 * 4)).OnStreamStarted(id);
+        blx((StreamCallbackPtr*)((byte*)p + (IntPtr)11 * 4)).OnStreamStarted(id);
     }
 
     internal unsafe static void CCaptureCoreStreamNotifier_NotifyStreamFinished_0x1022(CCaptureCoreStreamNotifier* p, int id)
@@ -693,7 +698,7 @@ internal partial class Module1
         {
             return ;
         };
-        CCaptureCoreStreamNotifier_GetCaptureCoreStreamNotifier_0x1022((StreamCallbackPtr*)((byte*)p + (IntPtr)11 * 4)).OnStreamFinished(id);
+        blx((StreamCallbackPtr*)((byte*)p + (IntPtr)11 * 4)).OnStreamFinished(id);
     }
 
     internal unsafe static void CCaptureCoreStreamNotifier_NotifyStreamStopped_0x1022(CCaptureCoreStreamNotifier* p, int id, [MarshalAs(UnmanagedType.U1)] bool failed)
@@ -702,6 +707,6 @@ internal partial class Module1
         {
             return ;
         };
-        CCaptureCoreStreamNotifier_GetCaptureCoreStreamNotifier_0x1022((StreamCallbackPtr*)((byte*)p + (IntPtr)11 * 4)).OnStreamStopped(id, failed);
+        blx((StreamCallbackPtr*)((byte*)p + (IntPtr)11 * 4)).OnStreamStopped(id, failed);
     }
 }

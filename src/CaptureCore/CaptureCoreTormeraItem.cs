@@ -1,19 +1,14 @@
-using Logging;
-using Poe.Lib.Threading;
 using System;
 using System.IO;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Windows.Media.Imaging;
-using Tormera.Api;
 using TormeraComponents;
 using TormeraItems;
 using CaptureCore;
 using ManagedConfig;
 using MetaWebEx;
 using BelsaTra.Utils;
-using Boomerang.Model;
-using StorageHandler;
 
 namespace CaptureCore
 {
@@ -159,7 +154,7 @@ namespace CaptureCore
 
             coreItem.TotalCompleted = downloadedBytes;
 
-            int percentCompleted = getPercent(downloadedBytes, coreItem.DownloadTotalSize);
+            int percentCompleted = Module1.CalculatePercent(downloadedBytes, coreItem.DownloadTotalSize);
             if (percentCompleted > TotalCompletedPercent)
             {
                 TotalCompletedPercent = percentCompleted;
@@ -445,7 +440,6 @@ namespace CaptureCore
                 }
                 finally
                 {
-                    base.Finalize();
                 }
         }
  

@@ -1,6 +1,5 @@
 using TormeraComponents;
 using CaptureCore;
-using Logging;
 using ManagedConfig;
 using MediaManager;
 using MetaWebEx;
@@ -32,7 +31,6 @@ class Band10EQStereoInt16Managed : MetaWebEx.IBand10EQStereoInt16
         }
         else
         {
-            base.Finalize();
         }
     }
 
@@ -165,7 +163,6 @@ class CaptureCoreLicenseChecker : MetaWebEx.ILicenseChecker
         }
         else
         {
-            base.Finalize();
         }
     }
 
@@ -226,6 +223,35 @@ class CaptureCoreTextProvider : MetaWebEx.ITextProvider
     {
     }
 
+    #region GetText
+    private static System.Collections.Generic.Dictionary<uint, string> s_texts;
+
+    //----------------------------------------------------------
+    // GetText: the text of an id from the string table CaptureCoreTexts.txt that ships in the library
+    //----------------------------------------------------------
+    public string GetText(uint id)
+    {
+        if (s_texts == null)
+        {
+            var texts = new System.Collections.Generic.Dictionary<uint, string>();
+            using (var stream = typeof(CaptureCoreTextProvider).Assembly.GetManifestResourceStream("CaptureCoreTexts.txt"))
+            using (var reader = new System.IO.StreamReader(stream))
+            {
+                string line;
+                while ((line = reader.ReadLine()) != null)
+                {
+                    int separator = line.IndexOf('=');
+                    if (separator > 0)
+                        texts[uint.Parse(line.Substring(0, separator))] = line.Substring(separator + 1);
+                }
+            }
+            s_texts = texts;
+        }
+        string text;
+        return s_texts.TryGetValue(id, out text) ? text : "";
+    }
+    #endregion GetText
+
     #region IDisposable
     private void ReleaseResources()
     {
@@ -239,7 +265,6 @@ class CaptureCoreTextProvider : MetaWebEx.ITextProvider
         }
         else
         {
-            base.Finalize();
         }
     }
 
@@ -272,7 +297,6 @@ class PlaybackDeviceProvider : MetaWebEx.IPlaybackDeviceProvider
         }
         else
         {
-            base.Finalize();
         }
     }
 
@@ -324,7 +348,6 @@ class DriverChecker : MetaWebEx.IDriverChecker
         }
         else
         {
-            base.Finalize();
         }
     }
 

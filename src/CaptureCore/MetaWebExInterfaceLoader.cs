@@ -1,8 +1,6 @@
-using Boomerang.Model;
 using ManagedConfig;
 using MetaWebEx;
 using MediaManager;
-using Tormera.Api;
 using System;
 using System.Collections.Generic;
 using System.Windows;

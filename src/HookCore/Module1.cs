@@ -51,7 +51,7 @@ internal partial class Module1
         byq((kb*) ((byte*) p + 4), hookEngine);
         if (byp((kb*) ((byte*) p + 4)) == null)
             return;
-        bwy((CAudioHookNative*) ((byte*) p + 8), byo((kb*) ((byte*) p + 4)).GetAudioHook());
+        AudioHookNativeSetHook((CaptureCore.CAudioHookNative*) ((byte*) p + 8), byo((kb*) ((byte*) p + 4)).GetAudioHook());
         bzk((CVideoHookNative*) ((byte*) p + 24), byo((kb*) ((byte*) p + 4)).GetVideoHook());
         byy((CVideoFrameConverterNative*) ((byte*) p + 40), byo((kb*) ((byte*) p + 4)).GetVideoFrameConverter());
     }
@@ -123,7 +123,7 @@ internal partial class Module1
         byte* pSrcData,
         VideoFrameDesc* srcDesc)
     {
-        MetaWebEx.VideoFrameDesc managedStruct = bom(srcDesc);
+        MetaWebEx.VideoFrameDesc managedStruct = NativToMw_ManagedVideoFrameDescFromNative(srcDesc);
         uint hr = 0;
         bool flag = bza((kc*) ((byte*) p + 4)).ConvertToRgb(new IntPtr((void*) pData), dwSize, ref hr, new IntPtr((void*) pSrcData), managedStruct);
         if (dwOutSize != null)
@@ -250,7 +250,7 @@ internal partial class Module1
     {
         MetaWebEx.VideoHookStreamDesc vsd = new MetaWebEx.VideoHookStreamDesc();
         bool streamDesc = cao((kf*) ((byte*) p + 4)).GetStreamDesc((int) id, ref vsd);
-        bon(vsd, videoDesc);
+        MwToNativ_NativeVideoInfoFromMw(vsd, videoDesc);
         return streamDesc;
     }
 
@@ -486,7 +486,7 @@ internal partial class Module1
         uint streamId,
         CVideoCaptureStatus* videoCaptureStatus)
     {
-        cbd((kg*) ((byte*) p + 4)).OnVideoRecordingCaptureStatus((int) streamId, bob(videoCaptureStatus));
+        cbd((kg*) ((byte*) p + 4)).OnVideoRecordingCaptureStatus((int) streamId, Video_Capture_Status_From_Native_VideoCaptureStatus(videoCaptureStatus));
     }
 
     [SecuritySafeCritical]

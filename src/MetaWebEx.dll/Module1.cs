@@ -1,3 +1,7 @@
+using ha = IMetaWebEx_Handle;
+using he = CaptureCoreManaged_Handle;
+using gv = CaptureCoreLicenseCheckerManaged_Handle;
+using gj = PostProcessingDeviceManaged_Handle;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -718,14 +722,14 @@ internal partial class Module1
 	internal unsafe static void beu(CCaptureCore* p, IMetaWebExListener.StreamingProcessInfo processInfo)
 	{
 		CaptureCore.StreamingProcessInfo captureCoreStreamingProcessInfo = null;
-		captureCoreStreamingProcessInfo = bpb(processInfo);
+		captureCoreStreamingProcessInfo = allocate_StreamingProcessInfoFromMetaWebExInterface_IMetaWebExListener_StreamingProcessInfo(processInfo);
 		blx((he*)((byte*)p + 400)).OnStreamingProcessCreated(captureCoreStreamingProcessInfo);
 	}
 
 	internal unsafe static void bev(CCaptureCore* p, IMetaWebExListener.StreamingProcessInfo processInfo)
 	{
 		CaptureCore.StreamingProcessInfo captureCoreStreamingProcessInfo = null;
-		captureCoreStreamingProcessInfo = bpb(processInfo);
+		captureCoreStreamingProcessInfo = allocate_StreamingProcessInfoFromMetaWebExInterface_IMetaWebExListener_StreamingProcessInfo(processInfo);
 		blx((he*)((byte*)p + 400)).OnStreamingProcessDestroyed(captureCoreStreamingProcessInfo);
 	}
 
@@ -737,7 +741,7 @@ internal partial class Module1
 		}
 		if (state == Capture.FeatureState.Disabled && *(int*)((byte*)p + 24) != 0)
 		{
-			btq((CCapturedTormeraSession*)((byte*)p + 292));
+			EndCapturedSession((CCapturedTormeraSession*)((byte*)p + 292));
 		}
 	}
 

@@ -1,3 +1,4 @@
+using CDownloaderNative = CaptureCore.CDownloaderNative;
 using System;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
@@ -8,6 +9,14 @@ internal class DownloaderManaged : MetaWebEx.IDownloader, IDisposable
     private unsafe ISCDownloader* m_pScDownloader;
     private unsafe CDownloaderNative* m_pDownloaderNative;
     private AlternativeQualityDownloader _alternativeQualityDownloader;
+
+    public unsafe DownloaderManaged(ISCDownloader* pScDownloader)
+    {
+        m_pScDownloader = pScDownloader;
+        m_pDownloaderNative = (CDownloaderNative*)Module1.@new(8);
+        Module1.AllocDownloaderListener((jt*)((byte*)m_pDownloaderNative + 4));
+        _alternativeQualityDownloader = new AlternativeQualityDownloader(pScDownloader);
+    }
     #region IDispose
 
     //

@@ -1,3 +1,5 @@
+using CDownloaderNative = CaptureCore.CDownloaderNative;
+using CAudioVideoMultiplexerListenerNative = CaptureCore.CAudioVideoMultiplexerListenerNative;
 using System;
 using System.Threading;
 

@@ -1,3 +1,4 @@
+using CAudioVideoMultiplexerListenerNative = CaptureCore.CAudioVideoMultiplexerListenerNative;
 using System;
 
 using MetaWebEx;

@@ -1,3 +1,4 @@
+using CMediaJoinerListenerNative = CaptureCore.CMediaJoinerListenerNative;
 using System;
 
 using MetaWebEx;

@@ -6,6 +6,8 @@ using MetaTubeEx;
 using System.Runtime.ExceptionServices;
 
 
+namespace CaptureCore
+{
 class AudioHookCallbackManaged : MetaWebEx.IAudioHookCallback
 {
     //==========================================================
@@ -155,6 +157,7 @@ class AudioHookDataCallbackManaged : MetaWebEx.IAudioHookDataCallback
     private unsafe IAudioHookDataCallback* m_pDataCallback;
     #endregion
 };
+}
 
 class VideoHookCallbackManaged : MetaWebEx.IVideoHookCallback
 {

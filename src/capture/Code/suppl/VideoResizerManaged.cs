@@ -1,3 +1,4 @@
+using CVideoResizerListenerNative = CaptureCore.CVideoResizerListenerNative;
 using System;
 
 using MetaWebEx;

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using FTBackendModules;
 using PostProcessing;
 
 internal partial class Module1
@@ -777,17 +776,17 @@ internal partial class Module1
 
     internal unsafe static void blu(IdGeneratorManaged_Handle* p)
     {
-        bmo(p);
+        bln(p);
     }
 
     internal unsafe static void blv(CaptureCoreLicenseCheckerManaged_Handle* p)
     {
-        bmp(p);
+        bkw(p);
     }
 
     internal unsafe static void blw(UserDataEventsManaged_Handle* p)
     {
-        bmq(p);
+        blb(p);
     }
 
     [System.Security.SecuritySafeCriticalAttribute()]

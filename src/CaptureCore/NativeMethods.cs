@@ -1,0 +1,117 @@
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// CCaptureCoreNativeMethods: the capture core's native members that managed code calls
+/// </summary>
+internal static class CCaptureCoreNativeMethods
+{
+    internal static unsafe void Method_OnItemLimitReached(CCaptureCore* p, CaptureCore.CaptureCoreTormeraItem item)
+    {
+        Module1.bgf(p, item);
+    }
+}
+
+/// <summary>
+/// CDownloaderNativeMethods: the native downloader listener's members that managed code calls
+/// </summary>
+internal static class CDownloaderNativeMethods
+{
+    internal static unsafe void Method_SetListener(CaptureCore.CDownloaderNative* p, MetaWebEx.IDownloaderListener listener)
+    {
+        Module1.DownloaderNativeSetListener(p, listener);
+    }
+}
+
+/// <summary>
+/// CMetaWebExConfigNativeMethods: the native recorder settings (RSConfig) that the engine's configuration reads.
+/// The getters read the settings that were constructed last.
+/// </summary>
+internal static class CMetaWebExConfigNativeMethods
+{
+    private static unsafe RSConfig* s_pConfig;
+
+    internal static unsafe void Method__ctor__Ptr_RSConfig__Bool(RSConfig* p, [MarshalAs(UnmanagedType.U1)] bool readOnly)
+    {
+        p->ReadOnly = readOnly;
+        p->MapVideoHookingAndRadioRipItems = true;
+        p->RadioRipEnableApplicationFilter = true;
+        p->StreamRecorderHsdPlaybackMuted = false;
+        p->TrimSilence = true;
+        p->VideoHookingAdaptiveStreamingBufferingEnabled = true;
+        p->VideoHookingAdaptiveStreamingKeepFragments = false;
+        p->VideoHookingAutodetectFPS = true;
+        p->SoundcardCaptureMinTrackDurationSec = 30;
+        p->VideoHookingAdaptiveStreamingMaxIntervalBetweenFragmentsSec = 10;
+        s_pConfig = p;
+    }
+
+    internal static unsafe void Method__set__StreamRecorderHLSNumberOfRetriesFor500503Responses__UInt(RSConfig* p)
+    {
+        p->StreamRecorderHLSNumberOfRetriesFor500503Responses = 3;
+    }
+
+    internal static unsafe void Method__set__mShowMusicVideoDownload__Bool(RSConfig* p)
+    {
+        p->mShowMusicVideoDownload = false;
+    }
+
+    internal static unsafe void Method__set__mShowSongsInAlbumDownload__Bool(RSConfig* p)
+    {
+        p->mShowSongsInAlbumDownload = false;
+    }
+
+    internal static unsafe void Method__set__mShowMyChartsInAlbumDownload__Bool(RSConfig* p)
+    {
+        p->mShowMyChartsInAlbumDownload = false;
+    }
+
+    internal static unsafe void Method__set__mShowMyAlbums__Bool(RSConfig* p)
+    {
+        p->mShowMyAlbums = false;
+    }
+
+    internal static unsafe bool Method__get__MapVideoHookingAndRadioRipItems()
+    {
+        return s_pConfig->MapVideoHookingAndRadioRipItems;
+    }
+
+    internal static unsafe bool Method__get__RadioRipEnableApplicationFilter()
+    {
+        return s_pConfig->RadioRipEnableApplicationFilter;
+    }
+
+    internal static unsafe bool Method__get__StreamRecorderHsdPlaybackMuted()
+    {
+        return s_pConfig->StreamRecorderHsdPlaybackMuted;
+    }
+
+    internal static unsafe bool Method__get__TrimSilence()
+    {
+        return s_pConfig->TrimSilence;
+    }
+
+    internal static unsafe bool Method__get__VideoHookingAdaptiveStreamingBufferingEnabled()
+    {
+        return s_pConfig->VideoHookingAdaptiveStreamingBufferingEnabled;
+    }
+
+    internal static unsafe bool Method__get__VideoHookingAdaptiveStreamingKeepFragments()
+    {
+        return s_pConfig->VideoHookingAdaptiveStreamingKeepFragments;
+    }
+
+    internal static unsafe bool Method__get__VideoHookingAutodetectFPS()
+    {
+        return s_pConfig->VideoHookingAutodetectFPS;
+    }
+
+    internal static unsafe int Method__get__SoundcardCaptureMinTrackDurationSec()
+    {
+        return s_pConfig->SoundcardCaptureMinTrackDurationSec;
+    }
+
+    internal static unsafe int Method__get__VideoHookingAdaptiveStreamingMaxIntervalBetweenFragmentsSec()
+    {
+        return s_pConfig->VideoHookingAdaptiveStreamingMaxIntervalBetweenFragmentsSec;
+    }
+}
