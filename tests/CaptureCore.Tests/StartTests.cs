@@ -1,3 +1,5 @@
+using System;
+using System.Runtime.CompilerServices;
 using Xunit;
 
 namespace CaptureCore.Tests
@@ -12,6 +14,39 @@ namespace CaptureCore.Tests
             Assert.IsType<MetaWebEx.MetaWebExEngine>(engine);
             Assert.Same(engine.SiteMetadata.WebLinks, Module1.bbs(core));
             Module1.DestroyCaptureCore(core);
+        }
+
+        [Fact]
+        public void DestroyedCaptureCoreLetsGoOfWhatItsHoldersHeld()
+        {
+            WeakReference[] held = StartAndDestroy();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            GC.Collect();
+            Assert.All(held, reference => Assert.False(reference.IsAlive));
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static WeakReference[] StartAndDestroy()
+        {
+            CCaptureCore* core = Module1.CreateCaptureCore();
+            WeakReference[] held =
+            {
+                new WeakReference(Module1.blp((IMetaWebEx_Handle*)((byte*)core + 12))),
+                new WeakReference(Module1.blx((CaptureCoreManaged_Handle*)((byte*)core + 400))),
+                new WeakReference(Module1.bkt((CaptureCoreLicenseCheckerManaged_Handle*)((byte*)core + 228))),
+                new WeakReference(Module1.big((gg*)((byte*)core + 416))),
+                new WeakReference(Module1.bhi((gb*)((byte*)core + 548))),
+            };
+            Module1.DestroyCaptureCore(core);
+            return held;
+        }
+
+        [Fact]
+        public void LoaderAnswersNullWhereThePlugInHasNoImplementingClass()
+        {
+            Assert.Null(new MetaWebExInterfaceLoader().LoadInterface<ICOMediatorManaged>());
+            Assert.NotNull(new MetaWebExInterfaceLoader().LoadInterface<IAudioCore>());
         }
     }
 }
