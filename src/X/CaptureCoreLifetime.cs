@@ -15,6 +15,8 @@ partial class Module1
         blr(blt((IMetaWebEx_Handle*)((nint)p+12)), engine);
         bla(blc((UserDataEventsManaged_Handle*)((nint)p+216)), new CaptureCore.UserDataEventsManaged());
         bkv(bkx((CaptureCoreLicenseCheckerManaged_Handle*)((nint)p+228)), new CaptureCoreLicenseChecker());
+        *(byte*)((nint)p+308) = 1;
+        *(byte*)((nint)p+309) = 1;
         *(int*)((nint)p+312) = 50;
         AllocCaptureCoreManaged((he*)((nint)p+400), new CaptureCore.CaptureCoreManaged());
         biy((PostProcessingDeviceManaged_Handle*)((nint)p+404));
