@@ -85,6 +85,7 @@ internal partial class Module1
 	internal unsafe static void azq(CTormeraSystemDefaultPlaybackDevice* p, ITormeraManager* pTormeraManager, IAudioCore audioCore)
 	{
 		*(int*)((byte*)p + 8) = (int)pTormeraManager;
+		baa((dd*)((byte*)p + 12));
 		azy((dd*)((byte*)p + 12), audioCore);
 	}
 
@@ -157,6 +158,7 @@ internal partial class Module1
 
 	internal unsafe static void baj(CTormeraSystemPlaybackDeviceEnabler* p, IAudioCore audioCore)
 	{
+		baa((dd*)((byte*)p + 4));
 		azy((dd*)((byte*)p + 4), audioCore);
 	}
 
