@@ -24,11 +24,12 @@ internal static class CDownloaderNativeMethods
 
 /// <summary>
 /// CMetaWebExConfigNativeMethods: the native recorder settings (RSConfig) that the engine's configuration reads.
-/// The getters read the settings that were constructed last.
+/// The getters take no RSConfig (their callers pass none): they read a copy of the plain defaults that every RSConfig
+/// is constructed with, never a pointer into a capture core that may have been freed since.
 /// </summary>
 internal static class CMetaWebExConfigNativeMethods
 {
-    private static unsafe RSConfig* s_pConfig;
+    private static RSConfig s_config;
 
     internal static unsafe void Method__ctor__Ptr_RSConfig__Bool(RSConfig* p, [MarshalAs(UnmanagedType.U1)] bool readOnly)
     {
@@ -42,7 +43,7 @@ internal static class CMetaWebExConfigNativeMethods
         p->VideoHookingAutodetectFPS = true;
         p->SoundcardCaptureMinTrackDurationSec = 30;
         p->VideoHookingAdaptiveStreamingMaxIntervalBetweenFragmentsSec = 10;
-        s_pConfig = p;
+        s_config = *p;
     }
 
     internal static unsafe void Method__set__StreamRecorderHLSNumberOfRetriesFor500503Responses__UInt(RSConfig* p)
@@ -72,46 +73,46 @@ internal static class CMetaWebExConfigNativeMethods
 
     internal static unsafe bool Method__get__MapVideoHookingAndRadioRipItems()
     {
-        return s_pConfig->MapVideoHookingAndRadioRipItems;
+        return s_config.MapVideoHookingAndRadioRipItems;
     }
 
     internal static unsafe bool Method__get__RadioRipEnableApplicationFilter()
     {
-        return s_pConfig->RadioRipEnableApplicationFilter;
+        return s_config.RadioRipEnableApplicationFilter;
     }
 
     internal static unsafe bool Method__get__StreamRecorderHsdPlaybackMuted()
     {
-        return s_pConfig->StreamRecorderHsdPlaybackMuted;
+        return s_config.StreamRecorderHsdPlaybackMuted;
     }
 
     internal static unsafe bool Method__get__TrimSilence()
     {
-        return s_pConfig->TrimSilence;
+        return s_config.TrimSilence;
     }
 
     internal static unsafe bool Method__get__VideoHookingAdaptiveStreamingBufferingEnabled()
     {
-        return s_pConfig->VideoHookingAdaptiveStreamingBufferingEnabled;
+        return s_config.VideoHookingAdaptiveStreamingBufferingEnabled;
     }
 
     internal static unsafe bool Method__get__VideoHookingAdaptiveStreamingKeepFragments()
     {
-        return s_pConfig->VideoHookingAdaptiveStreamingKeepFragments;
+        return s_config.VideoHookingAdaptiveStreamingKeepFragments;
     }
 
     internal static unsafe bool Method__get__VideoHookingAutodetectFPS()
     {
-        return s_pConfig->VideoHookingAutodetectFPS;
+        return s_config.VideoHookingAutodetectFPS;
     }
 
     internal static unsafe int Method__get__SoundcardCaptureMinTrackDurationSec()
     {
-        return s_pConfig->SoundcardCaptureMinTrackDurationSec;
+        return s_config.SoundcardCaptureMinTrackDurationSec;
     }
 
     internal static unsafe int Method__get__VideoHookingAdaptiveStreamingMaxIntervalBetweenFragmentsSec()
     {
-        return s_pConfig->VideoHookingAdaptiveStreamingMaxIntervalBetweenFragmentsSec;
+        return s_config.VideoHookingAdaptiveStreamingMaxIntervalBetweenFragmentsSec;
     }
 }
