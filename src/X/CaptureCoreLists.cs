@@ -112,11 +112,11 @@ partial class Module1
         delete(job, 20);
         return result;
     }
-    // a job may run once its item is there, is not to be skipped, and has finished recording or downloading
+    // a job may run when its item is not to be skipped and has finished recording or downloading
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool AJob_CheckJobCondition(int jobParam, CaptureCore.CaptureCoreTormeraItem item)
     {
-        if (item==null||item.coreItem.ToBeSkipped) {
+        if (item.coreItem.ToBeSkipped) {
             return false;
         }
         IPostProcessingQueue.CJob.eStates state = item.GetDownloadingStatus();

@@ -1,0 +1,289 @@
+using System;
+using System.IO;
+using System.Reflection;
+using ManagedConfig;
+using Xunit;
+using static Module1;
+using C = CaptureCoreCategory;
+using S = IPostProcessingQueue.CJob.eStates;
+
+namespace CaptureCore.Tests;
+
+public unsafe class CaptureItemTests
+{
+    static CaptureCoreTormeraItem Item(C category, bool isVideo = false, int id = 1)
+    {
+        var item = new CaptureCoreTormeraItem();
+        item.coreItem.MetaWebId = id;
+        item.coreItem.IsVideo = isVideo;
+        item.Category = category;
+        return item;
+    }
+    static MetaWebEx.MetaWebExEngine Engine(CCaptureCore* core) => (MetaWebEx.MetaWebExEngine)blp((IMetaWebEx_Handle*)((byte*)core + 12));
+    static CCaptureCorePPQJob* Job(int jobParams, CaptureCoreTormeraItem item)
+    {
+        var job = (CCaptureCorePPQJob*)@new(20);
+        *(int*)((byte*)job + 12) = jobParams;
+        SetControlledObject(AJobBase2_ctor((GcRootCaptureCoreItem*)((byte*)job + 16)), item);
+        return job;
+    }
+    static void Free(CCaptureCorePPQJob* job)
+    {
+        AJobBase2_dtor_internal((GcRootCaptureCoreItem*)((byte*)job + 16));
+        delete(job, 20);
+    }
+    static bool Deletes(int jobParams, CaptureCoreTormeraItem item)
+    {
+        CCaptureCorePPQJob* job = Job(jobParams, item);
+        bool deletes = Call_Boolean_DeletesJobOnSuccess_managParam_JobC_64706(job);
+        Free(job);
+        return deletes;
+    }
+
+    [Fact]
+    public void SizeReportsRaisePercentAndStatusOnlyOnProgressOrAfterTheInterval()
+    {
+        CCaptureCore* core = CreateCaptureCore();
+        var item = Item(C.None, id: 7);
+        item.coreItem.DownloadTotalSize = 10 << 20;
+        bfq(core, item);
+        var state = blx((CaptureCoreManaged_Handle*)((byte*)core + 400)).GetItem(7).TormeraItem;
+        Assert.True(item.OnProgressSizeReport(5 << 20));
+        Assert.Equal((50, "5.00 MB", "5.00 MB"), (state.Progress, state.ProcessingStatus, state.StatusTooltip));
+        Assert.False(item.OnProgressSizeReport((5 << 20) + (50 << 10)));
+        Assert.Equal("5.00 MB", state.ProcessingStatus);
+        typeof(CaptureCoreTormeraItem).GetField("lastUpdateTime", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(item, DateTime.Now.AddMinutes(-1));
+        Assert.True(item.OnProgressSizeReport((5 << 20) + (50 << 10)));
+        Assert.Equal((50, "5.05 MB"), (state.Progress, state.ProcessingStatus));
+        DestroyCaptureCore(core);
+    }
+
+    [Fact]
+    public void BdbRestartsAStoppedDownloadAndExportsAFinishedOneOnce()
+    {
+        CCaptureCore* core = CreateCaptureCore();
+        var engine = Engine(core);
+        engine.AddItem(3);
+        var item = Item(C.Download, id: 3);
+        bfq(core, item);
+        item.SetDownloadingStatus(S.eStopped);
+        Assert.True(bdb(core, item));
+        Assert.Equal(S.eWaiting, item.GetDownloadingStatus());
+        Assert.Contains(3, engine.StartedItemIds);
+        item.originalFilePath = Path.GetTempFileName();
+        item.SetDownloadingStatus(S.eFinished);
+        Assert.True(bdb(core, item));
+        Assert.False(bdb(core, item));
+        File.Delete(item.originalFilePath);
+        DestroyCaptureCore(core);
+    }
+
+    [Fact]
+    public void BdbStartsKnownRecordingsResetsFailedOnesAndLeavesOtherStates()
+    {
+        CCaptureCore* core = CreateCaptureCore();
+        Engine(core).AddItem(3);
+        var item = Item(C.Download, id: 3);
+        item.SetDownloadingStatus(S.eStream);
+        Assert.False(bdb(core, item));
+        Assert.True(bdb(core, Item(C.Recording, id: 3)));
+        Assert.False(bdb(core, Item(C.Recording, id: 4)));
+        var failed = Item(C.Failed, id: 3);
+        failed.coreItem.TotalCompleted = 9;
+        Assert.True(bdb(core, failed));
+        Assert.Equal(0, failed.coreItem.TotalCompleted);
+        DestroyCaptureCore(core);
+    }
+
+    [Fact]
+    public void APostProcessingJobOfAContinuousStreamIsKept()
+    {
+        var item = Item(C.Stream);
+        item.coreItem.IsStreamRecordingContinuous = true;
+        Assert.False(Deletes(0, item));
+        item.coreItem.IsStreamRecordingContinuous = false;
+        Assert.True(Deletes(0, item));
+    }
+
+    [Fact]
+    public void CategorySetsItsOneCaptureFlagAndRecordingsAreNonPersistent()
+    {
+        foreach (C c in new[] { C.None, C.Soundcard, C.ScreenCapture, C.VideoHooking, C.Download })
+        {
+            var item = Item(c);
+            var i = item.coreItem;
+            Assert.Equal((c == C.None, c == C.Soundcard, c == C.ScreenCapture, c == C.VideoHooking), (i.IsWebCaptured, i.IsSoundcardCaptured, i.IsScreenCaptured, i.IsVideoHookingCaptured));
+            Assert.Equal(i.IsSoundcardCaptured || i.IsScreenCaptured || i.IsVideoHookingCaptured, item.IsNonPersistent());
+        }
+        var radioRip = Item(C.None, true);
+        radioRip.coreItem.IsRadioRipVideo = true;
+        Assert.True(radioRip.IsNonPersistent());
+    }
+
+    [Fact]
+    public void ShortItemsAreAdvertisementsAndHighlightedOnceRecordedWhenConfigured()
+    {
+        var config = MetaWebConfig.Instance;
+        var sound = Item(C.Soundcard);
+        sound.coreItem.RecordedDuration = 59;
+        var video = Item(C.None, true);
+        video.mweItem = new MetaWebEx.Item();
+        video.FileDuration = 60;
+        Assert.False(video.IsSoundcardCaptureAdvertisement() || Item(C.VideoHooking, true).IsVideoCaptureAdvertisement());
+        sound.SetDownloadingStatus(S.eStreamDownloaded);
+        Assert.False(sound.coreItem.IsHighlightedSoundcardCaptureAdvertisement);
+        config.AvoidAutoRecordSoundcardCaptureAdvertisements = config.AvoidAutoRecordVideoCaptureAdvertisements = true;
+        sound.SetDownloadingStatus(S.eStreamDownloaded);
+        video.SetDownloadingStatus(S.eStreamDownloaded);
+        Assert.True(sound.coreItem.IsHighlightedSoundcardCaptureAdvertisement && video.coreItem.IsHighlightedVideoCaptureAdvertisement);
+        video.SetDownloadingStatus(S.eStream);
+        sound.coreItem.RecordedDuration = 60;
+        sound.SetDownloadingStatus(S.eStreamDownloaded);
+        Assert.False(sound.coreItem.IsHighlightedSoundcardCaptureAdvertisement || video.coreItem.IsHighlightedVideoCaptureAdvertisement);
+        config.AvoidAutoRecordSoundcardCaptureAdvertisements = config.AvoidAutoRecordVideoCaptureAdvertisements = false;
+    }
+
+    [Fact]
+    public void VideoFrameSizeIsKeptWhenASideIsZero()
+    {
+        var item = Item(C.VideoHooking, true);
+        item.SetVideoFrameSize(640, 360);
+        item.SetVideoFrameSize(0, 480);
+        Assert.Equal("640x360", item.coreItem.VideoFrameSize);
+    }
+
+    [Fact]
+    public void TimeReportsReachKnownItemsAndDescriptionsAreSetUnlessEditedOrPresent()
+    {
+        CCaptureCore* core = CreateCaptureCore();
+        var item = Item(C.Soundcard, id: 5);
+        var i = item.coreItem;
+        bed(core, item);
+        bek(core, 5, 65);
+        bek(core, 6, 1);
+        Assert.Equal((65L, "00:01:05"), (i.RecordedDuration, item.TormeraItem.ProcessingStatus));
+        Assert.True(bet(core, 5) && bet(core, 6));
+        i.IsEditMode = true;
+        Assert.False(bet(core, 5));
+        i.IsEditMode = false;
+        i.HasUserDescription = true;
+        Assert.False(bet(core, 5));
+        DestroyCaptureCore(core);
+    }
+
+    [Fact]
+    public void ActiveRecordingIsAStreamingItemOfAnEnabledKind()
+    {
+        CCaptureCore* core = CreateCaptureCore();
+        var item = Item(C.Soundcard);
+        bfq(core, item);
+        item.SetDownloadingStatus(S.eStream);
+        Assert.False(bfl(core));
+        *((byte*)core + 308) = 1;
+        Assert.True(bfl(core));
+        item.SetDownloadingStatus(S.eStreamDownloaded);
+        Assert.False(bfl(core));
+        DestroyCaptureCore(core);
+    }
+
+    [Fact]
+    public void AutoRecordFollowsTheItemsAttributesOrTheConfigOfItsCategory()
+    {
+        MetaWebConfig.Instance.AutoRecordVideo = true;
+        Assert.Equal(new[] { true, false, false, true, true, false },
+            new[] { bgb(null, C.CaptureCoreCategoryInternetAudio, true), bgb(null, C.CaptureCoreCategoryInternetAudio, false),
+                    bgb(null, C.CaptureCoreCategorySoundcard, false), bgb(null, C.CaptureCoreCategoryInternetVideo, true),
+                    bgb(null, C.CaptureCoreCategoryScreenCapture, true), bgb(null, C.Download, true) });
+        MetaWebConfig.Instance.AutoRecordVideo = false;
+        var item = Item(C.Soundcard);
+        item.mweItem = new MetaWebEx.Item();
+        Assert.False(bga(null, item));
+        item.mweItem.Attribs.IsAutoRecordable = true;
+        Assert.True(bga(null, item));
+    }
+
+    [Fact]
+    public void ADownloadSucceedsOrIsStoppedToBeFinalized()
+    {
+        var item = Item(C.None);
+        Assert.True(bfw(null, EOperationResult.Success, item));
+        Assert.False(bfw(null, EOperationResult.Stopped, item));
+        item.FinalizeIt = true;
+        Assert.True(bfw(null, EOperationResult.Stopped, item));
+    }
+
+    [Fact]
+    public void AnAudioItemWhoseUrlNeedsResolvingAndHasNoAlternativesIsResolved()
+    {
+        var item = Item(C.None);
+        var mweItem = new MetaWebEx.Item { UrlNeedsResolving = true };
+        Assert.True(bec(null, mweItem, item) && item.coreItem.UrlNeedsResolving);
+        mweItem.AlternativeQualityFormatList.Add(new MetaWebEx.AlternativeQualityFormat());
+        Assert.False(bec(null, mweItem, item));
+        Assert.False(bec(null, new MetaWebEx.Item { UrlNeedsResolving = true, IsVideo = true }, item));
+    }
+
+    [Fact]
+    public void DownloadingItemInfoIsSavedUnderANewKeyAndRestoredIntoItsItem()
+    {
+        CCaptureCore* core = CreateCaptureCore();
+        var skipped = Item(C.None).coreItem;
+        skipped.ToBeSkipped = true;
+        var audio = new MetaWebEx.AudioLinkParams { Url = "http://127.0.0.1/a.mp3" };
+        var video = new MetaWebEx.VideoLinkParams();
+        bgz(core, skipped, audio, video);
+        Assert.False(string.IsNullOrEmpty(audio.TormeraItemInfoKey));
+        Assert.Equal(audio.TormeraItemInfoKey, video.TormeraItemInfoKey);
+        var same = new CaptureCoreItem { DownloadUrl = audio.Url };
+        var other = new CaptureCoreItem { DownloadUrl = "http://127.0.0.1/b.mp3" };
+        bha(core, same);
+        bha(core, other);
+        Assert.True(same.ToBeSkipped && !other.ToBeSkipped);
+        DestroyCaptureCore(core);
+    }
+
+    [Fact]
+    public void DisposeDeletesOnlyTheFilesOfNonPersistentItems()
+    {
+        var recording = Item(C.ScreenCapture);
+        var download = Item(C.None);
+        recording.originalFilePath = Path.GetTempFileName();
+        download.originalFilePath = Path.GetTempFileName();
+        recording.Dispose();
+        download.Dispose();
+        Assert.False(File.Exists(recording.originalFilePath));
+        Assert.True(File.Exists(download.originalFilePath));
+        File.Delete(download.originalFilePath);
+    }
+
+    [Fact]
+    public void JobsAreDeletedOnSuccessByTheirItemsCategory()
+    {
+        // job params: bit 0 the job has video, bit 1 it converted
+        var video = Item(C.Video, true);
+        Assert.Equal((true, false, false), (Deletes(2, video), Deletes(3, video), Deletes(0, video)));
+        video.coreItem.IsAudiobook = true;
+        Assert.False(Deletes(2, video) || Deletes(2, Item(C.Audio)) || Deletes(2, Item(C.Unknown)));
+        var stream = Item(C.Stream);
+        CCaptureCorePPQJob* job = Job(0, stream);
+        stream.coreItem.TagsSource = TagsSource.Separate;
+        Assert.True(Call_bool_DeletesStreamJobOnSuccess_managParam_CCaptureCorePPQJob(job, false));
+        stream.coreItem.TagsSource = TagsSource.Stream;
+        Assert.False(Call_bool_DeletesStreamJobOnSuccess_managParam_CCaptureCorePPQJob(job, false));
+        Free(job);
+    }
+
+    [Fact]
+    public void AJobRunsOnceItsItemFinishedAndIsNotSkipped()
+    {
+        var item = Item(C.Stream);
+        CCaptureCorePPQJob* job = Job(0, item);
+        Assert.False(Call_Boolean_CheckJobCondition_managParam_JobC(job));
+        item.SetDownloadingStatus(S.eStreamDownloaded);
+        Assert.Equal(S.eStreamDownloaded, Call_eStates_GetDownloadingStatus_0x1022(job));
+        Assert.True(Call_Boolean_CheckJobCondition_managParam_JobC(job));
+        item.coreItem.ToBeSkipped = true;
+        Assert.False(Call_Boolean_CheckJobCondition_managParam_JobC(job));
+        Free(job);
+    }
+}
