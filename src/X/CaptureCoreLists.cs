@@ -81,12 +81,7 @@ partial class Module1
     // the engine's audio stream descriptor into the native one: its wave format, and its name into the CString at +20
     internal static unsafe void bok(MetaWebEx.AudioHookStreamDesc desc, CaptureCore.AudioHookStreamDesc* audioDesc)
     {
-        if (desc==null) {
-            return;
-        }
-        if (desc.Format!=null) {
-            WaveFormatEx_CopyInfoFromCapiAssumeOnlyPcmInfo(desc.Format, (tWAVEFORMATEX*)(audioDesc));
-        }
+        WaveFormatEx_CopyInfoFromCapiAssumeOnlyPcmInfo(desc.Format, (tWAVEFORMATEX*)(audioDesc));
         fixed (char* name = desc.Name) {
             ATL.ATSTRING_sgi_operatorAssign((ATL.ac*)((nint)audioDesc+20), name);
         }

@@ -1,7 +1,8 @@
 // Stand-in for the maker's recording engine plug-in MetaWebEx.dll: the hook engine (audio hook, video
-// hook, video frame converter) and the callback bases the capture core registers with the hooks. The
-// hooks keep the callbacks, the injected state, the streams a caller announces (with their descriptors)
-// and each stream's state; the frame converter copies RGB frames into a tightly packed RGB buffer.
+// hook, video frame converter), the callback bases the capture core registers with the hooks, and the
+// engine's listener of the hooking video recorder. The hooks keep the callbacks, the injected state, the
+// streams a caller announces (with their descriptors) and each stream's state; the frame converter copies
+// RGB frames into a tightly packed RGB buffer; the listener keeps what the recorder reports of each stream.
 
 using System;
 using System.Collections.Generic;
@@ -507,6 +508,74 @@ namespace MetaWebEx
             }
             dstWritten = (uint)needed;
             return true;
+        }
+    }
+    #endregion
+
+    #region HookingVideoRecorderListener
+    //----------------------------------------------------------
+    // HookingVideoRecorderListener: keeps what the hooking video
+    // recorder reports of each stream, by the stream's id; a
+    // thumbnail's bytes are copied, its buffer is the recorder's.
+    //----------------------------------------------------------
+    public class HookingVideoRecorderListener : IHookingVideoRecorderListener
+    {
+        private readonly HashSet<int> _startedIds = new HashSet<int>();
+        private readonly Dictionary<int, long> _recordedDurations = new Dictionary<int, long>();
+        private readonly Dictionary<int, ThumbnailProperties> _thumbnailProperties = new Dictionary<int, ThumbnailProperties>();
+        private readonly Dictionary<int, byte[]> _thumbnails = new Dictionary<int, byte[]>();
+        private readonly Dictionary<int, VideoCaptureStatus> _captureStatuses = new Dictionary<int, VideoCaptureStatus>();
+
+        public IReadOnlyCollection<int> StartedIds
+        {
+            get { return _startedIds; }
+        }
+
+        public IReadOnlyDictionary<int, long> RecordedDurationsById
+        {
+            get { return _recordedDurations; }
+        }
+
+        public IReadOnlyDictionary<int, ThumbnailProperties> ThumbnailPropertiesById
+        {
+            get { return _thumbnailProperties; }
+        }
+
+        public IReadOnlyDictionary<int, byte[]> ThumbnailsById
+        {
+            get { return _thumbnails; }
+        }
+
+        public IReadOnlyDictionary<int, VideoCaptureStatus> CaptureStatusesById
+        {
+            get { return _captureStatuses; }
+        }
+
+        public override void OnVideoRecordingStarted(int id)
+        {
+            _startedIds.Add(id);
+        }
+
+        public override void OnVideoRecordingProgress(int id, long recordedDuration)
+        {
+            _recordedDurations[id] = recordedDuration;
+        }
+
+        public override void OnVideoRecordingThumbnailProperties(int id, ThumbnailProperties thumbnailProperties)
+        {
+            _thumbnailProperties[id] = thumbnailProperties;
+        }
+
+        public override void OnVideoRecordingThumbnail(int id, Thumbnail thumbnail)
+        {
+            byte[] bytes = new byte[thumbnail.BufferSize];
+            Marshal.Copy(thumbnail.BufferPtr, bytes, 0, bytes.Length);
+            _thumbnails[id] = bytes;
+        }
+
+        public override void OnVideoRecordingCaptureStatus(int streamId, VideoCaptureStatus videoCaptureStatus)
+        {
+            _captureStatuses[streamId] = videoCaptureStatus;
         }
     }
     #endregion
