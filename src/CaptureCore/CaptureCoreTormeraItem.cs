@@ -393,6 +393,7 @@ namespace CaptureCore
         public void setToEditMode(bool editMode)
         {
             isEditMode = editMode;
+            coreItem.IsEditMode = editMode;
         }
 
 

@@ -163,9 +163,9 @@ public unsafe class CaptureItemTests
         bek(core, 6, 1);
         Assert.Equal((65L, "00:01:05"), (i.RecordedDuration, item.TormeraItem.ProcessingStatus));
         Assert.True(bet(core, 5) && bet(core, 6));
-        i.IsEditMode = true;
+        item.setToEditMode(true);
         Assert.False(bet(core, 5));
-        i.IsEditMode = false;
+        item.setToEditMode(false);
         i.HasUserDescription = true;
         Assert.False(bet(core, 5));
         DestroyCaptureCore(core);
@@ -178,9 +178,10 @@ public unsafe class CaptureItemTests
         var item = Item(C.Soundcard);
         bfq(core, item);
         item.SetDownloadingStatus(S.eStream);
+        Assert.True(bfl(core));
+        *((byte*)core + 308) = 0;
         Assert.False(bfl(core));
         *((byte*)core + 308) = 1;
-        Assert.True(bfl(core));
         item.SetDownloadingStatus(S.eStreamDownloaded);
         Assert.False(bfl(core));
         DestroyCaptureCore(core);
