@@ -105,7 +105,7 @@ internal partial class Module1
         CCaptureCore* srcPtr = p;
         srcPtr = (CCaptureCore*)((sbyte*)srcPtr + 532);
         
-        IDomainRecognizerNative* pNative0 = *(IDomainRecognizerNative**)srcPtr;
+        IDomainRecognizerNative* pNative0 = (IDomainRecognizerNative*)(*(uint*)srcPtr);
         return pNative0;
     }
     
