@@ -30,9 +30,9 @@ public class SourcesByCategory
 }
 
 //----------------------------------------------------------
-// SiteHints
+// SiteHints: the hints the engine was given, one per site
 //----------------------------------------------------------
-public class SiteHints
+public class SiteHints : List<MetaWebEx.SiteHint>
 {
 }
 
