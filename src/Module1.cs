@@ -105,7 +105,7 @@ internal partial class Module1
         CCaptureCore* srcPtr = p;
         srcPtr = (CCaptureCore*)((sbyte*)srcPtr + 532);
         
-        IDomainRecognizerNative* pNative0 = *(IDomainRecognizerNative**)srcPtr;
+        IDomainRecognizerNative* pNative0 = (IDomainRecognizerNative*)(*(uint*)srcPtr);
         return pNative0;
     }
     
@@ -366,6 +366,10 @@ internal partial class Module1
         ha* recorderPtr = (ha*)((sbyte*)p + 12);
         byte b;
         
+        if (blq(recorderPtr) == null)
+        {
+            return;
+        }
         if (blp(recorderPtr).InternetVideoFeature != null)
         {
             b = 1;
