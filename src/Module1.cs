@@ -366,10 +366,6 @@ internal partial class Module1
         ha* recorderPtr = (ha*)((sbyte*)p + 12);
         byte b;
         
-        if (blq(recorderPtr) == null)
-        {
-            return;
-        }
         if (blp(recorderPtr).InternetVideoFeature != null)
         {
             b = 1;
