@@ -210,7 +210,6 @@ namespace CaptureCore.Tests
 
             Module1.bbn(core, true);
             Module1.bbo(core, true, true);
-            Module1.bgm(core, true);
             Module1.bgn(core, true);
             Module1.bft(core, &text, &text, 1, &text, 1, true);
             Module1.bfv(core, true);
