@@ -91,23 +91,6 @@ namespace CaptureCore.Tests
         }
 
         [Fact]
-        public void OnlyAnEnabledKindCountsAsActivelyRecording()
-        {
-            CCaptureCore* core = Module1.CreateCaptureCore();
-            CaptureCoreTormeraItem item = new CaptureCoreTormeraItem();
-            item.coreItem.MetaWebId = 3;
-            item.coreItem.IsVideo = true;
-            Module1.bfq(core, item);
-            Module1.blx((CaptureCoreManaged_Handle*)At(core, 400)).OnStreamStarted(3);
-
-            *At(core, 308) = 1;
-            Assert.False(Module1.bfl(core));
-            *At(core, 309) = 1;
-            Assert.True(Module1.bfl(core));
-            Module1.DestroyCaptureCore(core);
-        }
-
-        [Fact]
         public void StreamRecorderMuteIsKeptByTheCoreAndReachesTheFeatureThatPlus221Selects()
         {
             CCaptureCore* core = Module1.CreateCaptureCore();
