@@ -1,8 +1,9 @@
 // Stand-in for what the native half got from MSVC's CRT (operator new/delete, malloc family, the invalid-parameter
 // handler) and the allocation helpers of ATL and the STL allocators built on it.
-// The capture core keeps native pointers in 32-bit ints, so every block comes from memory below 4 GB: each one is
-// its own anonymous mapping, asked of libc's mmap at a low address (MAP_FIXED_NOREPLACE: never over another
-// mapping), with its size kept in front of it.
+// The capture core keeps native pointers in 32-bit ints, and turns some back with a sign (`(sbyte*)*(int*)p`), so
+// every block lies below 2 GB, where a 32-bit Windows process has its memory: each one is its own anonymous mapping,
+// asked of libc's mmap at a low address (MAP_FIXED_NOREPLACE: never over another mapping), with its size kept in
+// front of it. malloc's family answers null when it has no memory; operator new throws.
 using System;
 using System.Runtime.InteropServices;
 
@@ -12,7 +13,7 @@ internal partial class Module1
     const int MAP_PRIVATE_ANONYMOUS_FIXED_NOREPLACE = 0x02 | 0x20 | 0x100000;
     const int BlockHeader = 16;
     const ulong LowMemoryStart = 0x10000000;
-    const ulong LowMemoryEnd = 0xF0000000;
+    const ulong LowMemoryEnd = 0x80000000;
 
     static ulong s_nextLowAddress = LowMemoryStart;
 
@@ -22,18 +23,29 @@ internal partial class Module1
     [DllImport("libc", EntryPoint = "munmap", SetLastError = true)]
     static extern int LowMemoryUnmap(IntPtr address, UIntPtr length);
 
-    // operator new: a zeroed block below 4 GB, at the next free low address
+    // operator new: a zeroed block below 2 GB
     internal static unsafe void* @new(uint size)
     {
-        ulong total = (ulong)size + BlockHeader;
+        void* block = LowMemoryAllocate(size);
+        if (block == null)
+        {
+            throw new OutOfMemoryException("no memory below 2 GB for " + size + " bytes");
+        }
+        return block;
+    }
+
+    // a zeroed block at the next free low address that holds it whole, null when there is none
+    static unsafe void* LowMemoryAllocate(ulong size)
+    {
+        ulong total = size + BlockHeader;
         ulong pageSize = (ulong)Environment.SystemPageSize;
         ulong span = (total + pageSize - 1) / pageSize * pageSize;
         lock (typeof(Module1))
         {
-            for (ulong tried = 0; tried < LowMemoryEnd - LowMemoryStart; tried += span)
+            for (ulong tried = 0; span <= LowMemoryEnd - LowMemoryStart && tried < LowMemoryEnd - LowMemoryStart; tried += pageSize)
             {
-                ulong address = s_nextLowAddress;
-                s_nextLowAddress = address + span < LowMemoryEnd ? address + span : LowMemoryStart;
+                ulong address = s_nextLowAddress + span <= LowMemoryEnd ? s_nextLowAddress : LowMemoryStart;
+                s_nextLowAddress = address + pageSize;
                 IntPtr block = LowMemoryMap((IntPtr)(long)address, (UIntPtr)total, PROT_READ_WRITE, MAP_PRIVATE_ANONYMOUS_FIXED_NOREPLACE, -1, IntPtr.Zero);
                 if (block == new IntPtr(-1))
                 {
@@ -44,11 +56,12 @@ internal partial class Module1
                     LowMemoryUnmap(block, (UIntPtr)total);
                     continue;
                 }
+                s_nextLowAddress = address + span;
                 *(ulong*)block = total;
                 return (byte*)block + BlockHeader;
             }
         }
-        throw new OutOfMemoryException("no memory below 4 GB for " + size + " bytes");
+        return null;
     }
 
     // the size that was asked for the block p
@@ -80,17 +93,18 @@ internal partial class Module1
 
     internal static unsafe void* calloc(uint count, uint size)
     {
-        return @new(checked(count * size));
+        return LowMemoryAllocate((ulong)count * size);
     }
 
+    // the block grown or shrunk to count * size bytes, what it held kept, the rest zeroed; null (and p kept) when
+    // there is no memory for it
     internal static unsafe void* _recalloc(void* p, uint count, uint size)
     {
-        uint newSize = checked(count * size);
-        byte* result = (byte*)@new(newSize);
-        if (p != null)
+        ulong newSize = (ulong)count * size;
+        byte* result = (byte*)LowMemoryAllocate(newSize);
+        if (result != null && p != null)
         {
-            uint oldSize = BlockSize(p);
-            Buffer.MemoryCopy(p, result, newSize, Math.Min(oldSize, newSize));
+            Buffer.MemoryCopy(p, result, newSize, Math.Min(BlockSize(p), newSize));
             free(p);
         }
         return result;

@@ -252,11 +252,15 @@ internal partial class Module1
     {
         const int elementSize = 52;
         int* fields = (int*)array;
+        if (newSize < 0)
+        {
+            AfxThrowInvalidArgException();
+        }
         if (growBy >= 0)
         {
             fields[4] = growBy;
         }
-        if (newSize <= 0)
+        if (newSize == 0)
         {
             free(fields[1]);
             fields[1] = 0;

@@ -150,7 +150,7 @@ internal partial class Module1
         *(int*)p = 0;
     }
 
-    // deque destructor: each block of the map, the map and the container proxy
+    // deque destructor: each block of the map (one 32-byte sample each), the map and the container proxy
     internal static unsafe void bnr(std.il* p)
     {
         int* fields = (int*)p;
@@ -159,7 +159,7 @@ internal partial class Module1
         {
             free(map[index]);
         }
-        free(fields[1]);
+        DeallocateBlock(map, (uint)fields[2] * 4);
         free(fields[0]);
         fields[0] = 0;
         fields[1] = 0;
@@ -168,18 +168,28 @@ internal partial class Module1
         fields[4] = 0;
     }
 
+    // std::allocator::deallocate: a block of 4096 bytes or more was aligned by hand (azb), ayh finds its start
+    static unsafe void DeallocateBlock(void* p, uint bytes)
+    {
+        if (p != null && bytes >= 4096)
+        {
+            ayh(&p, &bytes);
+        }
+        delete(p, bytes);
+    }
+
     // NativeObject::Destroy: deletes the object
     internal static unsafe void baq(std.NativeObject* p)
     {
         delete(p, 16);
     }
 
-    // uninitialized value construction of a range of pointers
+    // uninitialized value construction of a range of pointers: null in each 32-bit slot of the native layout
     internal static unsafe CLastNSecAverageCapturedFrameRateCalculator.Sample** ccb(CLastNSecAverageCapturedFrameRateCalculator.Sample** first, CLastNSecAverageCapturedFrameRateCalculator.Sample** last)
     {
-        for (CLastNSecAverageCapturedFrameRateCalculator.Sample** current = first; current < last; current++)
+        for (int* current = (int*)first; current < (int*)last; current++)
         {
-            *current = null;
+            *current = 0;
         }
         return last;
     }

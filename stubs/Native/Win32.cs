@@ -23,6 +23,7 @@ public struct tWAVEFORMATEX
 internal partial class Module1
 {
     const uint ERROR_FILE_NOT_FOUND = 2;
+    const uint ERROR_ACCESS_DENIED = 5;
     const uint ERROR_INVALID_PARAMETER = 87;
     const uint ERROR_INSUFFICIENT_BUFFER = 122;
 
@@ -38,10 +39,19 @@ internal partial class Module1
     }
 
     // converts nLength UTF-16 units (the count includes the terminator when the caller counted it) into the code page;
-    // with no destination it answers the bytes needed
+    // with no destination it answers the bytes needed; an unknown code page fails with ERROR_INVALID_PARAMETER
     internal static unsafe int WideCharToMultiByte(uint codePage, uint flags, char* wideText, int nLength, int destination, int destinationLength, int defaultChar, int usedDefaultChar)
     {
-        Encoding encoding = codePage == 0 ? Encoding.Default : Encoding.GetEncoding((int)codePage);
+        Encoding encoding;
+        try
+        {
+            encoding = codePage == 0 ? Encoding.Default : Encoding.GetEncoding((int)codePage);
+        }
+        catch (Exception exception) when (exception is ArgumentException || exception is NotSupportedException)
+        {
+            lastError = ERROR_INVALID_PARAMETER;
+            return 0;
+        }
         if (nLength < 0)
         {
             nLength = new string(wideText).Length + 1;
@@ -67,7 +77,15 @@ internal partial class Module1
             lastError = ERROR_FILE_NOT_FOUND;
             return 0;
         }
-        File.Delete(path);
+        try
+        {
+            File.Delete(path);
+        }
+        catch (Exception exception) when (exception is IOException || exception is UnauthorizedAccessException)
+        {
+            lastError = ERROR_ACCESS_DENIED;
+            return 0;
+        }
         return 1;
     }
 
