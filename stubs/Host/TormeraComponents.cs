@@ -70,14 +70,10 @@ namespace TormeraComponents
     //----------------------------------------------------------
     // PrimaryAlternativeQualityFormat
     //----------------------------------------------------------
-    // Parses the JSON the downloader resolved for a URL and keeps its primary format.
-    // Shapes read:
-    //   [ { "width": 1280, "height": 720, "ext": "mp4" }, ... ]           -> element at index
-    //   { "formats": [ { "width": ..., "height": ..., "ext": ... }, ... ] } -> formats[index]
-    //   { "width": 1280, "height": 720, "ext": "mp4" }                     -> the object itself
-    // A missing or unreadable member reads as 0 / null. Empty, null or unparsable JSON, an index
-    // outside the list, or an element that is not an object gives null (the caller,
-    // Result_ManagedResolvingResultFromISCDownloaderCallback_ResolvedResult, checks for null).
+    // Parses the JSON the downloader resolved for a URL: a JSON object whose "width", "height" and "ext"
+    // describe the format it chose (a missing member reads as 0 / null). Empty or unparsable JSON, or JSON
+    // that is not an object, gives null (the caller checks for null). The stand-in's JSON has one audio
+    // track, so the audio track index chooses nothing.
     public class PrimaryAlternativeQualityFormat
     {
         public JsonObjT JsonObj;
@@ -89,89 +85,22 @@ namespace TormeraComponents
             public string ext;
         }
 
-        public static PrimaryAlternativeQualityFormat ParseJson(string json, int index)
+        public static PrimaryAlternativeQualityFormat ParseJson(string json, int audioTrackIndex)
         {
             if (string.IsNullOrEmpty(json))
             {
                 return null;
             }
-
-            JToken root;
             try
             {
-                root = JToken.Parse(json);
+                PrimaryAlternativeQualityFormat result = new PrimaryAlternativeQualityFormat();
+                result.JsonObj = JObject.Parse(json).ToObject<JsonObjT>();
+                return result;
             }
             catch (JsonException)
             {
                 return null;
             }
-
-            JToken formats = null;
-            if (root.Type == JTokenType.Array)
-            {
-                formats = root;
-            }
-            else if (root.Type == JTokenType.Object && root["formats"] != null && root["formats"].Type == JTokenType.Array)
-            {
-                formats = root["formats"];
-            }
-
-            JToken primary;
-            if (formats != null)
-            {
-                JArray list = (JArray)formats;
-                if (index < 0 || index >= list.Count)
-                {
-                    return null;
-                }
-                primary = list[index];
-            }
-            else
-            {
-                primary = root;
-            }
-
-            if (primary.Type != JTokenType.Object)
-            {
-                return null;
-            }
-
-            JsonObjT jsonObj = new JsonObjT();
-            jsonObj.width = ReadInt(primary["width"]);
-            jsonObj.height = ReadInt(primary["height"]);
-            jsonObj.ext = ReadString(primary["ext"]);
-
-            PrimaryAlternativeQualityFormat result = new PrimaryAlternativeQualityFormat();
-            result.JsonObj = jsonObj;
-            return result;
-        }
-
-        // A number (or a string holding one); anything else reads as 0.
-        private static int ReadInt(JToken token)
-        {
-            if (token == null || (token.Type != JTokenType.Integer && token.Type != JTokenType.Float && token.Type != JTokenType.String))
-            {
-                return 0;
-            }
-            // JSON text of a number is culture-neutral; a string is read as its content.
-            string text = token.Type == JTokenType.String ? (string)token : token.ToString(Formatting.None);
-            double value;
-            if (!double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value)
-                || value < int.MinValue || value > int.MaxValue)
-            {
-                return 0;
-            }
-            return (int)value;
-        }
-
-        // A string value; anything else reads as null.
-        private static string ReadString(JToken token)
-        {
-            if (token == null || token.Type != JTokenType.String)
-            {
-                return null;
-            }
-            return (string)token;
         }
     }
 

@@ -1,7 +1,8 @@
 // Stand-in for the maker's native downloader (ISCDownloader): it really copies the bytes of a file:// or
 // http://127.0.0.1 URL into a file, on a thread of its own, and reports to the CDownloaderNative it is given:
-// started, URL resolved (the URL itself; the JSON is the text of "<source>.json" beside a local source, if any),
-// progress, finished. Stop ends a download, which then finishes as failed.
+// started, URL resolved once the source is open (the URL itself, its extension, and as JSON the text of
+// "<source>.json" beside a local source, if any), progress, finished. Stop ends a download, which then finishes
+// as failed; a source that does not open finishes as failed without being resolved.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -54,10 +55,11 @@ internal partial class Module1
             {
                 throw new NotSupportedException("the downloader copies file:// and http://127.0.0.1 URLs only: " + url);
             }
+            Stream source = uri.IsFile ? File.OpenRead(uri.LocalPath) : WebRequest.Create(uri).GetResponse().GetResponseStream();
             string json = uri.IsFile && File.Exists(uri.LocalPath + ".json") ? File.ReadAllText(uri.LocalPath + ".json") : "";
             ReportUrlResolved(callback, downloadId, url, Path.GetExtension(uri.AbsolutePath).TrimStart('.'), json, false);
 
-            using (Stream source = uri.IsFile ? File.OpenRead(uri.LocalPath) : WebRequest.Create(uri).GetResponse().GetResponseStream())
+            using (source)
             using (Stream target = File.Create(filePath))
             {
                 byte[] buffer = new byte[65536];

@@ -93,9 +93,14 @@ public partial class AlternativeQualityDownload
             m_pAudioDownloaderNative = NewDownloaderNative(m_pAudioDownloaderListener);
             m_pVideoDownloaderNative = NewDownloaderNative(m_pVideoDownloaderListener);
 
-            _isDownloadingAudio = Module1.SCDownloaderStartDownload(m_pScDownloader, AudioDownloadId, audioFormat.Url, audioFilePath, m_pAudioDownloaderNative);
-            _isDownloadingVideo = Module1.SCDownloaderStartDownload(m_pScDownloader, VideoDownloadId, videoFormat.Url, videoFilePath, m_pVideoDownloaderNative);
-            if (!_isDownloadingAudio || !_isDownloadingVideo)
+            // a download may finish before its start returns: it is downloading from before it starts
+            _isDownloadingAudio = true;
+            _isDownloadingVideo = true;
+            bool audioStarted = Module1.SCDownloaderStartDownload(m_pScDownloader, AudioDownloadId, audioFormat.Url, audioFilePath, m_pAudioDownloaderNative);
+            bool videoStarted = Module1.SCDownloaderStartDownload(m_pScDownloader, VideoDownloadId, videoFormat.Url, videoFilePath, m_pVideoDownloaderNative);
+            if (!audioStarted) _isDownloadingAudio = false;
+            if (!videoStarted) _isDownloadingVideo = false;
+            if (!audioStarted || !videoStarted)
             {
                 Stop();
             }
