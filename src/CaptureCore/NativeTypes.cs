@@ -60,8 +60,8 @@ using System.Runtime.InteropServices;
 // +428 SiteHint, +432 CNetSnifferUrlIgnoreList, +440 CHookEngineNative, +488 CHWndList,
 // +532 DomainRecognizerNativeWrapper*, +536 FingerprintServiceManaged, +540 TvSessionTags,
 // +544 ICOMediatorManaged, +548 DownloadingItemsInfoResolver, +552 CCaptureCoreUDESignalManager
-// +556 RSConfig (the capture core's native recorder settings)
-[StructLayout(LayoutKind.Sequential, Size = 580)] public struct CCaptureCore { }
+// +560 RSConfig (the capture core's native recorder settings)
+[StructLayout(LayoutKind.Sequential, Size = 584)] public struct CCaptureCore { }
 [StructLayout(LayoutKind.Sequential, Size = 8)] public struct INetSnifferUrlIgnoreList { }
 [StructLayout(LayoutKind.Sequential, Size = 8)] public struct CNetSnifferUrlIgnoreList { }
 [StructLayout(LayoutKind.Sequential, Size = 48)] public struct IHookEngine { }

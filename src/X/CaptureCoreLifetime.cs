@@ -5,7 +5,7 @@ using he = CaptureCoreManaged_Handle;
 
 partial class Module1
 {
-    const uint CaptureCoreSize = 580;
+    const uint CaptureCoreSize = 584;
 
     // The capture core's start: allocates it as the C++ `new` would, constructs each member, and loads the engine.
     internal static unsafe CCaptureCore* CreateCaptureCore()
@@ -22,7 +22,7 @@ partial class Module1
         biy((PostProcessingDeviceManaged_Handle*)((nint)p+404));
         bit((gi*)((nint)p+408));
         bin(bip((gh*)((nint)p+412)), new CaptureCore.AdaptiveStreamingJoinerManaged());
-        bii(bik((gg*)((nint)p+416)), new MetaWebExConfigManaged((RSConfig*)((nint)p+556)));
+        bii(bik((gg*)((nint)p+416)), new MetaWebExConfigManaged((RSConfig*)((nint)p+560)));
         bif((gf*)((nint)p+428));
         AllocUrlIgnoreList((kq*)((nint)p+436));
         ConstructHookEngine((CHookEngineNative*)((nint)p+440));

@@ -65,7 +65,7 @@ namespace CaptureCore.Tests
         {
             CCaptureCore* core = Module1.CreateCaptureCore();
             Module1.DestroyCaptureCore(Module1.CreateCaptureCore());
-            RSConfig* settings = (RSConfig*)((byte*)core + 556);
+            RSConfig* settings = (RSConfig*)((byte*)core + 560);
             MetaWebExConfigManaged config = Config(core);
 
             Assert.Equal(settings->TrimSilence, config.TrimSilence);
