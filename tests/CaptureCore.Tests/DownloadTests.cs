@@ -83,7 +83,7 @@ namespace CaptureCore.Tests
         // the engine's part: an audio and a video format of one item, muxed into out.mp4
         void DownloadAlternative(int itemId, params AlternativeQualityFormat[] formats)
         {
-            MakeStreams();
+            if (!File.Exists(PathOf("a.m4a"))) MakeStreams();
             IDownloader.StartParams startParams = new IDownloader.StartParams { FilePath = PathOf("out.mp4") };
             startParams.AlternativeQualityFormatList.AddRange(formats);
             Assert.True(Alternative.Start(itemId, startParams));
@@ -181,6 +181,22 @@ namespace CaptureCore.Tests
             Assert.True(listener.Finished.WaitOne(10000));
             Assert.Equal(OperationResult.FAILED, listener.Result);
             Assert.Equal(new[] { "a.m4a", "v.mp4" }, FilesLeft());
+        }
+
+        [Fact]
+        public void AlternativeQualityDownloadStoppedRightAfterItsStartFailsAndLeavesNoFile()
+        {
+            // the stop may come before the download's thread has begun or after: tried on several downloads
+            for (int itemId = 11; itemId < 19; itemId++)
+            {
+                listener.Finished.Reset();
+                DownloadAlternative(itemId, Format(AlternativeQualityFormat.FormatType.Audio, "a.m4a"), Format(AlternativeQualityFormat.FormatType.Video, "v.mp4"));
+                Alternative.Stop(itemId);
+
+                Assert.True(listener.Finished.WaitOne(10000));
+                Assert.Equal(OperationResult.FAILED, listener.Result);
+                Assert.Equal(new[] { "a.m4a", "v.mp4" }, FilesLeft());
+            }
         }
 
         [Fact]

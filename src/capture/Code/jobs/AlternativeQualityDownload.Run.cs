@@ -76,7 +76,6 @@ public partial class AlternativeQualityDownload
     //----------------------------------------------------------
     private unsafe void Run()
     {
-        Reset();
         OperationResult result = OperationResult.FAILED;
         AlternativeQualityFormat audioFormat = FindFormat(AlternativeQualityFormat.FormatType.Audio);
         AlternativeQualityFormat videoFormat = FindFormat(AlternativeQualityFormat.FormatType.Video);

@@ -154,6 +154,7 @@ public partial class AlternativeQualityDownload : IUniqueDownloaderListener, IAu
     //----------------------------------------------------------
     public bool Start()
     {
+        Reset();
         _mxDownloadUrlResolved = new Mutex();
 
         _thread = new Thread(new ThreadStart(Run));
