@@ -7,7 +7,7 @@ namespace CaptureCore
     {
         bool IsVideo { get; }
         bool ToBeSkipped { get; set; }
-        string DownloadUrl { get; }
+        string TormeraItemInfoKey { get; }
         string VideoFrameSize { get; set; }
     }
 
@@ -63,6 +63,7 @@ public class CaptureCoreItem : CaptureCore.ICaptureCoreItem
     public bool ToBeSkipped { get; set; }
     public bool UrlNeedsResolving { get; set; }
     public string DownloadUrl { get; set; }
+    public string TormeraItemInfoKey { get; set; }
     public long DownloadTotalSize { get; set; }
     public long TotalCompleted { get; set; }
     public long RecordedDuration { get; set; }

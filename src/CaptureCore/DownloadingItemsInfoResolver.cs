@@ -40,19 +40,16 @@ public class DownloadingItemsInfoResolver
     }
 
     //----------------------------------------------------------
-    // RestoreDownloadingItemInfo: the info saved for the item's download URL goes back into the item
+    // RestoreDownloadingItemInfo: the info saved under the key of the item's link params goes back into the item
     //----------------------------------------------------------
     public void RestoreDownloadingItemInfo(CaptureCore.ICaptureCoreItem item)
     {
+        DownloadingItemInfo info;
         lock (_infos)
         {
-            foreach (DownloadingItemInfo info in _infos.Values)
+            if (!string.IsNullOrEmpty(item.TormeraItemInfoKey) && _infos.TryGetValue(item.TormeraItemInfoKey, out info))
             {
-                if (!string.IsNullOrEmpty(item.DownloadUrl) && info.DownloadUrl == item.DownloadUrl && info.IsVideo == item.IsVideo)
-                {
-                    item.ToBeSkipped = info.ToBeSkipped;
-                    return;
-                }
+                item.ToBeSkipped = info.ToBeSkipped;
             }
         }
     }

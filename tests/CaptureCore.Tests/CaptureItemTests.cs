@@ -225,21 +225,21 @@ public unsafe class CaptureItemTests
     }
 
     [Fact]
-    public void DownloadingItemInfoIsSavedUnderANewKeyAndRestoredIntoItsItem()
+    public void DownloadingItemInfoSavedForAVideoLinkIsRestoredIntoTheItemThatCarriesItsKey()
     {
         CCaptureCore* core = CreateCaptureCore();
-        var skipped = Item(C.None).coreItem;
+        var skipped = Item(C.None, true).coreItem;
         skipped.ToBeSkipped = true;
-        var audio = new MetaWebEx.AudioLinkParams { Url = "http://127.0.0.1/a.mp3" };
         var video = new MetaWebEx.VideoLinkParams();
-        bgz(core, skipped, audio, video);
-        Assert.False(string.IsNullOrEmpty(audio.TormeraItemInfoKey));
-        Assert.Equal(audio.TormeraItemInfoKey, video.TormeraItemInfoKey);
-        var same = new CaptureCoreItem { DownloadUrl = audio.Url };
-        var other = new CaptureCoreItem { DownloadUrl = "http://127.0.0.1/b.mp3" };
+        bgz(core, skipped, null, video);
+        Assert.False(string.IsNullOrEmpty(video.TormeraItemInfoKey));
+        var same = new CaptureCoreItem { IsVideo = true, TormeraItemInfoKey = video.TormeraItemInfoKey };
+        var unknown = new CaptureCoreItem { IsVideo = true, TormeraItemInfoKey = "unknown" };
+        var keyless = new CaptureCoreItem { IsVideo = true };
         bha(core, same);
-        bha(core, other);
-        Assert.True(same.ToBeSkipped && !other.ToBeSkipped);
+        bha(core, unknown);
+        bha(core, keyless);
+        Assert.True(same.ToBeSkipped && !unknown.ToBeSkipped && !keyless.ToBeSkipped);
         DestroyCaptureCore(core);
     }
 
