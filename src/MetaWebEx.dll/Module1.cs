@@ -460,7 +460,10 @@ internal partial class Module1
 		}
 		cqn(value);
 		iFeature = bgk(p, 0 != *(byte*)((byte*)p + 221));
-		iFeature.IsMuted = value;
+		if (null != (object)iFeature)
+		{
+			iFeature.IsMuted = value;
+		}
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]

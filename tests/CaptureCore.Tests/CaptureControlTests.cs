@@ -11,6 +11,11 @@ namespace CaptureCore.Tests
             public override void FinalizeCO() { Finalized++; }
         }
 
+        class EngineWithoutContinuousRecorder : MetaWebExEngine
+        {
+            public override IFeature StreamRecorderContinuousFeature { get { return null; } }
+        }
+
         static byte* At(CCaptureCore* core, int offset) { return (byte*)core + offset; }
 
         static IMetaWebEx Engine(CCaptureCore* core) { return Module1.blp((IMetaWebEx_Handle*)At(core, 12)); }
@@ -101,6 +106,9 @@ namespace CaptureCore.Tests
             *At(core, 221) = 1;
             Module1.bco(core, 30);
             Assert.Equal(new[] { 30, 30, 50 }, new[] { Module1.bck(core), engine.StreamRecorderContinuousFeature.VolumeLevel, engine.StreamRecorderWithTaggingFeature.VolumeLevel });
+            Module1.blr((IMetaWebEx_Handle*)At(core, 12), new EngineWithoutContinuousRecorder());
+            Module1.bcm(core, false);
+            Assert.False(Module1.bcn(core));
 
             Module1.cqn(false);
             Module1.cql(50);
