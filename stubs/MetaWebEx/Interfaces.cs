@@ -346,6 +346,16 @@ namespace MetaWebEx
     public interface IFingerprintService
     {
     }
+
+    //----------------------------------------------------------
+    // IEncodingBackend
+    //----------------------------------------------------------
+    public interface IEncodingBackend
+    {
+        IVideoResizerFactory VideoResizerFactory { get; }
+        IMediaJoinerFactory MediaJoinerFactory { get; }
+        IAudioVideoMultiplexerFactory AudioVideoMultiplexerFactory { get; }
+    }
     #endregion
 
     #region Listeners

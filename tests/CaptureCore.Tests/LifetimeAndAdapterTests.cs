@@ -143,6 +143,10 @@ namespace CaptureCore.Tests
             foreach (IDisposable wrapper in new IDisposable[] { audio, audioData, video, videoData, equalizer }) wrapper.Dispose();
             Assert.True(audio.GetNative() == null && audioData.GetNative() == null && video.GetNative() == null
                 && videoData.GetNative() == null && equalizer.GetNative() == null);
+
+            MetaWebEx.IEncodingBackend backend = new EncodingBackendManaged();
+            Assert.True(backend.VideoResizerFactory is VideoResizerFactoryManaged && backend.MediaJoinerFactory is MediaJoinerFactoryManaged
+                && backend.AudioVideoMultiplexerFactory is AudioVideoMultiplexerFactoryManaged);
         }
     }
 }

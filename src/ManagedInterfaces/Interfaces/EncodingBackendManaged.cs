@@ -3,7 +3,7 @@ using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using MetaWebEx;
 
-internal class EncodingBackendManaged : IDisposable
+internal class EncodingBackendManaged : MetaWebEx.IEncodingBackend, IDisposable
 {
     #region Fields
 
