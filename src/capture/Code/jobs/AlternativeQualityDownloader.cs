@@ -102,11 +102,9 @@ public class AlternativeQualityDownloader : IDisposable
 
         lock (_downloadMap)
         {
-            if (!_downloadMap.TryGetValue(itemId, out downloader))
-            {
-                downloader = new AlternativeQualityDownload(m_pScDownloader, itemId, param, _listener);
-                _downloadMap.Add(itemId, downloader);
-            }
+            // a start again gets a download of its own, with the parameters it is given
+            downloader = new AlternativeQualityDownload(m_pScDownloader, itemId, param, _listener);
+            _downloadMap[itemId] = downloader;
         }
 
         return downloader;
