@@ -259,7 +259,7 @@ namespace CaptureCore
             try
             {
                 stream = new FileStream(filePath, FileMode.Open, FileAccess.Read);
-                bitmapDecoder = new JpegBitmapDecoder(stream, BitmapCreateOptions.PreservePixelFormat, BitmapCacheOption.Default);
+                bitmapDecoder = new JpegBitmapDecoder(stream, BitmapCreateOptions.PreservePixelFormat, BitmapCacheOption.OnLoad);
                 coreItem.PreviewThumbnail = bitmapDecoder.Frames[0];
                 coreItem.PreviewLiveThumbnail = coreItem.PreviewThumbnail;
                 coreItem.PreviewThumbnailFilePath = filePath;
@@ -269,6 +269,10 @@ namespace CaptureCore
             }
             catch (Exception e)
             {
+            }
+            finally
+            {
+                if (stream != null) stream.Close();
             }
         }
 
@@ -280,7 +284,7 @@ namespace CaptureCore
             try
             {
                 stream = new FileStream(coreItem.PreviewThumbnailFilePath, FileMode.Open, FileAccess.Read);
-                bitmapDecoder = new JpegBitmapDecoder(stream, BitmapCreateOptions.PreservePixelFormat, BitmapCacheOption.Default);
+                bitmapDecoder = new JpegBitmapDecoder(stream, BitmapCreateOptions.PreservePixelFormat, BitmapCacheOption.OnLoad);
                 coreItem.PreviewThumbnail = bitmapDecoder.Frames[0];
                 coreItem.PreviewLiveThumbnail = coreItem.PreviewThumbnail;
             }
@@ -289,6 +293,10 @@ namespace CaptureCore
             }
             catch (Exception e)
             {
+            }
+            finally
+            {
+                if (stream != null) stream.Close();
             }
         }
         #endregion Thumbnail Extraction / Thumbnail Handling
