@@ -17,34 +17,34 @@ using Capture;
 
 internal partial class Module1
 {
-    internal unsafe static void bey(CCaptureCore* p)
+    internal unsafe static void CaptureCoreOnScreenCaptureIgnored(CCaptureCore* p)
     {
         CCaptureCore* ptr = (CCaptureCore*)((sbyte*)p - 4);
         he* statePtr = (he*)((sbyte*)ptr + 400);
         
-        if (blx(statePtr).featureStates != null)
+        if (GetCaptureCoreManaged(statePtr).featureStates != null)
         {
-            blx(statePtr).featureStates.ScreenCaptureFeatureState = FeatureState.Ignore;
+            GetCaptureCoreManaged(statePtr).featureStates.ScreenCaptureFeatureState = FeatureState.Ignore;
         }
     }
     
-    internal unsafe static void bez(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool timeLimitReached)
+    internal unsafe static void CaptureCoreOnScreenCaptureReady(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool timeLimitReached)
     {
         CCaptureCore* ptr = (CCaptureCore*)((sbyte*)p - 4);
         he* statePtr = (he*)((sbyte*)ptr + 400);
         
-        if (blx(statePtr).featureStates != null)
+        if (GetCaptureCoreManaged(statePtr).featureStates != null)
         {
-            blx(statePtr).featureStates.ScreenCaptureFeatureState = FeatureState.Ready;
+            GetCaptureCoreManaged(statePtr).featureStates.ScreenCaptureFeatureState = FeatureState.Ready;
         }
         
         if (timeLimitReached)
         {
-            bgg(ptr, EnumTormeraFeatures.RecordingDurationLimit);
+            CaptureCoreShowBuyNowDialog(ptr, EnumTormeraFeatures.RecordingDurationLimit);
         }
     }
     
-    internal unsafe static IAudioCore bff(CCaptureCore* p)
+    internal unsafe static IAudioCore CaptureCoreLoadAudioCore(CCaptureCore* p)
     {
         IAudioCore audioCore;
         MetaWebExInterfaceLoader metaWebExInterfaceLoader = null;
@@ -56,7 +56,7 @@ internal partial class Module1
     }
     
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool bfl(CCaptureCore* p)
+    internal unsafe static bool CaptureCoreHasActiveRecording(CCaptureCore* p)
     {
         bool flag = true;
         int num;
@@ -64,16 +64,16 @@ internal partial class Module1
         bool flag3 = false;
         flag2 = false;
         
-        if (bfr(p, false))
+        if (CaptureCoreIsFeatureEnabled(p, false))
         {
             he* statePtr = (he*)((sbyte*)p + 400);
-            flag3 = blx(statePtr).HasActiveRecording(false);
+            flag3 = GetCaptureCoreManaged(statePtr).HasActiveRecording(false);
         }
         
-        if (bfr(p, true))
+        if (CaptureCoreIsFeatureEnabled(p, true))
         {
             he* statePtr = (he*)((sbyte*)p + 400);
-            flag2 = blx(statePtr).HasActiveRecording(true);
+            flag2 = GetCaptureCoreManaged(statePtr).HasActiveRecording(true);
         }
         
         if (flag3 != flag && flag2 != flag)
@@ -88,19 +88,19 @@ internal partial class Module1
         return num != 0;
     }
     
-    internal unsafe static void bfn(CCaptureCore* p)
+    internal unsafe static void CaptureCoreNoOp(CCaptureCore* p)
     {
     }
     
-    internal unsafe static void bfo(CCaptureCore* p, ICOMediatorManaged mediator)
+    internal unsafe static void CaptureCoreSetCOMediator(CCaptureCore* p, ICOMediatorManaged mediator)
     {
         CCaptureCore* srcPtr = p;
         srcPtr = (CCaptureCore*)((sbyte*)srcPtr + 544);
         
-        gc* value = bho((gc*)srcPtr, mediator);
+        gc* value = SetCOMediator((gc*)srcPtr, mediator);
     }
     
-    internal unsafe static IDomainRecognizerNative* bfp(CCaptureCore* p)
+    internal unsafe static IDomainRecognizerNative* CaptureCoreGetDomainRecognizerNative(CCaptureCore* p)
     {
         CCaptureCore* srcPtr = p;
         srcPtr = (CCaptureCore*)((sbyte*)srcPtr + 532);
@@ -109,14 +109,14 @@ internal partial class Module1
         return pNative0;
     }
     
-    internal unsafe static void bfq(CCaptureCore* p, CaptureCore.CaptureCoreTormeraItem item)
+    internal unsafe static void CaptureCoreOnNewItem(CCaptureCore* p, CaptureCore.CaptureCoreTormeraItem item)
     {
         he* statePtr = (he*)((sbyte*)p + 400);
-        blx(statePtr).OnNewItem(item);
+        GetCaptureCoreManaged(statePtr).OnNewItem(item);
     }
     
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool bfr(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool isVideo)
+    internal unsafe static bool CaptureCoreIsFeatureEnabled(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool isVideo)
     {
         bool flag;
         
@@ -135,11 +135,11 @@ internal partial class Module1
     }
     
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool bfr(CCaptureCore* p)
+    internal unsafe static bool CaptureCoreIsFeatureEnabled(CCaptureCore* p)
     {
         int num;
 
-        if (bfr(p, false) || bfr(p, true))
+        if (CaptureCoreIsFeatureEnabled(p, false) || CaptureCoreIsFeatureEnabled(p, true))
         {
             num = 1;
         }
@@ -151,45 +151,45 @@ internal partial class Module1
         return num != 0;
     }
     
-    internal unsafe static void bft(CCaptureCore* p, ATL.ac* artist, ATL.ac* album, int year, ATL.ac* genre, int trackNumber, [MarshalAs(UnmanagedType.U1)] bool autoIncrementTrackNumber)
+    internal unsafe static void CaptureCoreSetSessionTags(CCaptureCore* p, ATL.ac* artist, ATL.ac* album, int year, ATL.ac* genre, int trackNumber, [MarshalAs(UnmanagedType.U1)] bool autoIncrementTrackNumber)
     {
         SessionTags sessionTags = null;
         ha* recorderPtr = (ha*)((sbyte*)p + 12);
         
-        if (blq(recorderPtr) != null)
+        if (GetMetaWebExObject(recorderPtr) != null)
         {
             sessionTags = new SessionTags();
-            sessionTags.Artist = new string(cot((ATL.ae*)artist));
-            sessionTags.Album = new string(cot((ATL.ae*)album));
+            sessionTags.Artist = new string(CStringGetString((ATL.ae*)artist));
+            sessionTags.Album = new string(CStringGetString((ATL.ae*)album));
             sessionTags.Year = year;
-            sessionTags.Genre = new string(cot((ATL.ae*)genre));
+            sessionTags.Genre = new string(CStringGetString((ATL.ae*)genre));
             sessionTags.TrackNumber = trackNumber;
             sessionTags.AutoIncrementTrackNumber = autoIncrementTrackNumber;
             
-            IStreamRecorderFeature streamRecorderFeature1 = (IStreamRecorderFeature)blp(recorderPtr).StreamRecorderWithTaggingFeature;
+            IStreamRecorderFeature streamRecorderFeature1 = (IStreamRecorderFeature)GetMetaWebEx(recorderPtr).StreamRecorderWithTaggingFeature;
             streamRecorderFeature1.SetSessionTags(sessionTags);
         }
     }
     
-    internal unsafe static void bfu(CCaptureCore* p, ManagedInterfaces.TvSessionTags tags)
+    internal unsafe static void CaptureCoreSetTvSessionTags(CCaptureCore* p, ManagedInterfaces.TvSessionTags tags)
     {
         gd* captureCoreManagedTagsPtr = (gd*)((sbyte*)p + 540);
-        bht(captureCoreManagedTagsPtr, tags);
+        SetTvSessionTags(captureCoreManagedTagsPtr, tags);
     }
     
-    internal unsafe static void bfv(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool value)
+    internal unsafe static void CaptureCoreSetSessionTagsActive(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool value)
     {
         ha* recorderPtr = (ha*)((sbyte*)p + 12);
 
-        if (blq(recorderPtr) != null)
+        if (GetMetaWebExObject(recorderPtr) != null)
         {
-            IStreamRecorderFeature streamRecorderFeature1 = (IStreamRecorderFeature)blp(recorderPtr).StreamRecorderWithTaggingFeature;
+            IStreamRecorderFeature streamRecorderFeature1 = (IStreamRecorderFeature)GetMetaWebEx(recorderPtr).StreamRecorderWithTaggingFeature;
             streamRecorderFeature1.SetSessionTagsActive(value);
         }
     }
     
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool bfw(CCaptureCore* p, EOperationResult downloadResult, CaptureCore.CaptureCoreTormeraItem item)
+    internal unsafe static bool CaptureCoreShouldFinalizeDownload(CCaptureCore* p, EOperationResult downloadResult, CaptureCore.CaptureCoreTormeraItem item)
     {
         int num;
         
@@ -206,7 +206,7 @@ internal partial class Module1
     }
     
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool bga(CCaptureCore* p, CaptureCore.CaptureCoreTormeraItem item)
+    internal unsafe static bool CaptureCoreShouldAutoRecordItem(CCaptureCore* p, CaptureCore.CaptureCoreTormeraItem item)
     {
         int num;
         
@@ -218,14 +218,14 @@ internal partial class Module1
         {
             byte b = (byte)(item.coreItem.IsVideo ? 1 : 0);
             CaptureCoreCategory category = item.Category;
-            num = bgb(p, category, b != 0) ? 1 : 0;
+            num = CaptureCoreIsAutoRecordEnabled(p, category, b != 0) ? 1 : 0;
         }
         
         return num != 0;
     }
     
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool bgb(CCaptureCore* p, CaptureCoreCategory category, [MarshalAs(UnmanagedType.U1)] bool isVideo)
+    internal unsafe static bool CaptureCoreIsAutoRecordEnabled(CCaptureCore* p, CaptureCoreCategory category, [MarshalAs(UnmanagedType.U1)] bool isVideo)
     {
         bool result;
         
@@ -262,14 +262,14 @@ internal partial class Module1
         return result;
     }
     
-    internal unsafe static ICaptureCoreUDESignalManager* bge(CCaptureCore* p)
+    internal unsafe static ICaptureCoreUDESignalManager* CaptureCoreGetUdeSignalManager(CCaptureCore* p)
     {
         sbyte* ptr = (sbyte*)p;
         ICaptureCoreUDESignalManager* callbackPtr = (ICaptureCoreUDESignalManager*)(ptr + 552);
         return callbackPtr;
     }
     
-    internal unsafe static void bgf(CCaptureCore* p, CaptureCore.CaptureCoreTormeraItem item)
+    internal unsafe static void CaptureCoreOnItemLimitReached(CCaptureCore* p, CaptureCore.CaptureCoreTormeraItem item)
     {
         CaptureCoreCategory num = item.Category;
         
@@ -277,25 +277,25 @@ internal partial class Module1
         {
             if (item.coreItem.IsVideo)
             {
-                bgg(p, EnumTormeraFeatures.DownloadVideoWholeRecordedItem);
+                CaptureCoreShowBuyNowDialog(p, EnumTormeraFeatures.DownloadVideoWholeRecordedItem);
             }
             else
             {
                 gv* metaWebExConfigPtr = (gv*)((sbyte*)p + 228);
-                bkt(metaWebExConfigPtr).GetDownloadSizeLimit(true, true);
+                GetCaptureCoreLicenseChecker(metaWebExConfigPtr).GetDownloadSizeLimit(true, true);
             }
         }
         else if (num == CaptureCoreCategory.CaptureCoreCategoryInternetVideo)
         {
-            bgg(p, EnumTormeraFeatures.RecordingDurationLimit);
+            CaptureCoreShowBuyNowDialog(p, EnumTormeraFeatures.RecordingDurationLimit);
         }
         else if (num == CaptureCoreCategory.CaptureCoreCategoryScreenCapture)
         {
-            bgg(p, EnumTormeraFeatures.BurningDurationLimit);
+            CaptureCoreShowBuyNowDialog(p, EnumTormeraFeatures.BurningDurationLimit);
         }
     }
     
-    internal unsafe static void bgg(CCaptureCore* p, EnumTormeraFeatures feature)
+    internal unsafe static void CaptureCoreShowBuyNowDialog(CCaptureCore* p, EnumTormeraFeatures feature)
     {
         if (*(byte*)((sbyte*)p + 425) != 0)
         {
@@ -312,61 +312,61 @@ internal partial class Module1
         }
     }
     
-    internal unsafe static void bgi(CCaptureCore* p, ATL.ac* siteHintSourceKey)
+    internal unsafe static void CaptureCoreDiscardSiteHintSourceKey(CCaptureCore* p, ATL.ac* siteHintSourceKey)
     {
-        coo(siteHintSourceKey);
+        CStringDestruct(siteHintSourceKey);
     }
     
-    internal unsafe static MetaWebEx.IFeature bgj(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool isVideo)
+    internal unsafe static MetaWebEx.IFeature CaptureCoreGetInternetFeature(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool isVideo)
     {
         MetaWebEx.IFeature feature0;
         
         ha* recorderPtr = (ha*)((sbyte*)p + 12);
         
-        if (blq(recorderPtr) == null)
+        if (GetMetaWebExObject(recorderPtr) == null)
         {
             feature0 = null;
         }
         else if (isVideo)
         {
-            feature0 = blp(recorderPtr).InternetVideoFeature;
+            feature0 = GetMetaWebEx(recorderPtr).InternetVideoFeature;
         }
         else
         {
-            feature0 = blp(recorderPtr).InternetAudioFeature;
+            feature0 = GetMetaWebEx(recorderPtr).InternetAudioFeature;
         }
         
         return feature0;
     }
     
-    internal unsafe static MetaWebEx.IFeature bgk(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool isContinuous)
+    internal unsafe static MetaWebEx.IFeature CaptureCoreGetStreamRecorderFeature(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool isContinuous)
     {
         MetaWebEx.IFeature feature0;
         
         ha* recorderPtr = (ha*)((sbyte*)p + 12);
         
-        if (blq(recorderPtr) == null)
+        if (GetMetaWebExObject(recorderPtr) == null)
         {
             feature0 = null;
         }
         else if (isContinuous)
         {
-            feature0 = blp(recorderPtr).StreamRecorderContinuousFeature;
+            feature0 = GetMetaWebEx(recorderPtr).StreamRecorderContinuousFeature;
         }
         else
         {
-            feature0 = blp(recorderPtr).StreamRecorderWithTaggingFeature;
+            feature0 = GetMetaWebEx(recorderPtr).StreamRecorderWithTaggingFeature;
         }
         
         return feature0;
     }
     
-    internal unsafe static void bgm(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool bCapture)
+    internal unsafe static void CaptureCoreCaptureSubtitles(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool bCapture)
     {
         ha* recorderPtr = (ha*)((sbyte*)p + 12);
         byte b;
         
-        if (blp(recorderPtr).InternetVideoFeature != null)
+        if (GetMetaWebEx(recorderPtr).InternetVideoFeature != null)
         {
             b = 1;
         }
@@ -379,7 +379,7 @@ internal partial class Module1
         {
             byte b3;
             
-            if (blp(recorderPtr).InternetVideoFeature.GetHookEngine() != null)
+            if (GetMetaWebEx(recorderPtr).InternetVideoFeature.GetHookEngine() != null)
             {
                 b3 = 1;
             }
@@ -392,7 +392,7 @@ internal partial class Module1
             {
                 byte b5;
                 
-                if (blp(recorderPtr).InternetVideoFeature.GetHookEngine().GetVideoHook() != null)
+                if (GetMetaWebEx(recorderPtr).InternetVideoFeature.GetHookEngine().GetVideoHook() != null)
                 {
                     b5 = 1;
                 }
@@ -403,51 +403,51 @@ internal partial class Module1
                 
                 if (b5 != 0)
                 {
-                    blp(recorderPtr).InternetVideoFeature.GetHookEngine().GetVideoHook().CaptureSubtitles(bCapture);
+                    GetMetaWebEx(recorderPtr).InternetVideoFeature.GetHookEngine().GetVideoHook().CaptureSubtitles(bCapture);
                 }
             }
         }
     }
     
-    internal unsafe static void bgn(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool bEnable)
+    internal unsafe static void CaptureCoreSetAdvancedSplitting(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool bEnable)
     {
         ha* recorderPtr = (ha*)((sbyte*)p + 12);
         
-        if (blq(recorderPtr) != null)
+        if (GetMetaWebExObject(recorderPtr) != null)
         {
-            blp(recorderPtr).InternetVideoFeature.SetAdvancedSplitting(bEnable);
+            GetMetaWebEx(recorderPtr).InternetVideoFeature.SetAdvancedSplitting(bEnable);
         }
     }
     
-    internal unsafe static MetaWebEx.RecordingSpeed bgo(CCaptureCore* p)
+    internal unsafe static MetaWebEx.RecordingSpeed CaptureCoreGetInternetVideoRecordingSpeed(CCaptureCore* p)
     {
         MetaWebEx.RecordingSpeed recordingSpeed0;
         
         ha* recorderPtr = (ha*)((sbyte*)p + 12);
         
-        if (blq(recorderPtr) == null)
+        if (GetMetaWebExObject(recorderPtr) == null)
         {
             recordingSpeed0 = null;
         }
         else
         {
-            recordingSpeed0 = blp(recorderPtr).InternetVideoFeature.CurrentRecordingSpeed;
+            recordingSpeed0 = GetMetaWebEx(recorderPtr).InternetVideoFeature.CurrentRecordingSpeed;
         }
         
         return recordingSpeed0;
     }
     
-    internal unsafe static void bgp(CCaptureCore* p, MetaWebEx.RecordingSpeed value)
+    internal unsafe static void CaptureCoreSetInternetVideoRecordingSpeed(CCaptureCore* p, MetaWebEx.RecordingSpeed value)
     {
         ha* recorderPtr = (ha*)((sbyte*)p + 12);
         
-        if (blq(recorderPtr) != null)
+        if (GetMetaWebExObject(recorderPtr) != null)
         {
-            blp(recorderPtr).InternetVideoFeature.CurrentRecordingSpeed = value;
+            GetMetaWebEx(recorderPtr).InternetVideoFeature.CurrentRecordingSpeed = value;
         }
     }
     
-    internal unsafe static MetaWebEx.SiteHintBrowser bgq(CCaptureCore* p, MetaWebEx.SiteHint siteHint, string mainProcessName)
+    internal unsafe static MetaWebEx.SiteHintBrowser CaptureCoreFindSiteHintBrowser(CCaptureCore* p, MetaWebEx.SiteHint siteHint, string mainProcessName)
     {
         MetaWebEx.SiteHintBrowser result = null;
         List<MetaWebEx.SiteHintBrowser>.Enumerator enumerator = siteHint.Browsers.GetEnumerator();
@@ -468,26 +468,26 @@ internal partial class Module1
         return null;
     }
 
-    internal unsafe static void bgt(CCaptureCore* p)
+    internal unsafe static void CaptureCoreResetSession(CCaptureCore* p)
     {
-        crj((ATL.ae*)((sbyte*)p + 420));
+        CStringEmpty((ATL.ae*)((sbyte*)p + 420));
         *(sbyte*)((sbyte*)p + 424) = 0;
         *(sbyte*)((sbyte*)p + 425) = 0;
         
         gw* uderaw2 = (gw*)((sbyte*)p + 216);
-        CaptureCore.UserDataEventsManaged userDataEvents = bky(uderaw2);
+        CaptureCore.UserDataEventsManaged userDataEvents = GetUserDataEvents(uderaw2);
         
-        string message = new string(cot((ATL.ae*)((sbyte*)p + 420)));
+        string message = new string(CStringGetString((ATL.ae*)((sbyte*)p + 420)));
         userDataEvents.SetSessionInfo(message, false);
         
         gf* siteHintPtr = (gf*)((sbyte*)p + 428);
-        bid(siteHintPtr, null);
+        SetSiteHint(siteHintPtr, null);
         
         gd* captureCoreManagedTagsPtr = (gd*)((sbyte*)p + 540);
-        bht(captureCoreManagedTagsPtr, null);
+        SetTvSessionTags(captureCoreManagedTagsPtr, null);
     }
     
-    internal unsafe static void bgz(CCaptureCore* p, CaptureCore.ICaptureCoreItem captureCoreItem, MetaWebEx.AudioLinkParams audioLinkParams, MetaWebEx.VideoLinkParams videoLinkParams)
+    internal unsafe static void CaptureCoreSaveDownloadingItemInfo(CCaptureCore* p, CaptureCore.ICaptureCoreItem captureCoreItem, MetaWebEx.AudioLinkParams audioLinkParams, MetaWebEx.VideoLinkParams videoLinkParams)
     {
         DownloadingItemInfo downloadingItemInfo = null;
         downloadingItemInfo = new DownloadingItemInfo(string.Empty);
@@ -513,44 +513,44 @@ internal partial class Module1
         }
         
         gb* resolverPtr = (gb*)((sbyte*)p + 548);
-        DownloadingItemsInfoResolver downloadingItemsInfoResolver = bhi(resolverPtr);
+        DownloadingItemsInfoResolver downloadingItemsInfoResolver = GetDownloadingItemsInfoResolver(resolverPtr);
         downloadingItemsInfoResolver.SaveDownloadingItemInfo(downloadingItemInfo);
     }
     
-    internal unsafe static void bha(CCaptureCore* p, CaptureCore.ICaptureCoreItem captureCoreItem)
+    internal unsafe static void CaptureCoreRestoreDownloadingItemInfo(CCaptureCore* p, CaptureCore.ICaptureCoreItem captureCoreItem)
     {
         gb* resolverPtr = (gb*)((sbyte*)p + 548);
-        DownloadingItemsInfoResolver downloadingItemsInfoResolver = bhi(resolverPtr);
+        DownloadingItemsInfoResolver downloadingItemsInfoResolver = GetDownloadingItemsInfoResolver(resolverPtr);
         downloadingItemsInfoResolver.RestoreDownloadingItemInfo(captureCoreItem);
     }
     
-    internal unsafe static void bhd(std.fu* p)
+    internal unsafe static void DestroyUniquePointer(std.fu* p)
     {
-        bmg(p);
+        UniquePtrDestruct(p);
     }
     
-    internal unsafe static void bhe(std.fv* p)
+    internal unsafe static void DestroyModuleHandle(std.fv* p)
     {
         int moduleHandle = *(int*)((sbyte*)p + 4);
         if (moduleHandle != 0)
         {
-            bni(moduleHandle);
+            FreeLibrary(moduleHandle);
         }
     }
     
-    internal unsafe static void bhf(std.fr* p)
+    internal unsafe static void DestroyUniquePointer(std.fr* p)
     {
-        bmj(p);
+        UniquePtrDestruct(p);
     }
     
-    internal unsafe static void bhg(std.fy* p)
+    internal unsafe static void DestroyUniquePointer(std.fy* p)
     {
-        bmn(p);
+        UniquePtrDestruct(p);
     }
     
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static void bhh(ga* p)
+    internal unsafe static void FreeDomainRecognizer(ga* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -559,7 +559,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static DownloadingItemsInfoResolver bhi(gb* p)
+    internal unsafe static DownloadingItemsInfoResolver GetDownloadingItemsInfoResolver(gb* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -569,7 +569,7 @@ internal partial class Module1
     
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static gb* bhj(gb* p, DownloadingItemsInfoResolver t)
+    internal unsafe static gb* SetDownloadingItemsInfoResolver(gb* p, DownloadingItemsInfoResolver t)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -580,7 +580,7 @@ internal partial class Module1
     
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static void bhk(gb* p)
+    internal unsafe static void FreeDownloadingItemsInfoResolver(gb* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -590,7 +590,7 @@ internal partial class Module1
     
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal unsafe static gb* bhl(gb* p)
+    internal unsafe static gb* AllocDownloadingItemsInfoResolver(gb* p)
     {
         IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)p = (int)(void*)value;
@@ -599,7 +599,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static ICOMediatorManaged bhm(gc* p)
+    internal unsafe static ICOMediatorManaged GetCOMediator(gc* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -608,7 +608,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static ICOMediatorManaged bhn(gc* p)
+    internal unsafe static ICOMediatorManaged GetCOMediatorObject(gc* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -618,7 +618,7 @@ internal partial class Module1
     
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static gc* bho(gc* p, ICOMediatorManaged t)
+    internal unsafe static gc* SetCOMediator(gc* p, ICOMediatorManaged t)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -629,7 +629,7 @@ internal partial class Module1
     
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static void bhp(gc* p)
+    internal unsafe static void FreeCOMediator(gc* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -639,7 +639,7 @@ internal partial class Module1
     
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal unsafe static gc* bhq(gc* p)
+    internal unsafe static gc* AllocCOMediator(gc* p)
     {
         IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)p = (int)(void*)value;
@@ -648,7 +648,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static ManagedInterfaces.TvSessionTags bhr(gd* p)
+    internal unsafe static ManagedInterfaces.TvSessionTags GetTvSessionTags(gd* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -657,7 +657,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static ManagedInterfaces.TvSessionTags bhs(gd* p)
+    internal unsafe static ManagedInterfaces.TvSessionTags GetTvSessionTagsObject(gd* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -667,7 +667,7 @@ internal partial class Module1
     
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static gd* bht(gd* p, ManagedInterfaces.TvSessionTags t)
+    internal unsafe static gd* SetTvSessionTags(gd* p, ManagedInterfaces.TvSessionTags t)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -678,7 +678,7 @@ internal partial class Module1
     
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static void bhu(gd* p)
+    internal unsafe static void FreeTvSessionTags(gd* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -688,7 +688,7 @@ internal partial class Module1
     
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal unsafe static gd* bhv(gd* p)
+    internal unsafe static gd* AllocTvSessionTags(gd* p)
     {
         IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)p = (int)(void*)value;
@@ -697,7 +697,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static CaptureCore.FingerprintServiceManaged bhw(ge* p)
+    internal unsafe static CaptureCore.FingerprintServiceManaged GetFingerprintService(ge* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -706,7 +706,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static CaptureCore.FingerprintServiceManaged bhx(ge* p)
+    internal unsafe static CaptureCore.FingerprintServiceManaged GetFingerprintServiceObject(ge* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -716,7 +716,7 @@ internal partial class Module1
     
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static ge* bhy(ge* p, CaptureCore.FingerprintServiceManaged t)
+    internal unsafe static ge* SetFingerprintService(ge* p, CaptureCore.FingerprintServiceManaged t)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -727,7 +727,7 @@ internal partial class Module1
     
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static void bhz(ge* p)
+    internal unsafe static void FreeFingerprintService(ge* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -737,7 +737,7 @@ internal partial class Module1
     
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal unsafe static ge* bia(ge* p)
+    internal unsafe static ge* AllocFingerprintService(ge* p)
     {
         IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)p = (int)(void*)value;
@@ -746,7 +746,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static MetaWebEx.SiteHint bib(gf* p)
+    internal unsafe static MetaWebEx.SiteHint GetSiteHint(gf* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -755,7 +755,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static MetaWebEx.SiteHint bic(gf* p)
+    internal unsafe static MetaWebEx.SiteHint GetSiteHintObject(gf* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -765,7 +765,7 @@ internal partial class Module1
     
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static gf* bid(gf* p, MetaWebEx.SiteHint t)
+    internal unsafe static gf* SetSiteHint(gf* p, MetaWebEx.SiteHint t)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -776,7 +776,7 @@ internal partial class Module1
     
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static void bie(gf* p)
+    internal unsafe static void FreeSiteHint(gf* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -786,7 +786,7 @@ internal partial class Module1
     
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal unsafe static gf* bif(gf* p)
+    internal unsafe static gf* AllocSiteHint(gf* p)
     {
         IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)p = (int)(void*)value;
@@ -795,7 +795,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static MetaWebExConfigManaged big(gg* p)
+    internal unsafe static MetaWebExConfigManaged GetMetaWebExConfig(gg* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -804,7 +804,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static MetaWebExConfigManaged bih(gg* p)
+    internal unsafe static MetaWebExConfigManaged GetMetaWebExConfigObject(gg* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -814,7 +814,7 @@ internal partial class Module1
     
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static gg* bii(gg* p, MetaWebExConfigManaged t)
+    internal unsafe static gg* SetMetaWebExConfig(gg* p, MetaWebExConfigManaged t)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -825,7 +825,7 @@ internal partial class Module1
     
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static void bij(gg* p)
+    internal unsafe static void FreeMetaWebExConfig(gg* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -835,7 +835,7 @@ internal partial class Module1
     
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal unsafe static gg* bik(gg* p)
+    internal unsafe static gg* AllocMetaWebExConfig(gg* p)
     {
         IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)p = (int)(void*)value;
@@ -844,7 +844,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static CaptureCore.AdaptiveStreamingJoinerManaged bil(gh* p)
+    internal unsafe static CaptureCore.AdaptiveStreamingJoinerManaged GetAdaptiveStreamingJoiner(gh* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -853,7 +853,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static CaptureCore.AdaptiveStreamingJoinerManaged bim(gh* p)
+    internal unsafe static CaptureCore.AdaptiveStreamingJoinerManaged GetAdaptiveStreamingJoinerObject(gh* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -863,7 +863,7 @@ internal partial class Module1
     
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static gh* bin(gh* p, CaptureCore.AdaptiveStreamingJoinerManaged t)
+    internal unsafe static gh* SetAdaptiveStreamingJoiner(gh* p, CaptureCore.AdaptiveStreamingJoinerManaged t)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -874,7 +874,7 @@ internal partial class Module1
     
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static void bio(gh* p)
+    internal unsafe static void FreeAdaptiveStreamingJoiner(gh* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -884,7 +884,7 @@ internal partial class Module1
     
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal unsafe static gh* bip(gh* p)
+    internal unsafe static gh* AllocAdaptiveStreamingJoiner(gh* p)
     {
         IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)p = (int)(void*)value;
@@ -893,7 +893,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static ManagedInterfaces.IFeaturesValidator biq(gi* p)
+    internal unsafe static ManagedInterfaces.IFeaturesValidator GetFeaturesValidator(gi* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -903,7 +903,7 @@ internal partial class Module1
     
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static gi* bir(gi* p, ManagedInterfaces.IFeaturesValidator t)
+    internal unsafe static gi* SetFeaturesValidator(gi* p, ManagedInterfaces.IFeaturesValidator t)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -914,7 +914,7 @@ internal partial class Module1
     
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static void bis(gi* p)
+    internal unsafe static void FreeFeaturesValidator(gi* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -924,7 +924,7 @@ internal partial class Module1
     
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal unsafe static gi* bit(gi* p)
+    internal unsafe static gi* AllocFeaturesValidator(gi* p)
     {
         IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)p = (int)(void*)value;
@@ -933,7 +933,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static PostProcessing.IPostProcessing biu(gj* p)
+    internal unsafe static PostProcessing.IPostProcessing GetPostProcessing(gj* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;

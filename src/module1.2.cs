@@ -671,7 +671,7 @@ internal partial class Module1
     internal unsafe static void CCaptureCoreStreamNotifier_NotifyStreamCreated_0x1022(CCaptureCoreStreamNotifier* p, int id)
     {
         IdList_Add((CIdList*)p, (uint)id);
-        blx((StreamCallbackPtr*)((byte*)p + (IntPtr)11 * 4)).OnStreamCreated(id);
+        GetCaptureCoreManaged((StreamCallbackPtr*)((byte*)p + (IntPtr)11 * 4)).OnStreamCreated(id);
     }
 
     internal unsafe static void CCaptureCoreStreamNotifier_NotifyStreamDestroyed_0x1022(CCaptureCoreStreamNotifier* p, int id)
@@ -680,7 +680,7 @@ internal partial class Module1
         {
             return ;
         };
-        blx((StreamCallbackPtr*)((byte*)p + (IntPtr)11 * 4)).OnStreamDestroyed(id);
+        GetCaptureCoreManaged((StreamCallbackPtr*)((byte*)p + (IntPtr)11 * 4)).OnStreamDestroyed(id);
     }
 
     internal unsafe static void CCaptureCoreStreamNotifier_NotifyStreamStarted_0x1022(CCaptureCoreStreamNotifier* p, int id)
@@ -689,7 +689,7 @@ internal partial class Module1
         {
             return ;
         };
-        blx((StreamCallbackPtr*)((byte*)p + (IntPtr)11 * 4)).OnStreamStarted(id);
+        GetCaptureCoreManaged((StreamCallbackPtr*)((byte*)p + (IntPtr)11 * 4)).OnStreamStarted(id);
     }
 
     internal unsafe static void CCaptureCoreStreamNotifier_NotifyStreamFinished_0x1022(CCaptureCoreStreamNotifier* p, int id)
@@ -698,7 +698,7 @@ internal partial class Module1
         {
             return ;
         };
-        blx((StreamCallbackPtr*)((byte*)p + (IntPtr)11 * 4)).OnStreamFinished(id);
+        GetCaptureCoreManaged((StreamCallbackPtr*)((byte*)p + (IntPtr)11 * 4)).OnStreamFinished(id);
     }
 
     internal unsafe static void CCaptureCoreStreamNotifier_NotifyStreamStopped_0x1022(CCaptureCoreStreamNotifier* p, int id, [MarshalAs(UnmanagedType.U1)] bool failed)
@@ -707,6 +707,6 @@ internal partial class Module1
         {
             return ;
         };
-        blx((StreamCallbackPtr*)((byte*)p + (IntPtr)11 * 4)).OnStreamStopped(id, failed);
+        GetCaptureCoreManaged((StreamCallbackPtr*)((byte*)p + (IntPtr)11 * 4)).OnStreamStopped(id, failed);
     }
 }

@@ -1,8 +1,8 @@
 // The category of a capture item. The native half named it from three sets of code that never share a switch:
 // - CaptureCoreTormeraItem: Undetermined, None (captured from the web), Soundcard, ScreenCapture, VideoHooking;
-// - bgb/bgf (src/Module1.cs): CaptureCoreCategoryInternetAudio, CaptureCoreCategorySoundcard,
+// - CaptureCoreIsAutoRecordEnabled/CaptureCoreOnItemLimitReached (src/Module1.cs): CaptureCoreCategoryInternetAudio, CaptureCoreCategorySoundcard,
 //   CaptureCoreCategoryInternetVideo, CaptureCoreCategoryScreenCapture;
-// - the post-processing decisions (src/module1.2.cs): Audio, Video, Stream, Unknown; and bdb: Download, Recording, Failed.
+// - the post-processing decisions (src/module1.2.cs): Audio, Video, Stream, Unknown; and CaptureCoreStartItem: Download, Recording, Failed.
 // Names that mean the same thing have the same value:
 //   Unknown = Undetermined; CaptureCoreCategoryInternetAudio = None (a web item: audio, or a video link);
 //   CaptureCoreCategorySoundcard = Soundcard; CaptureCoreCategoryScreenCapture = ScreenCapture;

@@ -428,7 +428,7 @@ namespace CaptureCore
             if (m_pAvgCapturedFrameRateCalculator != null)
             {
                 CLastNSecAverageCapturedFrameRateCalculator* calculator = m_pAvgCapturedFrameRateCalculator;
-                Module1.bnr((std.il*)calculator);
+                Module1.DequeDestruct((std.il*)calculator);
                 Module1.delete((void*)calculator, 40u);
                 m_pAvgCapturedFrameRateCalculator = null;
             }

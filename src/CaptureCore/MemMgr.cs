@@ -9,7 +9,7 @@ using System.Runtime.InteropServices;
         [SpecialName]
         public static unsafe void Destroy(NativeObject* instance)
         {
-            Module1.baq(instance);
+            Module1.DeleteNativeObject(instance);
         }
     }
 }

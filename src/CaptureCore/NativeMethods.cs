@@ -7,7 +7,7 @@ internal static class CCaptureCoreNativeMethods
 {
     internal static unsafe void Method_OnItemLimitReached(CCaptureCore* p, CaptureCore.CaptureCoreTormeraItem item)
     {
-        Module1.bgf(p, item);
+        Module1.CaptureCoreOnItemLimitReached(p, item);
     }
 }
 

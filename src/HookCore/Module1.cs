@@ -15,14 +15,14 @@ internal partial class Module1
     internal static extern unsafe void* memmove(void* destination, void* source, uint count);
 
     [SecuritySafeCritical]
-    internal static unsafe MetaWebEx.IAudioHook byb(ka* p)
+    internal static unsafe MetaWebEx.IAudioHook GetAudioHook(ka* p)
     {
         return (MetaWebEx.IAudioHook) ((GCHandle) new IntPtr((int) *(uint*) p)).Target;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe ka* byc(ka* p, MetaWebEx.IAudioHook value)
+    internal static unsafe ka* SetAudioHook(ka* p, MetaWebEx.IAudioHook value)
     {
         GCHandle handle = (GCHandle) new IntPtr((int) *(uint*) p);
         handle.Target = (object) value;
@@ -31,7 +31,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void byd(ka* p)
+    internal static unsafe void FreeAudioHook(ka* p)
     {
         ((GCHandle) new IntPtr((int) *(uint*) p)).Free();
         *(int*) p = 0;
@@ -39,53 +39,53 @@ internal partial class Module1
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static unsafe ka* bye(ka* p)
+    internal static unsafe ka* AllocAudioHook(ka* p)
     {
         IntPtr intPtr = (IntPtr) GCHandle.Alloc((object) null);
         *(int*) p = intPtr.ToInt32();
         return p;
     }
 
-    internal static unsafe void byk(CHookEngineNative* p, MetaWebEx.IHookEngine hookEngine)
+    internal static unsafe void HookEngineNativeSetHookEngine(CHookEngineNative* p, MetaWebEx.IHookEngine hookEngine)
     {
-        byq((kb*) ((byte*) p + 4), hookEngine);
-        if (byp((kb*) ((byte*) p + 4)) == null)
+        SetHookEngine((kb*) ((byte*) p + 4), hookEngine);
+        if (GetHookEngineObject((kb*) ((byte*) p + 4)) == null)
             return;
-        AudioHookNativeSetHook((CaptureCore.CAudioHookNative*) ((byte*) p + 8), byo((kb*) ((byte*) p + 4)).GetAudioHook());
-        bzk((CVideoHookNative*) ((byte*) p + 24), byo((kb*) ((byte*) p + 4)).GetVideoHook());
-        byy((CVideoFrameConverterNative*) ((byte*) p + 40), byo((kb*) ((byte*) p + 4)).GetVideoFrameConverter());
+        AudioHookNativeSetHook((CaptureCore.CAudioHookNative*) ((byte*) p + 8), GetHookEngine((kb*) ((byte*) p + 4)).GetAudioHook());
+        VideoHookNativeSetHook((CVideoHookNative*) ((byte*) p + 24), GetHookEngine((kb*) ((byte*) p + 4)).GetVideoHook());
+        VideoFrameConverterNativeSetConverter((CVideoFrameConverterNative*) ((byte*) p + 40), GetHookEngine((kb*) ((byte*) p + 4)).GetVideoFrameConverter());
     }
 
-    internal static unsafe IAudioHook* byl(CHookEngineNative* p)
+    internal static unsafe IAudioHook* HookEngineNativeGetAudioHook(CHookEngineNative* p)
     {
         return (IAudioHook*) ((byte*) p + 8);
     }
 
-    internal static unsafe IVideoHook* bym(CHookEngineNative* p)
+    internal static unsafe IVideoHook* HookEngineNativeGetVideoHook(CHookEngineNative* p)
     {
         return (IVideoHook*) ((byte*) p + 24);
     }
 
-    internal static unsafe IVideoFrameConverter* byn(CHookEngineNative* p)
+    internal static unsafe IVideoFrameConverter* HookEngineNativeGetVideoFrameConverter(CHookEngineNative* p)
     {
         return (IVideoFrameConverter*) ((byte*) p + 40);
     }
 
     [SecuritySafeCritical]
-    internal static unsafe MetaWebEx.IHookEngine byo(kb* p)
+    internal static unsafe MetaWebEx.IHookEngine GetHookEngine(kb* p)
     {
         return (MetaWebEx.IHookEngine) ((GCHandle) new IntPtr((int) *(uint*) p)).Target;
     }
 
     [SecuritySafeCritical]
-    internal static unsafe MetaWebEx.IHookEngine byp(kb* p)
+    internal static unsafe MetaWebEx.IHookEngine GetHookEngineObject(kb* p)
     {
         return (MetaWebEx.IHookEngine) ((GCHandle) new IntPtr((int) *(uint*) p)).Target;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe kb* byq(kb* p, MetaWebEx.IHookEngine value)
+    internal static unsafe kb* SetHookEngine(kb* p, MetaWebEx.IHookEngine value)
     {
         GCHandle handle = (GCHandle) new IntPtr((int) *(uint*) p);
         handle.Target = (object) value;
@@ -94,7 +94,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void byr(kb* p)
+    internal static unsafe void FreeHookEngine(kb* p)
     {
         ((GCHandle) new IntPtr((int) *(uint*) p)).Free();
         *(int*) p = 0;
@@ -102,20 +102,20 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe kb* bys(kb* p)
+    internal static unsafe kb* AllocHookEngine(kb* p)
     {
         IntPtr intPtr = (IntPtr) GCHandle.Alloc((object) null);
         *(int*) p = intPtr.ToInt32();
         return p;
     }
 
-    internal static unsafe void byy(CVideoFrameConverterNative* p, MetaWebEx.IVideoFrameConverter videoFrameConverter)
+    internal static unsafe void VideoFrameConverterNativeSetConverter(CVideoFrameConverterNative* p, MetaWebEx.IVideoFrameConverter videoFrameConverter)
     {
-        bzb((kc*) ((byte*) p + 4), videoFrameConverter);
+        SetVideoFrameConverter((kc*) ((byte*) p + 4), videoFrameConverter);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool byz(
+    internal static unsafe bool VideoFrameConverterNativeConvertToRgb(
         CVideoFrameConverterNative* p,
         byte* pData,
         uint dwSize,
@@ -125,21 +125,21 @@ internal partial class Module1
     {
         MetaWebEx.VideoFrameDesc managedStruct = NativToMw_ManagedVideoFrameDescFromNative(srcDesc);
         uint hr = 0;
-        bool flag = bza((kc*) ((byte*) p + 4)).ConvertToRgb(new IntPtr((void*) pData), dwSize, ref hr, new IntPtr((void*) pSrcData), managedStruct);
+        bool flag = GetVideoFrameConverter((kc*) ((byte*) p + 4)).ConvertToRgb(new IntPtr((void*) pData), dwSize, ref hr, new IntPtr((void*) pSrcData), managedStruct);
         if (dwOutSize != null)
             *(int*) dwOutSize = (int) hr;
         return flag;
     }
 
     [SecuritySafeCritical]
-    internal static unsafe MetaWebEx.IVideoFrameConverter bza(kc* p)
+    internal static unsafe MetaWebEx.IVideoFrameConverter GetVideoFrameConverter(kc* p)
     {
         return (MetaWebEx.IVideoFrameConverter) ((GCHandle) new IntPtr((int) *(uint*) p)).Target;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe kc* bzb(kc* p, MetaWebEx.IVideoFrameConverter value)
+    internal static unsafe kc* SetVideoFrameConverter(kc* p, MetaWebEx.IVideoFrameConverter value)
     {
         GCHandle handle = (GCHandle) new IntPtr((int) *(uint*) p);
         handle.Target = (object) value;
@@ -148,7 +148,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void bzc(kc* p)
+    internal static unsafe void FreeVideoFrameConverter(kc* p)
     {
         ((GCHandle) new IntPtr((int) *(uint*) p)).Free();
         *(int*) p = 0;
@@ -156,14 +156,14 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe kc* bzd(kc* p)
+    internal static unsafe kc* AllocVideoFrameConverter(kc* p)
     {
         IntPtr intPtr = (IntPtr) GCHandle.Alloc((object) null);
         *(int*) p = intPtr.ToInt32();
         return p;
     }
 
-    internal static unsafe void bze(VideoFrameDesc* p)
+    internal static unsafe void ConstructVideoFrameDesc(VideoFrameDesc* p)
     {
         *(int*) p = 0;
         *(int*) ((byte*) p + 4) = 0;
@@ -174,114 +174,114 @@ internal partial class Module1
         *(int*) ((byte*) p + 24) = 0;
     }
 
-    internal static unsafe void bzk(CVideoHookNative* p, MetaWebEx.IVideoHook videoHook)
+    internal static unsafe void VideoHookNativeSetHook(CVideoHookNative* p, MetaWebEx.IVideoHook videoHook)
     {
-        cap((kf*) ((byte*) p + 4), videoHook);
+        SetVideoHook((kf*) ((byte*) p + 4), videoHook);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool bzm(CVideoHookNative* p)
+    internal static unsafe bool VideoHookNativeEject(CVideoHookNative* p)
     {
-        return cao((kf*) ((byte*) p + 4)).Eject();
+        return GetVideoHook((kf*) ((byte*) p + 4)).Eject();
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool bzn(CVideoHookNative* p)
+    internal static unsafe bool VideoHookNativeIsInjected(CVideoHookNative* p)
     {
-        return cao((kf*) ((byte*) p + 4)).IsInjected();
+        return GetVideoHook((kf*) ((byte*) p + 4)).IsInjected();
     }
 
-    internal static unsafe void bzo(CVideoHookNative* p, IVideoHookCallback* pCallback)
+    internal static unsafe void VideoHookNativeAddCallback(CVideoHookNative* p, IVideoHookCallback* pCallback)
     {
         VideoHookCallbackManaged vcbm = new VideoHookCallbackManaged(pCallback);
-        bzy(p, vcbm);
-        cao((kf*) ((byte*) p + 4)).AddCallback((MetaWebEx.IVideoHookCallback) vcbm);
+        VideoHookNativeAddCallbackToList(p, vcbm);
+        GetVideoHook((kf*) ((byte*) p + 4)).AddCallback((MetaWebEx.IVideoHookCallback) vcbm);
     }
 
-    internal static unsafe void bzp(CVideoHookNative* p, IVideoHookCallback* pCallback)
+    internal static unsafe void VideoHookNativeRemoveCallback(CVideoHookNative* p, IVideoHookCallback* pCallback)
     {
-        VideoHookCallbackManaged callback = bzz(p, pCallback);
+        VideoHookCallbackManaged callback = VideoHookNativeRemoveCallbackFromList(p, pCallback);
         if (callback == null)
             return;
-        cao((kf*) ((byte*) p + 4)).RemoveCallback((MetaWebEx.IVideoHookCallback) callback);
+        GetVideoHook((kf*) ((byte*) p + 4)).RemoveCallback((MetaWebEx.IVideoHookCallback) callback);
     }
 
-    internal static unsafe void bzq(CVideoHookNative* p, IVideoHookDataCallback* pDataCallback)
+    internal static unsafe void VideoHookNativeAddDataCallback(CVideoHookNative* p, IVideoHookDataCallback* pDataCallback)
     {
         VideoHookDataCallbackManaged callback = new VideoHookDataCallbackManaged(pDataCallback);
-        cab(p, callback);
-        cao((kf*) ((byte*) p + 4)).AddDataCallback((MetaWebEx.IVideoHookDataCallback) callback);
+        VideoHookNativeAddDataCallbackToList(p, callback);
+        GetVideoHook((kf*) ((byte*) p + 4)).AddDataCallback((MetaWebEx.IVideoHookDataCallback) callback);
     }
 
-    internal static unsafe void bzr(CVideoHookNative* p, IVideoHookDataCallback* pDataCallback)
+    internal static unsafe void VideoHookNativeRemoveDataCallback(CVideoHookNative* p, IVideoHookDataCallback* pDataCallback)
     {
-        VideoHookDataCallbackManaged callback = cac(p, pDataCallback);
+        VideoHookDataCallbackManaged callback = VideoHookNativeRemoveDataCallbackFromList(p, pDataCallback);
         if (callback == null)
             return;
-        cao((kf*) ((byte*) p + 4)).RemoveDataCallback((MetaWebEx.IVideoHookDataCallback) callback);
+        GetVideoHook((kf*) ((byte*) p + 4)).RemoveDataCallback((MetaWebEx.IVideoHookDataCallback) callback);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool bzs(CVideoHookNative* p, uint id, double frameRate)
+    internal static unsafe bool VideoHookNativePrepareStream(CVideoHookNative* p, uint id, double frameRate)
     {
-        return cao((kf*) ((byte*) p + 4)).PrepareStream((int) id, frameRate);
+        return GetVideoHook((kf*) ((byte*) p + 4)).PrepareStream((int) id, frameRate);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool bzt(CVideoHookNative* p, uint id)
+    internal static unsafe bool VideoHookNativeUnprepareStream(CVideoHookNative* p, uint id)
     {
-        return cao((kf*) ((byte*) p + 4)).UnprepareStream((int) id);
+        return GetVideoHook((kf*) ((byte*) p + 4)).UnprepareStream((int) id);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool bzu(CVideoHookNative* p, uint id)
+    internal static unsafe bool VideoHookNativeStartStream(CVideoHookNative* p, uint id)
     {
-        return cao((kf*) ((byte*) p + 4)).StartStream((int) id);
+        return GetVideoHook((kf*) ((byte*) p + 4)).StartStream((int) id);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool bzv(CVideoHookNative* p, uint id)
+    internal static unsafe bool VideoHookNativeStopStream(CVideoHookNative* p, uint id)
     {
-        return cao((kf*) ((byte*) p + 4)).StopStream((int) id);
+        return GetVideoHook((kf*) ((byte*) p + 4)).StopStream((int) id);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool bzw(CVideoHookNative* p, uint id, VideoHookStreamDesc* videoDesc)
+    internal static unsafe bool VideoHookNativeGetStreamDesc(CVideoHookNative* p, uint id, VideoHookStreamDesc* videoDesc)
     {
         MetaWebEx.VideoHookStreamDesc vsd = new MetaWebEx.VideoHookStreamDesc();
-        bool streamDesc = cao((kf*) ((byte*) p + 4)).GetStreamDesc((int) id, ref vsd);
+        bool streamDesc = GetVideoHook((kf*) ((byte*) p + 4)).GetStreamDesc((int) id, ref vsd);
         MwToNativ_NativeVideoInfoFromMw(vsd, videoDesc);
         return streamDesc;
     }
 
-    internal static unsafe double bzx(CVideoHookNative* p)
+    internal static unsafe double VideoHookNativeGetDetectedMovieFramerate(CVideoHookNative* p)
     {
-        return cao((kf*) ((byte*) p + 4)).GetDetectedMovieFramerate();
+        return GetVideoHook((kf*) ((byte*) p + 4)).GetDetectedMovieFramerate();
     }
 
-    internal static unsafe void bzy(CVideoHookNative* p, VideoHookCallbackManaged callback)
+    internal static unsafe void VideoHookNativeAddCallbackToList(CVideoHookNative* p, VideoHookCallbackManaged callback)
     {
-        Monitor.Enter((object) cak((ke*) ((byte*) p + 8)));
-        caj((ke*) ((byte*) p + 8)).Add(callback);
-        Monitor.Exit((object) cak((ke*) ((byte*) p + 8)));
+        Monitor.Enter((object) GetVideoCallbackListObject((ke*) ((byte*) p + 8)));
+        GetVideoCallbackList((ke*) ((byte*) p + 8)).Add(callback);
+        Monitor.Exit((object) GetVideoCallbackListObject((ke*) ((byte*) p + 8)));
     }
 
-    internal static unsafe VideoHookCallbackManaged bzz(CVideoHookNative* p, IVideoHookCallback* pCallback)
+    internal static unsafe VideoHookCallbackManaged VideoHookNativeRemoveCallbackFromList(CVideoHookNative* p, IVideoHookCallback* pCallback)
     {
-        Monitor.Enter((object) cak((ke*) ((byte*) p + 8)));
-        VideoHookCallbackManaged hookCallbackManaged = caa(p, pCallback);
+        Monitor.Enter((object) GetVideoCallbackListObject((ke*) ((byte*) p + 8)));
+        VideoHookCallbackManaged hookCallbackManaged = VideoHookNativeGetCallbackByPointer(p, pCallback);
         if (hookCallbackManaged != null)
-            caj((ke*) ((byte*) p + 8)).Remove(hookCallbackManaged);
-        Monitor.Exit((object) cak((ke*) ((byte*) p + 8)));
+            GetVideoCallbackList((ke*) ((byte*) p + 8)).Remove(hookCallbackManaged);
+        Monitor.Exit((object) GetVideoCallbackListObject((ke*) ((byte*) p + 8)));
         return hookCallbackManaged;
     }
 
-    internal static unsafe VideoHookCallbackManaged caa(CVideoHookNative* p, IVideoHookCallback* pCallback)
+    internal static unsafe VideoHookCallbackManaged VideoHookNativeGetCallbackByPointer(CVideoHookNative* p, IVideoHookCallback* pCallback)
     {
         VideoHookCallbackManaged foundCallback = null;
         List<VideoHookCallbackManaged> innerList = null;
-        Monitor.Enter((object) cak((ke*) ((byte*) p + 8)));
-        innerList = cak((ke*) ((byte*) p + 8));
+        Monitor.Enter((object) GetVideoCallbackListObject((ke*) ((byte*) p + 8)));
+        innerList = GetVideoCallbackListObject((ke*) ((byte*) p + 8));
         List<VideoHookCallbackManaged>.Enumerator enumerator = innerList.GetEnumerator();
         while (enumerator.MoveNext())
         {
@@ -292,33 +292,33 @@ internal partial class Module1
                 break;
             }
         }
-        Monitor.Exit((object) cak((ke*) ((byte*) p + 8)));
+        Monitor.Exit((object) GetVideoCallbackListObject((ke*) ((byte*) p + 8)));
         return foundCallback;
     }
 
-    internal static unsafe void cab(CVideoHookNative* p, VideoHookDataCallbackManaged dataCallback)
+    internal static unsafe void VideoHookNativeAddDataCallbackToList(CVideoHookNative* p, VideoHookDataCallbackManaged dataCallback)
     {
-        Monitor.Enter((object) caf((kd*) ((byte*) p + 12)));
-        cae((kd*) ((byte*) p + 12)).Add(dataCallback);
-        Monitor.Exit((object) caf((kd*) ((byte*) p + 12)));
+        Monitor.Enter((object) GetVideoDataCallbackListObject((kd*) ((byte*) p + 12)));
+        GetVideoDataCallbackList((kd*) ((byte*) p + 12)).Add(dataCallback);
+        Monitor.Exit((object) GetVideoDataCallbackListObject((kd*) ((byte*) p + 12)));
     }
 
-    internal static unsafe VideoHookDataCallbackManaged cac(CVideoHookNative* p, IVideoHookDataCallback* pDataCallback)
+    internal static unsafe VideoHookDataCallbackManaged VideoHookNativeRemoveDataCallbackFromList(CVideoHookNative* p, IVideoHookDataCallback* pDataCallback)
     {
-        Monitor.Enter((object) caf((kd*) ((byte*) p + 12)));
-        VideoHookDataCallbackManaged callback = cad(p, pDataCallback);
+        Monitor.Enter((object) GetVideoDataCallbackListObject((kd*) ((byte*) p + 12)));
+        VideoHookDataCallbackManaged callback = VideoHookNativeGetDataCallbackByPointer(p, pDataCallback);
         if (callback != null)
-            cae((kd*) ((byte*) p + 12)).Remove(callback);
-        Monitor.Exit((object) caf((kd*) ((byte*) p + 12)));
+            GetVideoDataCallbackList((kd*) ((byte*) p + 12)).Remove(callback);
+        Monitor.Exit((object) GetVideoDataCallbackListObject((kd*) ((byte*) p + 12)));
         return callback;
     }
 
-    internal static unsafe VideoHookDataCallbackManaged cad(CVideoHookNative* p, IVideoHookDataCallback* pDataCallback)
+    internal static unsafe VideoHookDataCallbackManaged VideoHookNativeGetDataCallbackByPointer(CVideoHookNative* p, IVideoHookDataCallback* pDataCallback)
     {
         VideoHookDataCallbackManaged foundCallback = null;
         List<VideoHookDataCallbackManaged> innerList = null;
-        Monitor.Enter((object) caf((kd*) ((byte*) p + 12)));
-        innerList = caf((kd*) ((byte*) p + 12));
+        Monitor.Enter((object) GetVideoDataCallbackListObject((kd*) ((byte*) p + 12)));
+        innerList = GetVideoDataCallbackListObject((kd*) ((byte*) p + 12));
         List<VideoHookDataCallbackManaged>.Enumerator enumerator = innerList.GetEnumerator();
         while (enumerator.MoveNext())
         {
@@ -329,25 +329,25 @@ internal partial class Module1
                 break;
             }
         }
-        Monitor.Exit((object) caf((kd*) ((byte*) p + 12)));
+        Monitor.Exit((object) GetVideoDataCallbackListObject((kd*) ((byte*) p + 12)));
         return foundCallback;
     }
 
     [SecuritySafeCritical]
-    internal static unsafe List<VideoHookDataCallbackManaged> cae(kd* p)
+    internal static unsafe List<VideoHookDataCallbackManaged> GetVideoDataCallbackList(kd* p)
     {
         return (List<VideoHookDataCallbackManaged>) ((GCHandle) new IntPtr((int) *(uint*) p)).Target;
     }
 
     [SecuritySafeCritical]
-    internal static unsafe List<VideoHookDataCallbackManaged> caf(kd* p)
+    internal static unsafe List<VideoHookDataCallbackManaged> GetVideoDataCallbackListObject(kd* p)
     {
         return (List<VideoHookDataCallbackManaged>) ((GCHandle) new IntPtr((int) *(uint*) p)).Target;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe kd* cag(kd* p, List<VideoHookDataCallbackManaged> value)
+    internal static unsafe kd* SetVideoDataCallbackList(kd* p, List<VideoHookDataCallbackManaged> value)
     {
         GCHandle handle = (GCHandle) new IntPtr((int) *(uint*) p);
         handle.Target = (object) value;
@@ -356,7 +356,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void cah(kd* p)
+    internal static unsafe void FreeVideoDataCallbackList(kd* p)
     {
         ((GCHandle) new IntPtr((int) *(uint*) p)).Free();
         *(int*) p = 0;
@@ -364,7 +364,7 @@ internal partial class Module1
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static unsafe kd* cai(kd* p)
+    internal static unsafe kd* AllocVideoDataCallbackList(kd* p)
     {
         IntPtr intPtr = (IntPtr) GCHandle.Alloc((object) null);
         *(int*) p = intPtr.ToInt32();
@@ -372,20 +372,20 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe List<VideoHookCallbackManaged> caj(ke* p)
+    internal static unsafe List<VideoHookCallbackManaged> GetVideoCallbackList(ke* p)
     {
         return (List<VideoHookCallbackManaged>) ((GCHandle) new IntPtr((int) *(uint*) p)).Target;
     }
 
     [SecuritySafeCritical]
-    internal static unsafe List<VideoHookCallbackManaged> cak(ke* p)
+    internal static unsafe List<VideoHookCallbackManaged> GetVideoCallbackListObject(ke* p)
     {
         return (List<VideoHookCallbackManaged>) ((GCHandle) new IntPtr((int) *(uint*) p)).Target;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe ke* cal(ke* p, List<VideoHookCallbackManaged> value)
+    internal static unsafe ke* SetVideoCallbackList(ke* p, List<VideoHookCallbackManaged> value)
     {
         GCHandle handle = (GCHandle) new IntPtr((int) *(uint*) p);
         handle.Target = (object) value;
@@ -394,7 +394,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void cam(ke* p)
+    internal static unsafe void FreeVideoCallbackList(ke* p)
     {
         ((GCHandle) new IntPtr((int) *(uint*) p)).Free();
         *(int*) p = 0;
@@ -402,7 +402,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe ke* can(ke* p)
+    internal static unsafe ke* AllocVideoCallbackList(ke* p)
     {
         IntPtr intPtr = (IntPtr) GCHandle.Alloc((object) null);
         *(int*) p = intPtr.ToInt32();
@@ -410,14 +410,14 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe MetaWebEx.IVideoHook cao(kf* p)
+    internal static unsafe MetaWebEx.IVideoHook GetVideoHook(kf* p)
     {
         return (MetaWebEx.IVideoHook) ((GCHandle) new IntPtr((int) *(uint*) p)).Target;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe kf* cap(kf* p, MetaWebEx.IVideoHook value)
+    internal static unsafe kf* SetVideoHook(kf* p, MetaWebEx.IVideoHook value)
     {
         GCHandle handle = (GCHandle) new IntPtr((int) *(uint*) p);
         handle.Target = (object) value;
@@ -426,7 +426,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void caq(kf* p)
+    internal static unsafe void FreeVideoHook(kf* p)
     {
         ((GCHandle) new IntPtr((int) *(uint*) p)).Free();
         *(int*) p = 0;
@@ -434,24 +434,24 @@ internal partial class Module1
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static unsafe kf* car(kf* p)
+    internal static unsafe kf* AllocVideoHook(kf* p)
     {
         IntPtr intPtr = (IntPtr) GCHandle.Alloc((object) null);
         *(int*) p = intPtr.ToInt32();
         return p;
     }
 
-    internal static unsafe void cax(CHookingVideoRecorderListenerNative* p, uint id)
+    internal static unsafe void HookingVideoRecorderListenerOnRecordingStarted(CHookingVideoRecorderListenerNative* p, uint id)
     {
-        cbd((kg*) ((byte*) p + 4)).OnVideoRecordingStarted((int) id);
+        GetHookingVideoRecorderListener((kg*) ((byte*) p + 4)).OnVideoRecordingStarted((int) id);
     }
 
-    internal static unsafe void caz(CHookingVideoRecorderListenerNative* p, uint id, int recordedDuration)
+    internal static unsafe void HookingVideoRecorderListenerOnRecordingProgress(CHookingVideoRecorderListenerNative* p, uint id, int recordedDuration)
     {
-        cbd((kg*) ((byte*) p + 4)).OnVideoRecordingProgress((int) id, (long) recordedDuration);
+        GetHookingVideoRecorderListener((kg*) ((byte*) p + 4)).OnVideoRecordingProgress((int) id, (long) recordedDuration);
     }
 
-    internal static unsafe void cba(
+    internal static unsafe void HookingVideoRecorderListenerOnThumbnailProperties(
         CHookingVideoRecorderListenerNative* p,
         uint id,
         uint fourCC,
@@ -466,10 +466,10 @@ internal partial class Module1
         thumbnailProperties.Height = height;
         thumbnailProperties.BitsPerPixel = bitsPerPixel;
         thumbnailProperties.IsUpsideDown = isUpsideDown;
-        cbd((kg*) ((byte*) p + 4)).OnVideoRecordingThumbnailProperties((int) id, thumbnailProperties);
+        GetHookingVideoRecorderListener((kg*) ((byte*) p + 4)).OnVideoRecordingThumbnailProperties((int) id, thumbnailProperties);
     }
 
-    internal static unsafe void cbb(
+    internal static unsafe void HookingVideoRecorderListenerOnThumbnail(
         CHookingVideoRecorderListenerNative* p,
         uint id,
         byte* pBuffer,
@@ -478,26 +478,26 @@ internal partial class Module1
         MetaWebEx.Thumbnail thumbnail = new MetaWebEx.Thumbnail();
         thumbnail.BufferPtr = new IntPtr((void*) pBuffer);
         thumbnail.BufferSize = bufferSize;
-        cbd((kg*) ((byte*) p + 4)).OnVideoRecordingThumbnail((int) id, thumbnail);
+        GetHookingVideoRecorderListener((kg*) ((byte*) p + 4)).OnVideoRecordingThumbnail((int) id, thumbnail);
     }
 
-    internal static unsafe void cbc(
+    internal static unsafe void HookingVideoRecorderListenerOnCaptureStatus(
         CHookingVideoRecorderListenerNative* p,
         uint streamId,
         CVideoCaptureStatus* videoCaptureStatus)
     {
-        cbd((kg*) ((byte*) p + 4)).OnVideoRecordingCaptureStatus((int) streamId, Video_Capture_Status_From_Native_VideoCaptureStatus(videoCaptureStatus));
+        GetHookingVideoRecorderListener((kg*) ((byte*) p + 4)).OnVideoRecordingCaptureStatus((int) streamId, Video_Capture_Status_From_Native_VideoCaptureStatus(videoCaptureStatus));
     }
 
     [SecuritySafeCritical]
-    internal static unsafe MetaWebEx.IHookingVideoRecorderListener cbd(kg* p)
+    internal static unsafe MetaWebEx.IHookingVideoRecorderListener GetHookingVideoRecorderListener(kg* p)
     {
         return (MetaWebEx.IHookingVideoRecorderListener) ((GCHandle) new IntPtr((int) *(uint*) p)).Target;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe kg* cbe(kg* p, MetaWebEx.IHookingVideoRecorderListener value)
+    internal static unsafe kg* SetHookingVideoRecorderListener(kg* p, MetaWebEx.IHookingVideoRecorderListener value)
     {
         GCHandle handle = (GCHandle) new IntPtr((int) *(uint*) p);
         handle.Target = (object) value;
@@ -506,7 +506,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void cbf(kg* p)
+    internal static unsafe void FreeHookingVideoRecorderListener(kg* p)
     {
         ((GCHandle) new IntPtr((int) *(uint*) p)).Free();
         *(int*) p = 0;
@@ -514,70 +514,70 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe kg* cbg(kg* p)
+    internal static unsafe kg* AllocHookingVideoRecorderListener(kg* p)
     {
         IntPtr intPtr = (IntPtr) GCHandle.Alloc((object) null);
         *(int*) p = intPtr.ToInt32();
         return p;
     }
 
-    internal static unsafe double cbm(CLastNSecAverageCapturedFrameRateCalculator* p)
+    internal static unsafe double FrameRateCalculatorGetAverageFrameRate(CLastNSecAverageCapturedFrameRateCalculator* p)
     {
         return *(double*) ((byte*) p + 32);
     }
 
-    internal static unsafe std._Container_proxy* cbt(std.ip* _this, uint _Count)
+    internal static unsafe std._Container_proxy* AllocateContainerProxies(std.ip* _this, uint _Count)
     {
         if (_Count > 536870911U)
-            aza();
+            ThrowBadArrayNewLength();
         uint byteCount = _Count * 8U;
-        return (std._Container_proxy*) (byteCount >= 4096U ? azb(byteCount) : (byteCount != 0U ? @new(byteCount) : null));
+        return (std._Container_proxy*) (byteCount >= 4096U ? AllocateAlignedBlock(byteCount) : (byteCount != 0U ? @new(byteCount) : null));
     }
 
-    internal static unsafe CLastNSecAverageCapturedFrameRateCalculator.Sample* cbv(
+    internal static unsafe CLastNSecAverageCapturedFrameRateCalculator.Sample* AllocateFrameRateSamples(
         std.im* _this,
         uint _Count)
     {
         if (_Count > 134217727U)
-            aza();
+            ThrowBadArrayNewLength();
         uint byteCount = _Count * 32U;
-        return (CLastNSecAverageCapturedFrameRateCalculator.Sample*) (byteCount >= 4096U ? azb(byteCount) : (byteCount != 0U ? @new(byteCount) : null));
+        return (CLastNSecAverageCapturedFrameRateCalculator.Sample*) (byteCount >= 4096U ? AllocateAlignedBlock(byteCount) : (byteCount != 0U ? @new(byteCount) : null));
     }
 
-    internal static unsafe CLastNSecAverageCapturedFrameRateCalculator.Sample** cbx(
+    internal static unsafe CLastNSecAverageCapturedFrameRateCalculator.Sample** AllocateFrameRateSamplePointers(
         std.io* _this,
         uint _Count)
     {
         if (_Count > 1073741823U)
-            aza();
+            ThrowBadArrayNewLength();
         uint byteCount = _Count * 4U;
-        return (CLastNSecAverageCapturedFrameRateCalculator.Sample**) (byteCount >= 4096U ? azb(byteCount) : (byteCount != 0U ? @new(byteCount) : null));
+        return (CLastNSecAverageCapturedFrameRateCalculator.Sample**) (byteCount >= 4096U ? AllocateAlignedBlock(byteCount) : (byteCount != 0U ? @new(byteCount) : null));
     }
 
-    internal static unsafe CLastNSecAverageCapturedFrameRateCalculator.Sample** cby(
+    internal static unsafe CLastNSecAverageCapturedFrameRateCalculator.Sample** CopyFrameRateSamplePointers(
         CLastNSecAverageCapturedFrameRateCalculator.Sample** _First,
         CLastNSecAverageCapturedFrameRateCalculator.Sample** _Last,
         CLastNSecAverageCapturedFrameRateCalculator.Sample** _Dest)
     {
-        return cca(_First, _Last, _Dest);
+        return CopyFrameRateSamplePointersByMemmove(_First, _Last, _Dest);
     }
 
-    internal static unsafe CLastNSecAverageCapturedFrameRateCalculator.Sample** cbz(
+    internal static unsafe CLastNSecAverageCapturedFrameRateCalculator.Sample** ZeroFrameRateSamplePointers(
         CLastNSecAverageCapturedFrameRateCalculator.Sample** _UFirst,
         uint _Count)
     {
-        return ccb(_UFirst, (CLastNSecAverageCapturedFrameRateCalculator.Sample**) ((byte*) _UFirst + (int) (_Count * 4U)));
+        return ZeroRange(_UFirst, (CLastNSecAverageCapturedFrameRateCalculator.Sample**) ((byte*) _UFirst + (int) (_Count * 4U)));
     }
 
-    internal static unsafe CLastNSecAverageCapturedFrameRateCalculator.Sample** cca(
+    internal static unsafe CLastNSecAverageCapturedFrameRateCalculator.Sample** CopyFrameRateSamplePointersByMemmove(
         CLastNSecAverageCapturedFrameRateCalculator.Sample** _First,
         CLastNSecAverageCapturedFrameRateCalculator.Sample** _Last,
         CLastNSecAverageCapturedFrameRateCalculator.Sample** _Dest)
     {
-        return ccc(_First, _Last, _Dest);
+        return MemmoveFrameRateSamplePointers(_First, _Last, _Dest);
     }
 
-    internal static unsafe CLastNSecAverageCapturedFrameRateCalculator.Sample** ccc(
+    internal static unsafe CLastNSecAverageCapturedFrameRateCalculator.Sample** MemmoveFrameRateSamplePointers(
         CLastNSecAverageCapturedFrameRateCalculator.Sample** _First,
         CLastNSecAverageCapturedFrameRateCalculator.Sample** _Last,
         CLastNSecAverageCapturedFrameRateCalculator.Sample** _Dest)
@@ -590,44 +590,44 @@ internal partial class Module1
         return (CLastNSecAverageCapturedFrameRateCalculator.Sample**) (dest + (int) byteCount);
     }
 
-    internal static unsafe long ccj(CLooseSimpleDownloadProgress* p)
+    internal static unsafe long LooseSimpleDownloadProgressGetProgress(CLooseSimpleDownloadProgress* p)
     {
         return *(long*) ((byte*) p + 16);
     }
 
-    internal static unsafe void ccp(CNetSnifferUrlIgnoreList* p, MetaWebEx.IUrlIgnoreList urlIgnoreList)
+    internal static unsafe void NetSnifferUrlIgnoreListSetIgnoreList(CNetSnifferUrlIgnoreList* p, MetaWebEx.IUrlIgnoreList urlIgnoreList)
     {
-        ccw((kq*) ((byte*) p + 4), urlIgnoreList);
+        SetUrlIgnoreList((kq*) ((byte*) p + 4), urlIgnoreList);
     }
 
-    internal static unsafe void ccq(CNetSnifferUrlIgnoreList* p, char* url)
+    internal static unsafe void NetSnifferUrlIgnoreListAddUrl(CNetSnifferUrlIgnoreList* p, char* url)
     {
-        if (ccv((kq*) ((byte*) p + 4)) == null)
+        if (GetUrlIgnoreListObject((kq*) ((byte*) p + 4)) == null)
             return;
-        ccu((kq*) ((byte*) p + 4)).AddUrl(new string(url));
+        GetUrlIgnoreList((kq*) ((byte*) p + 4)).AddUrl(new string(url));
     }
 
-    internal static unsafe void ccr(CNetSnifferUrlIgnoreList* p, char* url)
+    internal static unsafe void NetSnifferUrlIgnoreListRemoveUrl(CNetSnifferUrlIgnoreList* p, char* url)
     {
-        if (ccv((kq*) ((byte*) p + 4)) == null)
+        if (GetUrlIgnoreListObject((kq*) ((byte*) p + 4)) == null)
             return;
-        ccu((kq*) ((byte*) p + 4)).RemoveUrl(new string(url));
+        GetUrlIgnoreList((kq*) ((byte*) p + 4)).RemoveUrl(new string(url));
     }
 
-    internal static unsafe void ccs(
+    internal static unsafe void NetSnifferUrlIgnoreListAddHost(
         CNetSnifferUrlIgnoreList* p,
         char* szHost,
         [MarshalAs(UnmanagedType.U1)] bool isIgnoreSubhosts)
     {
-        if (ccv((kq*) ((byte*) p + 4)) == null)
+        if (GetUrlIgnoreListObject((kq*) ((byte*) p + 4)) == null)
             return;
-        ccu((kq*) ((byte*) p + 4)).AddHost(new string(szHost), isIgnoreSubhosts);
+        GetUrlIgnoreList((kq*) ((byte*) p + 4)).AddHost(new string(szHost), isIgnoreSubhosts);
     }
 
-    internal static unsafe void cct(CNetSnifferUrlIgnoreList* p, char* szHost)
+    internal static unsafe void NetSnifferUrlIgnoreListRemoveHost(CNetSnifferUrlIgnoreList* p, char* szHost)
     {
-        if (ccv((kq*) ((byte*) p + 4)) == null)
+        if (GetUrlIgnoreListObject((kq*) ((byte*) p + 4)) == null)
             return;
-        ccu((kq*) ((byte*) p + 4)).RemoveHost(new string(szHost));
+        GetUrlIgnoreList((kq*) ((byte*) p + 4)).RemoveHost(new string(szHost));
     }
 }

@@ -13,25 +13,25 @@ using MetaWebEx;
 
 internal partial class Module1
 {
-	internal unsafe static CPlaybackDeviceResolver* axy(CPlaybackDeviceResolver* p, IHsdDefaultPlaybackDeviceReseter* pHsdReseter)
+	internal unsafe static CPlaybackDeviceResolver* ConstructPlaybackDeviceResolver(CPlaybackDeviceResolver* p, IHsdDefaultPlaybackDeviceReseter* pHsdReseter)
 	{
 		*(int*)p = (int)pHsdReseter;
 		return p;
 	}
 
-	internal unsafe static void axz(CPlaybackDeviceResolver* p)
+	internal unsafe static void DestroyPlaybackDeviceResolver(CPlaybackDeviceResolver* p)
 	{
 	}
 
-	internal unsafe static void ayf(std.bh._Bxty* p)
+	internal unsafe static void DestroyBhStringBuffer(std.bh._Bxty* p)
 	{
 	}
 
-	internal unsafe static void ayg(std.bj* p)
+	internal unsafe static void DestroyBj(std.bj* p)
 	{
 	}
 
-	internal unsafe static void ayh(void** _Ptr, uint* _Bytes)
+	internal unsafe static void AdjustAlignedBlockToStart(void** _Ptr, uint* _Bytes)
 	{
 		*(int*)_Bytes += 35;
 		int* ptr = *(int**)_Ptr;
@@ -48,12 +48,12 @@ internal partial class Module1
 	{
 	}
 
-	internal unsafe static void* azb(uint _Bytes)
+	internal unsafe static void* AllocateAlignedBlock(uint _Bytes)
 	{
 		uint num = _Bytes + 35u;
 		if (num <= _Bytes)
 		{
-			aza();
+			ThrowBadArrayNewLength();
 		}
 		uint num2 = (uint)@new(num);
 		if (num2 == 0)
@@ -66,49 +66,49 @@ internal partial class Module1
 		return num4;
 	}
 
-	internal unsafe static void aze(std.bz._Bxty* p)
+	internal unsafe static void DestroyBzStringBuffer(std.bz._Bxty* p)
 	{
 	}
 
-	internal unsafe static void azf(std.da* p)
+	internal unsafe static void DestroyDa(std.da* p)
 	{
 	}
 
-	internal unsafe static void azm(boost.detail.shared_count* p)
+	internal unsafe static void DestroySharedCount(boost.detail.shared_count* p)
 	{
 		if (*(int*)p != 0)
 		{
-			azl(*(int*)p);
+			SpCountedBaseRelease(*(int*)p);
 		}
 	}
 
-	internal unsafe static void azq(CTormeraSystemDefaultPlaybackDevice* p, ITormeraManager* pTormeraManager, IAudioCore audioCore)
+	internal unsafe static void ConstructTormeraSystemDefaultPlaybackDevice(CTormeraSystemDefaultPlaybackDevice* p, ITormeraManager* pTormeraManager, IAudioCore audioCore)
 	{
 		*(int*)((byte*)p + 8) = (int)pTormeraManager;
-		baa((dd*)((byte*)p + 12));
-		azy((dd*)((byte*)p + 12), audioCore);
+		AllocAudioCore((dd*)((byte*)p + 12));
+		SetAudioCore((dd*)((byte*)p + 12), audioCore);
 	}
 
-	internal unsafe static void azv(CFormatString* p)
+	internal unsafe static void DestroyFormatString(CFormatString* p)
 	{
-		coo((ATL.ac*)p);
+		CStringDestruct((ATL.ac*)p);
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static IAudioCore azw(dd* p)
+	internal unsafe static IAudioCore GetAudioCore(dd* p)
 	{
 		return (IAudioCore)((GCHandle)((IntPtr)(*(int*)p))).Target;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static IAudioCore azx(dd* p)
+	internal unsafe static IAudioCore GetAudioCoreObject(dd* p)
 	{
 		return (IAudioCore)((GCHandle)((IntPtr)(*(int*)p))).Target;
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static dd* azy(dd* p, IAudioCore t)
+	internal unsafe static dd* SetAudioCore(dd* p, IAudioCore t)
 	{
 		GCHandle handle = (GCHandle)((IntPtr)(*(int*)p));
 		handle.Target = (object)t;
@@ -117,7 +117,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void azz(dd* p)
+	internal unsafe static void FreeAudioCore(dd* p)
 	{
 		((GCHandle)((IntPtr)(*(int*)p))).Free();
 		*(int*)p = 0;
@@ -125,24 +125,24 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal unsafe static dd* baa(dd* p)
+	internal unsafe static dd* AllocAudioCore(dd* p)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(null);
 		*(int*)p = (int)value;
 		return p;
 	}
 
-	internal unsafe static char* bad(std.bi* p, uint _Count)
+	internal unsafe static char* AllocateWideChars(std.bi* p, uint _Count)
 	{
 		if (_Count > 2147483647u)
 		{
-			aza();
+			ThrowBadArrayNewLength();
 		}
 		uint num = _Count * 2;
 		char* result;
 		if (num >= 4096)
 		{
-			result = (char*)azb(num);
+			result = (char*)AllocateAlignedBlock(num);
 		}
 		else
 		{
@@ -156,57 +156,57 @@ internal partial class Module1
 		return 0;
 	}
 
-	internal unsafe static void baj(CTormeraSystemPlaybackDeviceEnabler* p, IAudioCore audioCore)
+	internal unsafe static void ConstructTormeraSystemPlaybackDeviceEnabler(CTormeraSystemPlaybackDeviceEnabler* p, IAudioCore audioCore)
 	{
-		baa((dd*)((byte*)p + 4));
-		azy((dd*)((byte*)p + 4), audioCore);
+		AllocAudioCore((dd*)((byte*)p + 4));
+		SetAudioCore((dd*)((byte*)p + 4), audioCore);
 	}
 
-	internal unsafe static void bbd(ICaptureCoreUDESignalManager* p)
+	internal unsafe static void DestroyUdeSignalManager(ICaptureCoreUDESignalManager* p)
 	{
 	}
 
-	internal unsafe static void bbf(CCaptureCore* p, ManagedInterfaces.IFeaturesValidator featuresValidator, PostProcessing.IPostProcessing postProcessingQueue, ITormeraManager* pTormeraManager)
+	internal unsafe static void CaptureCoreInitialize(CCaptureCore* p, ManagedInterfaces.IFeaturesValidator featuresValidator, PostProcessing.IPostProcessing postProcessingQueue, ITormeraManager* pTormeraManager)
 	{
-		bir((gi*)((byte*)p + 408), featuresValidator);
-		biw((gj*)((byte*)p + 404), postProcessingQueue);
+		SetFeaturesValidator((gi*)((byte*)p + 408), featuresValidator);
+		SetPostProcessing((gj*)((byte*)p + 404), postProcessingQueue);
 		*(int*)((byte*)p + 24) = (int)pTormeraManager;
-		CaptureCoreLicenseChecker captureCoreLicenseChecker = bkt((gv*)((byte*)p + 228));
-		ManagedInterfaces.IFeaturesValidator featuresValidator2 = biq((gi*)((byte*)p + 408));
+		CaptureCoreLicenseChecker captureCoreLicenseChecker = GetCaptureCoreLicenseChecker((gv*)((byte*)p + 228));
+		ManagedInterfaces.IFeaturesValidator featuresValidator2 = GetFeaturesValidator((gi*)((byte*)p + 408));
 		captureCoreLicenseChecker.Init(featuresValidator2);
 	}
 
-	internal unsafe static void bbh(boost.dp* p)
+	internal unsafe static void DestroyDpSharedPtr(boost.dp* p)
 	{
 		boost.detail.shared_count* ptr = (boost.detail.shared_count*)((byte*)p + 4);
 		if (*(int*)ptr != 0)
 		{
-			azl(*(int*)ptr);
+			SpCountedBaseRelease(*(int*)ptr);
 		}
 	}
 
-	internal unsafe static void bbi(boost.fl* p)
+	internal unsafe static void DestroyFlSharedPtr(boost.fl* p)
 	{
 		boost.detail.shared_count* ptr = (boost.detail.shared_count*)((byte*)p + 4);
 		if (*(int*)ptr != 0)
 		{
-			azl(*(int*)ptr);
+			SpCountedBaseRelease(*(int*)ptr);
 		}
 	}
 
-	internal unsafe static void bbl(CCaptureCore* p, ICaptureCoreListener* pListener)
+	internal unsafe static void CaptureCoreSetListener(CCaptureCore* p, ICaptureCoreListener* pListener)
 	{
 		*(int*)((byte*)p + 224) = (int)pListener;
 	}
 
-	internal unsafe static void bbn(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool isVideo)
+	internal unsafe static void CaptureCoreStopInternetFeature(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool isVideo)
 	{
 		IFeature iFeature = null;
-		if (null == (object)blq((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
 		{
 			return;
 		}
-		iFeature = bgj(p, isVideo);
+		iFeature = CaptureCoreGetInternetFeature(p, isVideo);
 		if ((object)iFeature != null && iFeature.IsStarted())
 		{
 			iFeature.Stop();
@@ -218,14 +218,14 @@ internal partial class Module1
 				*(int*)((byte*)p + 312) = 50;
 			}
 		}
-		bci(p);
-		bgt(p);
+		CaptureCoreFinalizeCO(p);
+		CaptureCoreResetSession(p);
 	}
 
-	internal unsafe static void bbo(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool isVideo, [MarshalAs(UnmanagedType.U1)] bool value)
+	internal unsafe static void CaptureCoreSetInternetFeatureMuted(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool isVideo, [MarshalAs(UnmanagedType.U1)] bool value)
 	{
 		IFeature iFeature = null;
-		iFeature = bgj(p, isVideo);
+		iFeature = CaptureCoreGetInternetFeature(p, isVideo);
 		if (null != (object)iFeature)
 		{
 			iFeature.IsMuted = value;
@@ -233,99 +233,99 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bbp(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool isVideo)
+	internal unsafe static bool CaptureCoreIsInternetFeatureMuted(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool isVideo)
 	{
 		IFeature iFeature = null;
-		iFeature = bgj(p, isVideo);
+		iFeature = CaptureCoreGetInternetFeature(p, isVideo);
 		return iFeature?.IsMuted ?? false;
 	}
 
-	internal unsafe static void bbq(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool isVideo, int value)
+	internal unsafe static void CaptureCoreSetInternetFeatureVolume(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool isVideo, int value)
 	{
 		IFeature iFeature = null;
-		iFeature = bgj(p, isVideo);
+		iFeature = CaptureCoreGetInternetFeature(p, isVideo);
 		if (null != (object)iFeature)
 		{
 			iFeature.VolumeLevel = value;
 		}
 	}
 
-	internal unsafe static int bbr(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool isVideo)
+	internal unsafe static int CaptureCoreGetInternetFeatureVolume(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool isVideo)
 	{
 		IFeature iFeature = null;
-		iFeature = bgj(p, isVideo);
+		iFeature = CaptureCoreGetInternetFeature(p, isVideo);
 		return iFeature?.VolumeLevel ?? 50;
 	}
 
-	internal unsafe static SourcesByCategory bbs(CCaptureCore* p)
+	internal unsafe static SourcesByCategory CaptureCoreGetWebLinks(CCaptureCore* p)
 	{
-		if (null == (object)blq((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
 		{
 			return null;
 		}
-		return blp((ha*)((byte*)p + 12)).SiteMetadata.WebLinks;
+		return GetMetaWebEx((ha*)((byte*)p + 12)).SiteMetadata.WebLinks;
 	}
 
-	internal unsafe static SiteHints bbt(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool isVideo)
+	internal unsafe static SiteHints CaptureCoreGetSiteHints(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool isVideo)
 	{
-		if (null == (object)blq((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
 		{
 			return null;
 		}
 		if (isVideo)
 		{
-			return blp((ha*)((byte*)p + 12)).SiteMetadata.VideoSiteHints;
+			return GetMetaWebEx((ha*)((byte*)p + 12)).SiteMetadata.VideoSiteHints;
 		}
-		return blp((ha*)((byte*)p + 12)).SiteMetadata.AudioSiteHints;
+		return GetMetaWebEx((ha*)((byte*)p + 12)).SiteMetadata.AudioSiteHints;
 	}
 
-	internal unsafe static SiteHints bbu(CCaptureCore* p)
+	internal unsafe static SiteHints CaptureCoreGetAudioSiteHints(CCaptureCore* p)
 	{
-		if (null == (object)blq((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
 		{
 			return null;
 		}
-		return blp((ha*)((byte*)p + 12)).SiteMetadata.AudioSiteHints;
+		return GetMetaWebEx((ha*)((byte*)p + 12)).SiteMetadata.AudioSiteHints;
 	}
 
-	internal unsafe static SiteHints bbv(CCaptureCore* p)
+	internal unsafe static SiteHints CaptureCoreGetVideoSiteHints(CCaptureCore* p)
 	{
-		if (null == (object)blq((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
 		{
 			return null;
 		}
-		return blp((ha*)((byte*)p + 12)).SiteMetadata.VideoSiteHints;
+		return GetMetaWebEx((ha*)((byte*)p + 12)).SiteMetadata.VideoSiteHints;
 	}
 
-	internal unsafe static SiteHints bbw(CCaptureCore* p)
+	internal unsafe static SiteHints CaptureCoreGetCustomRecordingModesSiteHints(CCaptureCore* p)
 	{
-		if (null == (object)blq((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
 		{
 			return null;
 		}
-		return blp((ha*)((byte*)p + 12)).SiteMetadata.CustomRecordingModesSiteHints;
+		return GetMetaWebEx((ha*)((byte*)p + 12)).SiteMetadata.CustomRecordingModesSiteHints;
 	}
 
-	internal unsafe static IList<string> bbx(CCaptureCore* p)
+	internal unsafe static IList<string> CaptureCoreGetKnownBrowserNames(CCaptureCore* p)
 	{
-		if (null == (object)blq((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
 		{
 			return null;
 		}
-		SiteMetadata siteMetadata = blp((ha*)((byte*)p + 12)).SiteMetadata;
+		SiteMetadata siteMetadata = GetMetaWebEx((ha*)((byte*)p + 12)).SiteMetadata;
 		return SiteMetadata.KnownBrowserNames;
 	}
 
-	internal unsafe static IDomainRecognizer bby(CCaptureCore* p)
+	internal unsafe static IDomainRecognizer CaptureCoreGetDomainRecognizer(CCaptureCore* p)
 	{
-		if (null == (object)blq((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
 		{
 			return null;
 		}
-		return blp((ha*)((byte*)p + 12)).DomainRecognizer;
+		return GetMetaWebEx((ha*)((byte*)p + 12)).DomainRecognizer;
 	}
 
-	internal unsafe static IBrowsersUrlsMonitor bbz(CCaptureCore* p)
+	internal unsafe static IBrowsersUrlsMonitor CaptureCoreCreateBrowsersUrlsMonitor(CCaptureCore* p)
 	{
 		IBrowsersUrlsMonitorFactory iBrowsersUrlsMonitorFactory = null;
 		IBrowsersUrlsMonitor iBrowsersUrlsMonitor = null;
@@ -339,7 +339,7 @@ internal partial class Module1
 		return iBrowsersUrlsMonitor;
 	}
 
-	internal unsafe static IOpenedSourcesMonitor bca(CCaptureCore* p)
+	internal unsafe static IOpenedSourcesMonitor CaptureCoreCreateOpenedSourcesMonitor(CCaptureCore* p)
 	{
 		IOpenedSourcesMonitorFactory iOpenedSourcesMonitorFactory = null;
 		IOpenedSourcesMonitor openedSourcesMonitor = null;
@@ -353,7 +353,7 @@ internal partial class Module1
 		return openedSourcesMonitor;
 	}
 
-	internal unsafe static Capture.IRecommendedRecordingSpeedDetector bcc(CCaptureCore* p, Capture.RecordingSpeedDetectorCreationParams @params)
+	internal unsafe static Capture.IRecommendedRecordingSpeedDetector CaptureCoreCreateRecommendedRecordingSpeedDetector(CCaptureCore* p, Capture.RecordingSpeedDetectorCreationParams @params)
 	{
 		IRecommendedRecordingSpeedFactory iRecommendedRecordingSpeedFactory = null;
 		RecommendedRecordingSpeedDetectorManaged recommendedRecordingSpeedDetectorManaged = null;
@@ -368,7 +368,7 @@ internal partial class Module1
 		return recommendedRecordingSpeedDetectorManaged;
 	}
 
-	internal unsafe static IUrlListRecorder bcd(CCaptureCore* p)
+	internal unsafe static IUrlListRecorder CaptureCoreCreateUrlListRecorder(CCaptureCore* p)
 	{
 		IUrlListRecorderFactory iUrlListRecorderFactory = null;
 		IUrlListRecorder urlListRecorder = null;
@@ -382,7 +382,7 @@ internal partial class Module1
 		return urlListRecorder;
 	}
 
-	internal unsafe static IDisplayResolutionManager bce(CCaptureCore* p)
+	internal unsafe static IDisplayResolutionManager CaptureCoreCreateDisplayResolutionManager(CCaptureCore* p)
 	{
 		IDisplayResolutionManagerFactory iDisplayResolutionManagerFactory = null;
 		IDisplayResolutionManager displayResolutionManager = null;
@@ -396,70 +396,70 @@ internal partial class Module1
 		return displayResolutionManager;
 	}
 
-	internal unsafe static INetSnifferUrlIgnoreList* bcf(CCaptureCore* p)
+	internal unsafe static INetSnifferUrlIgnoreList* CaptureCoreGetUrlIgnoreList(CCaptureCore* p)
 	{
 		return (INetSnifferUrlIgnoreList*)((byte*)p + 432);
 	}
 
-	internal unsafe static void bci(CCaptureCore* p)
+	internal unsafe static void CaptureCoreFinalizeCO(CCaptureCore* p)
 	{
 		if (*(byte*)((byte*)p + 268) != 0)
 		{
-			if (null != (object)bhn((gc*)((byte*)p + 544)))
+			if (null != (object)GetCOMediatorObject((gc*)((byte*)p + 544)))
 			{
-				bhm((gc*)((byte*)p + 544)).FinalizeCO();
+				GetCOMediator((gc*)((byte*)p + 544)).FinalizeCO();
 			}
 			*(sbyte*)((byte*)p + 268) = 0;
 		}
 	}
 
-	internal unsafe static double bcj(CCaptureCore* p)
+	internal unsafe static double CaptureCoreGetStreamRecorderAvgVolumeLevel(CCaptureCore* p)
 	{
-		if (null == (object)blq((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
 		{
 			return 0.0;
 		}
-		return ((IStreamRecorderFeature)blp((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).GetAvgVolumeLevel();
+		return ((IStreamRecorderFeature)GetMetaWebEx((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).GetAvgVolumeLevel();
 	}
 
-	internal unsafe static double bcj(CCaptureCore* p, int streamingProcessId)
+	internal unsafe static double CaptureCoreGetStreamRecorderAvgVolumeLevel(CCaptureCore* p, int streamingProcessId)
 	{
-		if (null == (object)blq((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
 		{
 			return 0.0;
 		}
-		return ((IStreamRecorderFeature)blp((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).GetAvgVolumeLevel(streamingProcessId);
+		return ((IStreamRecorderFeature)GetMetaWebEx((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).GetAvgVolumeLevel(streamingProcessId);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bcl(CCaptureCore* p)
+	internal unsafe static bool CaptureCoreIsStreamRecorderRecording(CCaptureCore* p)
 	{
-		if (null == (object)blq((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
 		{
 			return false;
 		}
-		return ((IStreamRecorderFeature)blp((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsRecording();
+		return ((IStreamRecorderFeature)GetMetaWebEx((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsRecording();
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bcl(CCaptureCore* p, int streamingProcessId)
+	internal unsafe static bool CaptureCoreIsStreamRecorderRecording(CCaptureCore* p, int streamingProcessId)
 	{
-		if (null == (object)blq((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
 		{
 			return false;
 		}
-		return ((IStreamRecorderFeature)blp((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsRecording(streamingProcessId);
+		return ((IStreamRecorderFeature)GetMetaWebEx((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsRecording(streamingProcessId);
 	}
 
-	internal unsafe static void bcm(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool value)
+	internal unsafe static void CaptureCoreSetStreamRecorderMuted(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool value)
 	{
 		IFeature iFeature = null;
-		if (null == (object)blq((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
 		{
 			return;
 		}
-		cqn(value);
-		iFeature = bgk(p, 0 != *(byte*)((byte*)p + 221));
+		SetStreamRecorderMuted(value);
+		iFeature = CaptureCoreGetStreamRecorderFeature(p, 0 != *(byte*)((byte*)p + 221));
 		if (null != (object)iFeature)
 		{
 			iFeature.IsMuted = value;
@@ -467,114 +467,114 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bcn(CCaptureCore* p)
+	internal unsafe static bool CaptureCoreIsStreamRecorderMuted(CCaptureCore* p)
 	{
-		return cqm();
+		return IsStreamRecorderMuted();
 	}
 
-	internal unsafe static void bco(CCaptureCore* p, int value)
+	internal unsafe static void CaptureCoreSetStreamRecorderVolume(CCaptureCore* p, int value)
 	{
 		IFeature iFeature = null;
-		if (null == (object)blq((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
 		{
 			return;
 		}
-		cql(value);
-		iFeature = bgk(p, 0 != *(byte*)((byte*)p + 221));
+		SetStreamRecorderVolume(value);
+		iFeature = CaptureCoreGetStreamRecorderFeature(p, 0 != *(byte*)((byte*)p + 221));
 		if (null != (object)iFeature)
 		{
 			iFeature.VolumeLevel = value;
 		}
 	}
 
-	internal unsafe static int bck(CCaptureCore* p)
+	internal unsafe static int CaptureCoreGetStreamRecorderVolume(CCaptureCore* p)
 	{
-		return cqk();
+		return GetStreamRecorderVolume();
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bcp(CCaptureCore* p)
+	internal unsafe static bool CaptureCoreIsStreamRecorderHooking(CCaptureCore* p)
 	{
-		if (null == (object)blq((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
 		{
 			return false;
 		}
-		return ((IStreamRecorderFeature)blp((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsHooking;
+		return ((IStreamRecorderFeature)GetMetaWebEx((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsHooking;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bcq(CCaptureCore* p)
+	internal unsafe static bool CaptureCoreIsStreamRecorderHighSpeedHooking(CCaptureCore* p)
 	{
-		if (null == (object)blq((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
 		{
 			return false;
 		}
-		return ((IStreamRecorderFeature)blp((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsHighSpeedHooking;
+		return ((IStreamRecorderFeature)GetMetaWebEx((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsHighSpeedHooking;
 	}
 
-	internal unsafe static void bcr(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool value)
+	internal unsafe static void CaptureCoreSetStreamRecorderHighSpeedHooking(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool value)
 	{
-		if (null != (object)blq((ha*)((byte*)p + 12)))
+		if (null != (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
 		{
-			((IStreamRecorderFeature)blp((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsHighSpeedHooking = value;
-		}
-	}
-
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bcs(CCaptureCore* p)
-	{
-		if (null == (object)blq((ha*)((byte*)p + 12)))
-		{
-			return false;
-		}
-		return ((IStreamRecorderFeature)blp((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsOptimizedForAudiobooks;
-	}
-
-	internal unsafe static void bct(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool value)
-	{
-		if (null != (object)blq((ha*)((byte*)p + 12)))
-		{
-			((IStreamRecorderFeature)blp((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsOptimizedForAudiobooks = value;
+			((IStreamRecorderFeature)GetMetaWebEx((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsHighSpeedHooking = value;
 		}
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bcu(CCaptureCore* p)
+	internal unsafe static bool CaptureCoreIsStreamRecorderOptimizedForAudiobooks(CCaptureCore* p)
 	{
-		if (null == (object)blq((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
 		{
 			return false;
 		}
-		return ((IStreamRecorderFeature)blp((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsStudioQualityRecording;
+		return ((IStreamRecorderFeature)GetMetaWebEx((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsOptimizedForAudiobooks;
 	}
 
-	internal unsafe static void bcv(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool value)
+	internal unsafe static void CaptureCoreSetStreamRecorderOptimizedForAudiobooks(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool value)
 	{
-		if (null != (object)blq((ha*)((byte*)p + 12)))
+		if (null != (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
 		{
-			((IStreamRecorderFeature)blp((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsStudioQualityRecording = value;
+			((IStreamRecorderFeature)GetMetaWebEx((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsOptimizedForAudiobooks = value;
 		}
 	}
 
-	internal unsafe static RecordingSpeed bcw(CCaptureCore* p)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool CaptureCoreIsStreamRecorderStudioQuality(CCaptureCore* p)
 	{
-		if (null == (object)blq((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
+		{
+			return false;
+		}
+		return ((IStreamRecorderFeature)GetMetaWebEx((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsStudioQualityRecording;
+	}
+
+	internal unsafe static void CaptureCoreSetStreamRecorderStudioQuality(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool value)
+	{
+		if (null != (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
+		{
+			((IStreamRecorderFeature)GetMetaWebEx((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsStudioQualityRecording = value;
+		}
+	}
+
+	internal unsafe static RecordingSpeed CaptureCoreGetStreamRecorderRecordingSpeed(CCaptureCore* p)
+	{
+		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
 		{
 			return null;
 		}
-		return ((IStreamRecorderFeature)blp((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).CurrentRecordingSpeed;
+		return ((IStreamRecorderFeature)GetMetaWebEx((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).CurrentRecordingSpeed;
 	}
 
-	internal unsafe static void bcx(CCaptureCore* p, RecordingSpeed value)
+	internal unsafe static void CaptureCoreSetStreamRecorderRecordingSpeed(CCaptureCore* p, RecordingSpeed value)
 	{
-		if (null != (object)blq((ha*)((byte*)p + 12)))
+		if (null != (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
 		{
-			((IStreamRecorderFeature)blp((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).CurrentRecordingSpeed = value;
+			((IStreamRecorderFeature)GetMetaWebEx((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).CurrentRecordingSpeed = value;
 		}
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bdb(CCaptureCore* p, CaptureCoreTormeraItem item)
+	internal unsafe static bool CaptureCoreStartItem(CCaptureCore* p, CaptureCoreTormeraItem item)
 	{
 		CaptureCoreCategory category = item.Category;
 		switch (category)
@@ -588,9 +588,9 @@ internal partial class Module1
 			case IPostProcessingQueue.CJob.eStates.eStopped:
 			case IPostProcessingQueue.CJob.eStates.eError:
 				item.SetDownloadingStatus(IPostProcessingQueue.CJob.eStates.eWaiting);
-				return null != (object)blq((ha*)((byte*)p + 12)) && blp((ha*)((byte*)p + 12)).StartItem(item.coreItem.MetaWebId);
+				return null != (object)GetMetaWebExObject((ha*)((byte*)p + 12)) && GetMetaWebEx((ha*)((byte*)p + 12)).StartItem(item.coreItem.MetaWebId);
 			case IPostProcessingQueue.CJob.eStates.eWaiting:
-				return null != (object)blq((ha*)((byte*)p + 12)) && blp((ha*)((byte*)p + 12)).StartItem(item.coreItem.MetaWebId);
+				return null != (object)GetMetaWebExObject((ha*)((byte*)p + 12)) && GetMetaWebEx((ha*)((byte*)p + 12)).StartItem(item.coreItem.MetaWebId);
 			case IPostProcessingQueue.CJob.eStates.eFinished:
 				return item.ExportDownloadedFile();
 			default:
@@ -598,74 +598,74 @@ internal partial class Module1
 			}
 		}
 		case CaptureCoreCategory.Recording:
-			return null != (object)blq((ha*)((byte*)p + 12)) && blp((ha*)((byte*)p + 12)).StartItem(item.coreItem.MetaWebId);
+			return null != (object)GetMetaWebExObject((ha*)((byte*)p + 12)) && GetMetaWebEx((ha*)((byte*)p + 12)).StartItem(item.coreItem.MetaWebId);
 		case CaptureCoreCategory.Failed:
 			item.coreItem.Reset();
-			return null != (object)blq((ha*)((byte*)p + 12)) && blp((ha*)((byte*)p + 12)).StartItem(item.coreItem.MetaWebId);
+			return null != (object)GetMetaWebExObject((ha*)((byte*)p + 12)) && GetMetaWebEx((ha*)((byte*)p + 12)).StartItem(item.coreItem.MetaWebId);
 		default:
 			return false;
 		}
 	}
 
-	internal unsafe static ManagedInterfaces.IAdaptiveStreamingJoiner bdd(CCaptureCore* p)
+	internal unsafe static ManagedInterfaces.IAdaptiveStreamingJoiner CaptureCoreGetAdaptiveStreamingJoiner(CCaptureCore* p)
 	{
-		return bim((gh*)((byte*)p + 412));
+		return GetAdaptiveStreamingJoinerObject((gh*)((byte*)p + 412));
 	}
 
-	internal unsafe static IHookEngine* bde(CCaptureCore* p)
+	internal unsafe static IHookEngine* CaptureCoreGetHookEngine(CCaptureCore* p)
 	{
 		return (IHookEngine*)((byte*)p + 440);
 	}
 
-	internal unsafe static IFingerprintService bdf(CCaptureCore* p)
+	internal unsafe static IFingerprintService CaptureCoreGetFingerprintService(CCaptureCore* p)
 	{
-		return bhx((ge*)((byte*)p + 536));
+		return GetFingerprintServiceObject((ge*)((byte*)p + 536));
 	}
 
-	internal unsafe static void bdi(boost.fn* p)
+	internal unsafe static void DestroyFnSharedPtr(boost.fn* p)
 	{
 		boost.detail.shared_count* ptr = (boost.detail.shared_count*)((byte*)p + 4);
 		if (*(int*)ptr != 0)
 		{
-			azl(*(int*)ptr);
+			SpCountedBaseRelease(*(int*)ptr);
 		}
 	}
 
-	internal unsafe static void bdj(boost.fo* p)
+	internal unsafe static void DestroyFoSharedPtr(boost.fo* p)
 	{
 		boost.detail.shared_count* ptr = (boost.detail.shared_count*)((byte*)p + 4);
 		if (*(int*)ptr != 0)
 		{
-			azl(*(int*)ptr);
+			SpCountedBaseRelease(*(int*)ptr);
 		}
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bdo(CCaptureCore* p, HWND__* hwnd)
+	internal unsafe static bool CaptureCoreHasWindow(CCaptureCore* p, HWND__* hwnd)
 	{
-		return cqb((CHWndList*)((byte*)p + 488), hwnd);
+		return HWndListContains((CHWndList*)((byte*)p + 488), hwnd);
 	}
 
-	internal unsafe static void bdp(CCaptureCore* p)
+	internal unsafe static void CaptureCoreClearCache(CCaptureCore* p)
 	{
-		if (null != (object)blq((ha*)((byte*)p + 12)))
+		if (null != (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
 		{
-			blp((ha*)((byte*)p + 12)).ClearCache();
+			GetMetaWebEx((ha*)((byte*)p + 12)).ClearCache();
 		}
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bds(CCaptureCore* p)
+	internal unsafe static bool CaptureCoreIsActiveTagPollingBroken(CCaptureCore* p)
 	{
-		if (null != (object)bih((gg*)((byte*)p + 416)))
+		if (null != (object)GetMetaWebExConfigObject((gg*)((byte*)p + 416)))
 		{
-			return big((gg*)((byte*)p + 416)).ActiveTagPollingBroken;
+			return GetMetaWebExConfig((gg*)((byte*)p + 416)).ActiveTagPollingBroken;
 		}
 		return false;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bec(CCaptureCore* p, MetaWebEx.Item mweItem, CaptureCoreTormeraItem item)
+	internal unsafe static bool CaptureCoreDoesAudioItemNeedUrlResolving(CCaptureCore* p, MetaWebEx.Item mweItem, CaptureCoreTormeraItem item)
 	{
 		bool flag = true;
 		PropertyInfo propertyInfo = null;
@@ -687,21 +687,21 @@ internal partial class Module1
 		return false;
 	}
 
-	internal unsafe static void bed(CCaptureCore* p, CaptureCoreTormeraItem item)
+	internal unsafe static void CaptureCoreOnNewDetectedItem(CCaptureCore* p, CaptureCoreTormeraItem item)
 	{
-		blx((he*)((byte*)p + 400)).OnNewDetectedItem(item);
+		GetCaptureCoreManaged((he*)((byte*)p + 400)).OnNewDetectedItem(item);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bee(CCaptureCore* p, CaptureCoreTormeraItem item)
+	internal unsafe static bool CaptureCoreHasAudioDownloadUrl(CCaptureCore* p, CaptureCoreTormeraItem item)
 	{
 		return !string.IsNullOrEmpty(item.coreItem.DownloadUrl) && !item.CoreItem.IsVideo;
 	}
 
-	internal unsafe static void bek(CCaptureCore* p, int id, int elapsedSeconds)
+	internal unsafe static void CaptureCoreOnProgressTimeReport(CCaptureCore* p, int id, int elapsedSeconds)
 	{
 		CaptureCoreTormeraItem captureCoreTormeraItem = null;
-		captureCoreTormeraItem = blx((he*)((byte*)p + 400)).GetItem(id);
+		captureCoreTormeraItem = GetCaptureCoreManaged((he*)((byte*)p + 400)).GetItem(id);
 		if (null != (object)captureCoreTormeraItem)
 		{
 			captureCoreTormeraItem.OnProgressTimeReport(elapsedSeconds);
@@ -709,10 +709,10 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bet(CCaptureCore* p, int id)
+	internal unsafe static bool CaptureCoreCanSetItemDescription(CCaptureCore* p, int id)
 	{
 		CaptureCoreTormeraItem captureCoreTormeraItem = null;
-		captureCoreTormeraItem = blx((he*)((byte*)p + 400)).GetItem(id);
+		captureCoreTormeraItem = GetCaptureCoreManaged((he*)((byte*)p + 400)).GetItem(id);
 		if (null == (object)captureCoreTormeraItem)
 		{
 			return true;
@@ -724,25 +724,25 @@ internal partial class Module1
 		return !captureCoreTormeraItem.coreItem.HasUserDescription;
 	}
 
-	internal unsafe static void beu(CCaptureCore* p, IMetaWebExListener.StreamingProcessInfo processInfo)
+	internal unsafe static void CaptureCoreOnStreamingProcessCreated(CCaptureCore* p, IMetaWebExListener.StreamingProcessInfo processInfo)
 	{
 		CaptureCore.StreamingProcessInfo captureCoreStreamingProcessInfo = null;
 		captureCoreStreamingProcessInfo = allocate_StreamingProcessInfoFromMetaWebExInterface_IMetaWebExListener_StreamingProcessInfo(processInfo);
-		blx((he*)((byte*)p + 400)).OnStreamingProcessCreated(captureCoreStreamingProcessInfo);
+		GetCaptureCoreManaged((he*)((byte*)p + 400)).OnStreamingProcessCreated(captureCoreStreamingProcessInfo);
 	}
 
-	internal unsafe static void bev(CCaptureCore* p, IMetaWebExListener.StreamingProcessInfo processInfo)
+	internal unsafe static void CaptureCoreOnStreamingProcessDestroyed(CCaptureCore* p, IMetaWebExListener.StreamingProcessInfo processInfo)
 	{
 		CaptureCore.StreamingProcessInfo captureCoreStreamingProcessInfo = null;
 		captureCoreStreamingProcessInfo = allocate_StreamingProcessInfoFromMetaWebExInterface_IMetaWebExListener_StreamingProcessInfo(processInfo);
-		blx((he*)((byte*)p + 400)).OnStreamingProcessDestroyed(captureCoreStreamingProcessInfo);
+		GetCaptureCoreManaged((he*)((byte*)p + 400)).OnStreamingProcessDestroyed(captureCoreStreamingProcessInfo);
 	}
 
-	internal unsafe static void bew(CCaptureCore* p, Capture.FeatureState state)
+	internal unsafe static void CaptureCoreSetRecordSoundcardFeatureState(CCaptureCore* p, Capture.FeatureState state)
 	{
-		if (null != (object)blx((he*)((byte*)p + 400)).featureStates)
+		if (null != (object)GetCaptureCoreManaged((he*)((byte*)p + 400)).featureStates)
 		{
-			blx((he*)((byte*)p + 400)).featureStates.RecordSoundcardFeatureState = state;
+			GetCaptureCoreManaged((he*)((byte*)p + 400)).featureStates.RecordSoundcardFeatureState = state;
 		}
 		if (state == Capture.FeatureState.Disabled && *(int*)((byte*)p + 24) != 0)
 		{
@@ -750,11 +750,11 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void bex(CCaptureCore* p)
+	internal unsafe static void CaptureCoreOnScreenCaptureEnabled(CCaptureCore* p)
 	{
-		if (null != (object)blx((he*)((byte*)p + 396)).featureStates)
+		if (null != (object)GetCaptureCoreManaged((he*)((byte*)p + 396)).featureStates)
 		{
-			blx((he*)((byte*)p + 396)).featureStates.ScreenCaptureFeatureState = Capture.FeatureState.Enabled;
+			GetCaptureCoreManaged((he*)((byte*)p + 396)).featureStates.ScreenCaptureFeatureState = Capture.FeatureState.Enabled;
 		}
 	}
 }

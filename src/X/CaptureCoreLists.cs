@@ -54,32 +54,32 @@ partial class Module1
     }
     // CHWndList: the capture core's windows, kept as a CIdList of their handles
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool cqb(CHWndList* list, HWND__* hwnd)
+    internal static unsafe bool HWndListContains(CHWndList* list, HWND__* hwnd)
     {
         return IdList_Contains((CaptureCore.CIdList*)list, (uint)(hwnd));
     }
     // the stream recorder's mute and volume, kept in the capture core's statics
     static bool s_streamRecorderMuted;
     static int s_streamRecorderVolume = 50;
-    internal static int cqk()
+    internal static int GetStreamRecorderVolume()
     {
         return s_streamRecorderVolume;
     }
-    internal static void cql(int volume)
+    internal static void SetStreamRecorderVolume(int volume)
     {
         s_streamRecorderVolume = volume;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool cqm()
+    internal static bool IsStreamRecorderMuted()
     {
         return s_streamRecorderMuted;
     }
-    internal static void cqn([MarshalAs(UnmanagedType.U1)] bool muted)
+    internal static void SetStreamRecorderMuted([MarshalAs(UnmanagedType.U1)] bool muted)
     {
         s_streamRecorderMuted = muted;
     }
     // the engine's audio stream descriptor into the native one: its wave format, and its name into the CString at +20
-    internal static unsafe void bok(MetaWebEx.AudioHookStreamDesc desc, CaptureCore.AudioHookStreamDesc* audioDesc)
+    internal static unsafe void AudioHookStreamDescToNative(MetaWebEx.AudioHookStreamDesc desc, CaptureCore.AudioHookStreamDesc* audioDesc)
     {
         WaveFormatEx_CopyInfoFromCapiAssumeOnlyPcmInfo(desc.Format, (tWAVEFORMATEX*)(audioDesc));
         fixed (char* name = desc.Name) {

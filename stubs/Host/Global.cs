@@ -6,7 +6,7 @@ using System.Collections.Generic;
 //----------------------------------------------------------
 // ICOMediatorManaged
 //----------------------------------------------------------
-// The core calls FinalizeCO() when it shuts down (bci); the host derives from this.
+// The core calls FinalizeCO() when it shuts down (CaptureCoreFinalizeCO); the host derives from this.
 public abstract class ICOMediatorManaged
 {
     public abstract void FinalizeCO();

@@ -116,7 +116,7 @@ public static class ATL
 
     internal static unsafe void ATSTRING_sgi_operatorAssign(ac* text, char* value)
     {
-        Module1.coo(text);
+        Module1.CStringDestruct(text);
         if (value != null && *value != '\0')
         {
             int length = new string(value).Length;
@@ -140,22 +140,22 @@ public static class ATL
 internal partial class Module1
 {
     // CStringW destructor
-    internal static unsafe void coo(ATL.ac* text)
+    internal static unsafe void CStringDestruct(ATL.ac* text)
     {
         free(*(int*)text);
         *(int*)text = 0;
     }
 
     // CStringW operator LPCWSTR
-    internal static unsafe char* cot(ATL.ae* text)
+    internal static unsafe char* CStringGetString(ATL.ae* text)
     {
         return (char*)ATL.ATSTRING_PtrTo(*(ATL.ac*)text);
     }
 
     // CStringW::Empty
-    internal static unsafe void crj(ATL.ae* text)
+    internal static unsafe void CStringEmpty(ATL.ae* text)
     {
-        coo((ATL.ac*)text);
+        CStringDestruct((ATL.ac*)text);
     }
 
     internal static void AfxThrowInvalidArgException()
@@ -190,7 +190,7 @@ internal partial class Module1
     }
 
     // CArchive::Read: the bytes read, fewer at the end of the stream
-    internal static unsafe uint cth(CaptureCore.CArchive* archive, void* buffer, uint count)
+    internal static unsafe uint ArchiveRead(CaptureCore.CArchive* archive, void* buffer, uint count)
     {
         byte[] bytes = new byte[count];
         int total = 0;
@@ -204,7 +204,7 @@ internal partial class Module1
     }
 
     // CArchive::Write
-    internal static unsafe void cti(CaptureCore.CArchive* archive, void* buffer, uint count)
+    internal static unsafe void ArchiveWrite(CaptureCore.CArchive* archive, void* buffer, uint count)
     {
         byte[] bytes = new byte[count];
         Marshal.Copy((IntPtr)buffer, bytes, 0, (int)count);
@@ -212,10 +212,10 @@ internal partial class Module1
     }
 
     // CArchive::ReadCount: a WORD, or 0xFFFF and a DWORD
-    internal static unsafe uint ctk(CaptureCore.CArchive* archive)
+    internal static unsafe uint ArchiveReadCount(CaptureCore.CArchive* archive)
     {
         ushort shortCount;
-        if (cth(archive, &shortCount, 2) != 2)
+        if (ArchiveRead(archive, &shortCount, 2) != 2)
         {
             AfxThrowArchiveException(3, null);
         }
@@ -224,7 +224,7 @@ internal partial class Module1
             return shortCount;
         }
         uint count;
-        if (cth(archive, &count, 4) != 4)
+        if (ArchiveRead(archive, &count, 4) != 4)
         {
             AfxThrowArchiveException(3, null);
         }
@@ -232,23 +232,23 @@ internal partial class Module1
     }
 
     // CArchive::WriteCount
-    internal static unsafe void ctl(CaptureCore.CArchive* archive, uint count)
+    internal static unsafe void ArchiveWriteCount(CaptureCore.CArchive* archive, uint count)
     {
         if (count < 0xFFFF)
         {
             ushort shortCount = (ushort)count;
-            cti(archive, &shortCount, 2);
+            ArchiveWrite(archive, &shortCount, 2);
         }
         else
         {
             ushort escape = 0xFFFF;
-            cti(archive, &escape, 2);
-            cti(archive, &count, 4);
+            ArchiveWrite(archive, &escape, 2);
+            ArchiveWrite(archive, &count, 4);
         }
     }
 
     // CArray<ProfileData>::SetSize: elements of 52 bytes, new ones zeroed
-    internal static unsafe void bth(js* array, int newSize, int growBy)
+    internal static unsafe void ProfileArraySetSize(js* array, int newSize, int growBy)
     {
         const int elementSize = 52;
         int* fields = (int*)array;

@@ -97,8 +97,8 @@ internal partial class Module1
             ATL.ATSTRING_sgi_operatorAssign(&resolved.Json, jsonText);
         }
         DownloaderNativeOnUrlResolved(callback, downloadId, &resolved, failed);
-        coo(&resolved.ResolvedUrl);
-        coo(&resolved.FileExt);
-        coo(&resolved.Json);
+        CStringDestruct(&resolved.ResolvedUrl);
+        CStringDestruct(&resolved.FileExt);
+        CStringDestruct(&resolved.Json);
     }
 }

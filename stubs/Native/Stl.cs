@@ -74,13 +74,13 @@ namespace g
 
 internal partial class Module1
 {
-    internal static void aza()
+    internal static void ThrowBadArrayNewLength()
     {
         throw new std.bad_array_new_length();
     }
 
     // sp_counted_base::release: the last use and the last weak reference free the counted block
-    internal static unsafe void azl(int pi)
+    internal static unsafe void SpCountedBaseRelease(int pi)
     {
         int* counts = (int*)(uint)pi;
         if (System.Threading.Interlocked.Decrement(ref counts[1]) == 0 && System.Threading.Interlocked.Decrement(ref counts[2]) == 0)
@@ -90,7 +90,7 @@ internal partial class Module1
     }
 
     // the clear guard of a hash table: clears the table it guards (its nodes freed, its buckets emptied)
-    internal static unsafe void bsl(int p)
+    internal static unsafe void HashTableClear(int p)
     {
         int* table = (int*)(uint)p;
         int head = table[1];
@@ -112,7 +112,7 @@ internal partial class Module1
     }
 
     // std::list destructor: its nodes and its head node
-    internal static unsafe void brm(std.jh* list)
+    internal static unsafe void ListDestruct(std.jh* list)
     {
         int head = *(int*)list;
         if (head == 0)
@@ -132,26 +132,26 @@ internal partial class Module1
     }
 
     // destructors of the owning pointers at +0
-    internal static unsafe void bmg(std.fu* p)
+    internal static unsafe void UniquePtrDestruct(std.fu* p)
     {
         free(*(int*)p);
         *(int*)p = 0;
     }
 
-    internal static unsafe void bmj(std.fr* p)
+    internal static unsafe void UniquePtrDestruct(std.fr* p)
     {
         free(*(int*)p);
         *(int*)p = 0;
     }
 
-    internal static unsafe void bmn(std.fy* p)
+    internal static unsafe void UniquePtrDestruct(std.fy* p)
     {
         free(*(int*)p);
         *(int*)p = 0;
     }
 
     // deque destructor: each block of the map (one 32-byte sample each), the map and the container proxy
-    internal static unsafe void bnr(std.il* p)
+    internal static unsafe void DequeDestruct(std.il* p)
     {
         int* fields = (int*)p;
         int* map = (int*)(uint)fields[1];
@@ -168,24 +168,24 @@ internal partial class Module1
         fields[4] = 0;
     }
 
-    // std::allocator::deallocate: a block of 4096 bytes or more was aligned by hand (azb), ayh finds its start
+    // std::allocator::deallocate: a block of 4096 bytes or more was aligned by hand (AllocateAlignedBlock), AdjustAlignedBlockToStart finds its start
     static unsafe void DeallocateBlock(void* p, uint bytes)
     {
         if (p != null && bytes >= 4096)
         {
-            ayh(&p, &bytes);
+            AdjustAlignedBlockToStart(&p, &bytes);
         }
         delete(p, bytes);
     }
 
     // NativeObject::Destroy: deletes the object
-    internal static unsafe void baq(std.NativeObject* p)
+    internal static unsafe void DeleteNativeObject(std.NativeObject* p)
     {
         delete(p, 16);
     }
 
     // uninitialized value construction of a range of pointers: null in each 32-bit slot of the native layout
-    internal static unsafe CLastNSecAverageCapturedFrameRateCalculator.Sample** ccb(CLastNSecAverageCapturedFrameRateCalculator.Sample** first, CLastNSecAverageCapturedFrameRateCalculator.Sample** last)
+    internal static unsafe CLastNSecAverageCapturedFrameRateCalculator.Sample** ZeroRange(CLastNSecAverageCapturedFrameRateCalculator.Sample** first, CLastNSecAverageCapturedFrameRateCalculator.Sample** last)
     {
         for (int* current = (int*)first; current < (int*)last; current++)
         {

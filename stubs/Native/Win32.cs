@@ -114,7 +114,7 @@ internal partial class Module1
     }
 
     // FreeLibrary of a module handle
-    internal static void bni(int moduleHandle)
+    internal static void FreeLibrary(int moduleHandle)
     {
         CloseModule((IntPtr)moduleHandle);
     }

@@ -18,7 +18,7 @@ namespace CaptureCore.Tests
 
         static byte* At(CCaptureCore* core, int offset) { return (byte*)core + offset; }
 
-        static IMetaWebEx Engine(CCaptureCore* core) { return Module1.blp((IMetaWebEx_Handle*)At(core, 12)); }
+        static IMetaWebEx Engine(CCaptureCore* core) { return Module1.GetMetaWebEx((IMetaWebEx_Handle*)At(core, 12)); }
 
         static ATL.ac Text(string value)
         {
@@ -36,24 +36,24 @@ namespace CaptureCore.Tests
             *At(core, 310) = 1;
             *(int*)At(core, 312) = 20;
             COMediator mediator = new COMediator();
-            Module1.bfo(core, mediator);
+            Module1.CaptureCoreSetCOMediator(core, mediator);
             *At(core, 268) = 1;
             *(ATL.ac*)At(core, 420) = Text("session-7");
             *(short*)At(core, 424) = 0x0101;
-            Module1.bid((gf*)At(core, 428), new SiteHint());
-            Module1.bfu(core, new ManagedInterfaces.TvSessionTags());
-            UserDataEventsManaged events = Module1.bky((UserDataEventsManaged_Handle*)At(core, 216));
+            Module1.SetSiteHint((gf*)At(core, 428), new SiteHint());
+            Module1.CaptureCoreSetTvSessionTags(core, new ManagedInterfaces.TvSessionTags());
+            UserDataEventsManaged events = Module1.GetUserDataEvents((UserDataEventsManaged_Handle*)At(core, 216));
             events.SetSessionInfo("session-7", true);
 
-            Module1.bbn(core, true);
-            Module1.bbn(core, true);
+            Module1.CaptureCoreStopInternetFeature(core, true);
+            Module1.CaptureCoreStopInternetFeature(core, true);
 
             Assert.True(!video.IsStarted() && video.IsMuted && video.VolumeLevel == 20);
             Assert.True(*At(core, 310) == 0 && *(int*)At(core, 312) == 50);
             Assert.True(mediator.Finalized == 1 && *At(core, 268) == 0);
-            Assert.Equal("", new string(Module1.cot((ATL.ae*)At(core, 420))));
+            Assert.Equal("", new string(Module1.CStringGetString((ATL.ae*)At(core, 420))));
             Assert.Equal(0, *(short*)At(core, 424));
-            Assert.True(Module1.bib((gf*)At(core, 428)) == null && Module1.bhr((gd*)At(core, 540)) == null);
+            Assert.True(Module1.GetSiteHint((gf*)At(core, 428)) == null && Module1.GetTvSessionTags((gd*)At(core, 540)) == null);
             TormeraComponents.UserDataEvents.Posted.Clear();
             events.PostRequest(new IUserDataEvents.EventRequest { Command = "x" });
             Assert.Empty(TormeraComponents.UserDataEvents.Posted[0].Parameters);
@@ -70,8 +70,8 @@ namespace CaptureCore.Tests
             *At(core, 310) = 1;
             *(int*)At(core, 312) = 20;
 
-            Module1.bbn(core, false);
-            Module1.bbn(core, true);
+            Module1.CaptureCoreStopInternetFeature(core, false);
+            Module1.CaptureCoreStopInternetFeature(core, true);
 
             Assert.False(audio.IsStarted() || audio.IsMuted || Engine(core).InternetVideoFeature.IsMuted);
             Assert.Equal(new[] { 50, 50 }, new[] { audio.VolumeLevel, Engine(core).InternetVideoFeature.VolumeLevel });
@@ -85,12 +85,12 @@ namespace CaptureCore.Tests
             CCaptureCore* core = Module1.CreateCaptureCore();
             IMetaWebEx engine = Engine(core);
 
-            Module1.bbo(core, true, true);
-            Module1.bbq(core, false, 7);
-            Module1.bgm(core, true);
+            Module1.CaptureCoreSetInternetFeatureMuted(core, true, true);
+            Module1.CaptureCoreSetInternetFeatureVolume(core, false, 7);
+            Module1.CaptureCoreCaptureSubtitles(core, true);
 
-            Assert.True(Module1.bbp(core, true) && !Module1.bbp(core, false));
-            Assert.Equal(new[] { 7, 50 }, new[] { Module1.bbr(core, false), Module1.bbr(core, true) });
+            Assert.True(Module1.CaptureCoreIsInternetFeatureMuted(core, true) && !Module1.CaptureCoreIsInternetFeatureMuted(core, false));
+            Assert.Equal(new[] { 7, 50 }, new[] { Module1.CaptureCoreGetInternetFeatureVolume(core, false), Module1.CaptureCoreGetInternetFeatureVolume(core, true) });
             Assert.True(((VideoHook)engine.InternetVideoFeature.GetHookEngine().GetVideoHook()).IsCapturingSubtitles);
             Module1.DestroyCaptureCore(core);
         }
@@ -101,17 +101,17 @@ namespace CaptureCore.Tests
             CCaptureCore* core = Module1.CreateCaptureCore();
             IMetaWebEx engine = Engine(core);
 
-            Module1.bcm(core, true);
-            Assert.True(Module1.bcn(core) && engine.StreamRecorderWithTaggingFeature.IsMuted && !engine.StreamRecorderContinuousFeature.IsMuted);
+            Module1.CaptureCoreSetStreamRecorderMuted(core, true);
+            Assert.True(Module1.CaptureCoreIsStreamRecorderMuted(core) && engine.StreamRecorderWithTaggingFeature.IsMuted && !engine.StreamRecorderContinuousFeature.IsMuted);
             *At(core, 221) = 1;
-            Module1.bco(core, 30);
-            Assert.Equal(new[] { 30, 30, 50 }, new[] { Module1.bck(core), engine.StreamRecorderContinuousFeature.VolumeLevel, engine.StreamRecorderWithTaggingFeature.VolumeLevel });
-            Module1.blr((IMetaWebEx_Handle*)At(core, 12), new EngineWithoutContinuousRecorder());
-            Module1.bcm(core, false);
-            Assert.False(Module1.bcn(core));
+            Module1.CaptureCoreSetStreamRecorderVolume(core, 30);
+            Assert.Equal(new[] { 30, 30, 50 }, new[] { Module1.CaptureCoreGetStreamRecorderVolume(core), engine.StreamRecorderContinuousFeature.VolumeLevel, engine.StreamRecorderWithTaggingFeature.VolumeLevel });
+            Module1.SetMetaWebEx((IMetaWebEx_Handle*)At(core, 12), new EngineWithoutContinuousRecorder());
+            Module1.CaptureCoreSetStreamRecorderMuted(core, false);
+            Assert.False(Module1.CaptureCoreIsStreamRecorderMuted(core));
 
-            Module1.cqn(false);
-            Module1.cql(50);
+            Module1.SetStreamRecorderMuted(false);
+            Module1.SetStreamRecorderVolume(50);
             Module1.DestroyCaptureCore(core);
         }
 
@@ -125,16 +125,16 @@ namespace CaptureCore.Tests
             tagging.SetAvgVolumeLevel(6, 0.75);
             tagging.SetRecording(6, true);
 
-            Module1.bft(core, &artist, &album, 1999, &genre, 3, true);
-            Module1.bfv(core, true);
+            Module1.CaptureCoreSetSessionTags(core, &artist, &album, 1999, &genre, 3, true);
+            Module1.CaptureCoreSetSessionTagsActive(core, true);
 
             SessionTags tags = tagging.SessionTags;
             Assert.Equal("Artist|Album|1999||3|True", string.Join("|", tags.Artist, tags.Album, tags.Year, tags.Genre, tags.TrackNumber, tags.AutoIncrementTrackNumber));
             Assert.True(tagging.AreSessionTagsActive);
-            Assert.Equal(new[] { 0.5, 0.25 }, new[] { Module1.bcj(core), Module1.bcj(core, 5) });
-            Assert.True(Module1.bcl(core) && Module1.bcl(core, 6) && !Module1.bcl(core, 5));
-            Module1.coo(&artist);
-            Module1.coo(&album);
+            Assert.Equal(new[] { 0.5, 0.25 }, new[] { Module1.CaptureCoreGetStreamRecorderAvgVolumeLevel(core), Module1.CaptureCoreGetStreamRecorderAvgVolumeLevel(core, 5) });
+            Assert.True(Module1.CaptureCoreIsStreamRecorderRecording(core) && Module1.CaptureCoreIsStreamRecorderRecording(core, 6) && !Module1.CaptureCoreIsStreamRecorderRecording(core, 5));
+            Module1.CStringDestruct(&artist);
+            Module1.CStringDestruct(&album);
             Module1.DestroyCaptureCore(core);
         }
 
@@ -145,12 +145,12 @@ namespace CaptureCore.Tests
             SiteHint hint = new SiteHint();
             hint.Browsers.Add(new SiteHintBrowser { Id = "Chrome" });
             hint.Browsers.Add(new SiteHintBrowser { Id = "FireFox" });
-            Module1.bbv(core).Add(hint);
+            Module1.CaptureCoreGetVideoSiteHints(core).Add(hint);
 
-            SiteHint given = Module1.bbt(core, true)[0];
+            SiteHint given = Module1.CaptureCoreGetSiteHints(core, true)[0];
 
-            Assert.Equal("FireFox", Module1.bgq(core, given, "C:\\Mozilla\\firefox.exe").Id);
-            Assert.Null(Module1.bgq(core, given, "opera.exe"));
+            Assert.Equal("FireFox", Module1.CaptureCoreFindSiteHintBrowser(core, given, "C:\\Mozilla\\firefox.exe").Id);
+            Assert.Null(Module1.CaptureCoreFindSiteHintBrowser(core, given, "opera.exe"));
             Module1.DestroyCaptureCore(core);
         }
 
@@ -158,16 +158,16 @@ namespace CaptureCore.Tests
         public void TheDomainRecognizerWrapperAnswersFromTheEnginesTable()
         {
             CCaptureCore* core = Module1.CreateCaptureCore();
-            ((DomainRecognizer)Module1.bby(core)).AddDomain("example.com", "example", true, false);
-            DomainRecognizerNativeWrapper* wrapper = (DomainRecognizerNativeWrapper*)Module1.bfp(core);
+            ((DomainRecognizer)Module1.CaptureCoreGetDomainRecognizer(core)).AddDomain("example.com", "example", true, false);
+            DomainRecognizerNativeWrapper* wrapper = (DomainRecognizerNativeWrapper*)Module1.CaptureCoreGetDomainRecognizerNative(core);
             ATL.ac url = Text("https://video.example.com/a"), other = Text("https://example.org/a"), key = Text("example");
 
             Assert.True(Module1.DomainRecognizerIsQueueRecordable(wrapper, &url) && !Module1.DomainRecognizerIsQueueRecordable(wrapper, &other));
             Assert.False(Module1.DomainRecognizerIsDirectDownloadSupported(wrapper, &key));
             Assert.True(Module1.DomainRecognizerDoesUrlMatchSourceKey(wrapper, &url, &key));
-            Module1.coo(&url);
-            Module1.coo(&other);
-            Module1.coo(&key);
+            Module1.CStringDestruct(&url);
+            Module1.CStringDestruct(&other);
+            Module1.CStringDestruct(&key);
             Module1.DestroyCaptureCore(core);
         }
 
@@ -179,15 +179,15 @@ namespace CaptureCore.Tests
             engine.Cache["k"] = 1;
             Capture.RecordingSpeedDetectorCreationParams creationParams = new Capture.RecordingSpeedDetectorCreationParams();
 
-            Module1.bdp(core);
-            RecommendedRecordingSpeedDetectorManaged detector = (RecommendedRecordingSpeedDetectorManaged)Module1.bcc(core, creationParams);
+            Module1.CaptureCoreClearCache(core);
+            RecommendedRecordingSpeedDetectorManaged detector = (RecommendedRecordingSpeedDetectorManaged)Module1.CaptureCoreCreateRecommendedRecordingSpeedDetector(core, creationParams);
 
             Assert.Empty(engine.Cache);
-            Assert.NotNull(Module1.bff(core));
-            Assert.IsType<BrowsersUrlsMonitor>(Module1.bbz(core));
-            Assert.IsType<OpenedSourcesMonitor>(Module1.bca(core));
-            Assert.IsType<UrlListRecorder>(Module1.bcd(core));
-            Assert.IsType<DisplayResolutionManager>(Module1.bce(core));
+            Assert.NotNull(Module1.CaptureCoreLoadAudioCore(core));
+            Assert.IsType<BrowsersUrlsMonitor>(Module1.CaptureCoreCreateBrowsersUrlsMonitor(core));
+            Assert.IsType<OpenedSourcesMonitor>(Module1.CaptureCoreCreateOpenedSourcesMonitor(core));
+            Assert.IsType<UrlListRecorder>(Module1.CaptureCoreCreateUrlListRecorder(core));
+            Assert.IsType<DisplayResolutionManager>(Module1.CaptureCoreCreateDisplayResolutionManager(core));
             Assert.Same(creationParams, ((RecommendedSpeedDetector)detector.Detector).CreationParams);
             Module1.DestroyCaptureCore(core);
         }
@@ -196,25 +196,25 @@ namespace CaptureCore.Tests
         public void WithNoEngineEachAnswersItsDefault()
         {
             CCaptureCore* core = Module1.CreateCaptureCore();
-            Module1.blr((IMetaWebEx_Handle*)At(core, 12), null);
+            Module1.SetMetaWebEx((IMetaWebEx_Handle*)At(core, 12), null);
             ATL.ac text = Text("x");
 
-            Module1.bbn(core, true);
-            Module1.bbo(core, true, true);
-            Module1.bgn(core, true);
-            Module1.bft(core, &text, &text, 1, &text, 1, true);
-            Module1.bfv(core, true);
-            Module1.bcm(core, true);
-            Module1.bco(core, 1);
-            Module1.bdp(core);
+            Module1.CaptureCoreStopInternetFeature(core, true);
+            Module1.CaptureCoreSetInternetFeatureMuted(core, true, true);
+            Module1.CaptureCoreSetAdvancedSplitting(core, true);
+            Module1.CaptureCoreSetSessionTags(core, &text, &text, 1, &text, 1, true);
+            Module1.CaptureCoreSetSessionTagsActive(core, true);
+            Module1.CaptureCoreSetStreamRecorderMuted(core, true);
+            Module1.CaptureCoreSetStreamRecorderVolume(core, 1);
+            Module1.CaptureCoreClearCache(core);
 
-            Assert.False(Module1.bbp(core, true) || Module1.bcn(core) || Module1.bcl(core) || Module1.bcl(core, 1));
-            Assert.False(Module1.bcp(core) || Module1.bcq(core) || Module1.bcs(core) || Module1.bcu(core));
-            Assert.Equal(new[] { 50, 50 }, new[] { Module1.bbr(core, true), Module1.bck(core) });
-            Assert.Equal(new[] { 0.0, 0.0 }, new[] { Module1.bcj(core), Module1.bcj(core, 1) });
-            Assert.True(Module1.bgo(core) == null && Module1.bcw(core) == null && Module1.bbs(core) == null && Module1.bbx(core) == null && Module1.bby(core) == null);
-            Assert.True(Module1.bbt(core, true) == null && Module1.bbu(core) == null && Module1.bbv(core) == null && Module1.bbw(core) == null);
-            Module1.coo(&text);
+            Assert.False(Module1.CaptureCoreIsInternetFeatureMuted(core, true) || Module1.CaptureCoreIsStreamRecorderMuted(core) || Module1.CaptureCoreIsStreamRecorderRecording(core) || Module1.CaptureCoreIsStreamRecorderRecording(core, 1));
+            Assert.False(Module1.CaptureCoreIsStreamRecorderHooking(core) || Module1.CaptureCoreIsStreamRecorderHighSpeedHooking(core) || Module1.CaptureCoreIsStreamRecorderOptimizedForAudiobooks(core) || Module1.CaptureCoreIsStreamRecorderStudioQuality(core));
+            Assert.Equal(new[] { 50, 50 }, new[] { Module1.CaptureCoreGetInternetFeatureVolume(core, true), Module1.CaptureCoreGetStreamRecorderVolume(core) });
+            Assert.Equal(new[] { 0.0, 0.0 }, new[] { Module1.CaptureCoreGetStreamRecorderAvgVolumeLevel(core), Module1.CaptureCoreGetStreamRecorderAvgVolumeLevel(core, 1) });
+            Assert.True(Module1.CaptureCoreGetInternetVideoRecordingSpeed(core) == null && Module1.CaptureCoreGetStreamRecorderRecordingSpeed(core) == null && Module1.CaptureCoreGetWebLinks(core) == null && Module1.CaptureCoreGetKnownBrowserNames(core) == null && Module1.CaptureCoreGetDomainRecognizer(core) == null);
+            Assert.True(Module1.CaptureCoreGetSiteHints(core, true) == null && Module1.CaptureCoreGetAudioSiteHints(core) == null && Module1.CaptureCoreGetVideoSiteHints(core) == null && Module1.CaptureCoreGetCustomRecordingModesSiteHints(core) == null);
+            Module1.CStringDestruct(&text);
             Module1.DestroyCaptureCore(core);
         }
     }

@@ -19,7 +19,7 @@ public unsafe class CaptureItemTests
         item.Category = category;
         return item;
     }
-    static MetaWebEx.MetaWebExEngine Engine(CCaptureCore* core) => (MetaWebEx.MetaWebExEngine)blp((IMetaWebEx_Handle*)((byte*)core + 12));
+    static MetaWebEx.MetaWebExEngine Engine(CCaptureCore* core) => (MetaWebEx.MetaWebExEngine)GetMetaWebEx((IMetaWebEx_Handle*)((byte*)core + 12));
     static CCaptureCorePPQJob* Job(int jobParams, CaptureCoreTormeraItem item)
     {
         var job = (CCaptureCorePPQJob*)@new(20);
@@ -46,8 +46,8 @@ public unsafe class CaptureItemTests
         CCaptureCore* core = CreateCaptureCore();
         var item = Item(C.None, id: 7);
         item.coreItem.DownloadTotalSize = 10 << 20;
-        bfq(core, item);
-        var state = blx((CaptureCoreManaged_Handle*)((byte*)core + 400)).GetItem(7).TormeraItem;
+        CaptureCoreOnNewItem(core, item);
+        var state = GetCaptureCoreManaged((CaptureCoreManaged_Handle*)((byte*)core + 400)).GetItem(7).TormeraItem;
         Assert.True(item.OnProgressSizeReport(5 << 20));
         Assert.Equal((50, "5.00 MB", "5.00 MB"), (state.Progress, state.ProcessingStatus, state.StatusTooltip));
         Assert.False(item.OnProgressSizeReport((5 << 20) + (50 << 10)));
@@ -65,15 +65,15 @@ public unsafe class CaptureItemTests
         var engine = Engine(core);
         engine.AddItem(3);
         var item = Item(C.Download, id: 3);
-        bfq(core, item);
+        CaptureCoreOnNewItem(core, item);
         item.SetDownloadingStatus(S.eStopped);
-        Assert.True(bdb(core, item));
+        Assert.True(CaptureCoreStartItem(core, item));
         Assert.Equal(S.eWaiting, item.GetDownloadingStatus());
         Assert.Contains(3, engine.StartedItemIds);
         item.originalFilePath = Path.GetTempFileName();
         item.SetDownloadingStatus(S.eFinished);
-        Assert.True(bdb(core, item));
-        Assert.False(bdb(core, item));
+        Assert.True(CaptureCoreStartItem(core, item));
+        Assert.False(CaptureCoreStartItem(core, item));
         File.Delete(item.originalFilePath);
         DestroyCaptureCore(core);
     }
@@ -85,12 +85,12 @@ public unsafe class CaptureItemTests
         Engine(core).AddItem(3);
         var item = Item(C.Download, id: 3);
         item.SetDownloadingStatus(S.eStream);
-        Assert.False(bdb(core, item));
-        Assert.True(bdb(core, Item(C.Recording, id: 3)));
-        Assert.False(bdb(core, Item(C.Recording, id: 4)));
+        Assert.False(CaptureCoreStartItem(core, item));
+        Assert.True(CaptureCoreStartItem(core, Item(C.Recording, id: 3)));
+        Assert.False(CaptureCoreStartItem(core, Item(C.Recording, id: 4)));
         var failed = Item(C.Failed, id: 3);
         failed.coreItem.TotalCompleted = 9;
-        Assert.True(bdb(core, failed));
+        Assert.True(CaptureCoreStartItem(core, failed));
         Assert.Equal(0, failed.coreItem.TotalCompleted);
         DestroyCaptureCore(core);
     }
@@ -158,16 +158,16 @@ public unsafe class CaptureItemTests
         CCaptureCore* core = CreateCaptureCore();
         var item = Item(C.Soundcard, id: 5);
         var i = item.coreItem;
-        bed(core, item);
-        bek(core, 5, 65);
-        bek(core, 6, 1);
+        CaptureCoreOnNewDetectedItem(core, item);
+        CaptureCoreOnProgressTimeReport(core, 5, 65);
+        CaptureCoreOnProgressTimeReport(core, 6, 1);
         Assert.Equal((65L, "00:01:05"), (i.RecordedDuration, item.TormeraItem.ProcessingStatus));
-        Assert.True(bet(core, 5) && bet(core, 6));
+        Assert.True(CaptureCoreCanSetItemDescription(core, 5) && CaptureCoreCanSetItemDescription(core, 6));
         item.setToEditMode(true);
-        Assert.False(bet(core, 5));
+        Assert.False(CaptureCoreCanSetItemDescription(core, 5));
         item.setToEditMode(false);
         i.HasUserDescription = true;
-        Assert.False(bet(core, 5));
+        Assert.False(CaptureCoreCanSetItemDescription(core, 5));
         DestroyCaptureCore(core);
     }
 
@@ -176,14 +176,14 @@ public unsafe class CaptureItemTests
     {
         CCaptureCore* core = CreateCaptureCore();
         var item = Item(C.Soundcard);
-        bfq(core, item);
+        CaptureCoreOnNewItem(core, item);
         item.SetDownloadingStatus(S.eStream);
-        Assert.True(bfl(core));
+        Assert.True(CaptureCoreHasActiveRecording(core));
         *((byte*)core + 308) = 0;
-        Assert.False(bfl(core));
+        Assert.False(CaptureCoreHasActiveRecording(core));
         *((byte*)core + 308) = 1;
         item.SetDownloadingStatus(S.eStreamDownloaded);
-        Assert.False(bfl(core));
+        Assert.False(CaptureCoreHasActiveRecording(core));
         DestroyCaptureCore(core);
     }
 
@@ -192,25 +192,25 @@ public unsafe class CaptureItemTests
     {
         MetaWebConfig.Instance.AutoRecordVideo = true;
         Assert.Equal(new[] { true, false, false, true, true, false },
-            new[] { bgb(null, C.CaptureCoreCategoryInternetAudio, true), bgb(null, C.CaptureCoreCategoryInternetAudio, false),
-                    bgb(null, C.CaptureCoreCategorySoundcard, false), bgb(null, C.CaptureCoreCategoryInternetVideo, true),
-                    bgb(null, C.CaptureCoreCategoryScreenCapture, true), bgb(null, C.Download, true) });
+            new[] { CaptureCoreIsAutoRecordEnabled(null, C.CaptureCoreCategoryInternetAudio, true), CaptureCoreIsAutoRecordEnabled(null, C.CaptureCoreCategoryInternetAudio, false),
+                    CaptureCoreIsAutoRecordEnabled(null, C.CaptureCoreCategorySoundcard, false), CaptureCoreIsAutoRecordEnabled(null, C.CaptureCoreCategoryInternetVideo, true),
+                    CaptureCoreIsAutoRecordEnabled(null, C.CaptureCoreCategoryScreenCapture, true), CaptureCoreIsAutoRecordEnabled(null, C.Download, true) });
         MetaWebConfig.Instance.AutoRecordVideo = false;
         var item = Item(C.Soundcard);
         item.mweItem = new MetaWebEx.Item();
-        Assert.False(bga(null, item));
+        Assert.False(CaptureCoreShouldAutoRecordItem(null, item));
         item.mweItem.Attribs.IsAutoRecordable = true;
-        Assert.True(bga(null, item));
+        Assert.True(CaptureCoreShouldAutoRecordItem(null, item));
     }
 
     [Fact]
     public void ADownloadSucceedsOrIsStoppedToBeFinalized()
     {
         var item = Item(C.None);
-        Assert.True(bfw(null, EOperationResult.Success, item));
-        Assert.False(bfw(null, EOperationResult.Stopped, item));
+        Assert.True(CaptureCoreShouldFinalizeDownload(null, EOperationResult.Success, item));
+        Assert.False(CaptureCoreShouldFinalizeDownload(null, EOperationResult.Stopped, item));
         item.FinalizeIt = true;
-        Assert.True(bfw(null, EOperationResult.Stopped, item));
+        Assert.True(CaptureCoreShouldFinalizeDownload(null, EOperationResult.Stopped, item));
     }
 
     [Fact]
@@ -218,10 +218,10 @@ public unsafe class CaptureItemTests
     {
         var item = Item(C.None);
         var mweItem = new MetaWebEx.Item { UrlNeedsResolving = true };
-        Assert.True(bec(null, mweItem, item) && item.coreItem.UrlNeedsResolving);
+        Assert.True(CaptureCoreDoesAudioItemNeedUrlResolving(null, mweItem, item) && item.coreItem.UrlNeedsResolving);
         mweItem.AlternativeQualityFormatList.Add(new MetaWebEx.AlternativeQualityFormat());
-        Assert.False(bec(null, mweItem, item));
-        Assert.False(bec(null, new MetaWebEx.Item { UrlNeedsResolving = true, IsVideo = true }, item));
+        Assert.False(CaptureCoreDoesAudioItemNeedUrlResolving(null, mweItem, item));
+        Assert.False(CaptureCoreDoesAudioItemNeedUrlResolving(null, new MetaWebEx.Item { UrlNeedsResolving = true, IsVideo = true }, item));
     }
 
     [Fact]
@@ -231,14 +231,14 @@ public unsafe class CaptureItemTests
         var skipped = Item(C.None, true).coreItem;
         skipped.ToBeSkipped = true;
         var video = new MetaWebEx.VideoLinkParams();
-        bgz(core, skipped, null, video);
+        CaptureCoreSaveDownloadingItemInfo(core, skipped, null, video);
         Assert.False(string.IsNullOrEmpty(video.TormeraItemInfoKey));
         var same = new CaptureCoreItem { IsVideo = true, TormeraItemInfoKey = video.TormeraItemInfoKey };
         var unknown = new CaptureCoreItem { IsVideo = true, TormeraItemInfoKey = "unknown" };
         var keyless = new CaptureCoreItem { IsVideo = true };
-        bha(core, same);
-        bha(core, unknown);
-        bha(core, keyless);
+        CaptureCoreRestoreDownloadingItemInfo(core, same);
+        CaptureCoreRestoreDownloadingItemInfo(core, unknown);
+        CaptureCoreRestoreDownloadingItemInfo(core, keyless);
         Assert.True(same.ToBeSkipped && !unknown.ToBeSkipped && !keyless.ToBeSkipped);
         DestroyCaptureCore(core);
     }

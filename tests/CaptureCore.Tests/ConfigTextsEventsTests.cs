@@ -20,13 +20,13 @@ namespace CaptureCore.Tests
 
         static MetaWebExConfigManaged Config(CCaptureCore* core)
         {
-            return Module1.big((gg*)((byte*)core + 416));
+            return Module1.GetMetaWebExConfig((gg*)((byte*)core + 416));
         }
 
         static UserDataEvents.PostedRequest Post(CCaptureCore* core, string command)
         {
             var request = new EventRequest { Command = command };
-            Module1.bky((UserDataEventsManaged_Handle*)((byte*)core + 216)).PostRequest(request);
+            Module1.GetUserDataEvents((UserDataEventsManaged_Handle*)((byte*)core + 216)).PostRequest(request);
             lock (UserDataEvents.Posted)
             {
                 return UserDataEvents.Posted[UserDataEvents.Posted.Count - 1];
@@ -44,10 +44,10 @@ namespace CaptureCore.Tests
             Config(core).ActiveTagPollingBroken = true;
 
             Assert.Equal(new[] { "ActiveTagPollingBroken" }, listener.Keys);
-            Assert.True(Module1.bds(core));
+            Assert.True(Module1.CaptureCoreIsActiveTagPollingBroken(core));
             Config(core).ActiveTagPollingBroken = false;
             Assert.Equal(2, listener.Keys.Count);
-            Assert.False(Module1.bds(core));
+            Assert.False(Module1.CaptureCoreIsActiveTagPollingBroken(core));
             Module1.DestroyCaptureCore(core);
         }
 
@@ -56,7 +56,7 @@ namespace CaptureCore.Tests
         {
             CCaptureCore* core = Module1.CreateCaptureCore();
             Config(core).ActiveTagPollingBroken = true;
-            Assert.True(Module1.bds(core));
+            Assert.True(Module1.CaptureCoreIsActiveTagPollingBroken(core));
             Module1.DestroyCaptureCore(core);
         }
 
@@ -96,7 +96,7 @@ namespace CaptureCore.Tests
             ManagedConfig.EncodingProfilesConfig.Instance.VideoProfile = "MP4 720p";
             try
             {
-                Module1.bky((UserDataEventsManaged_Handle*)((byte*)core + 216)).SetSessionInfo("session-7", true);
+                Module1.GetUserDataEvents((UserDataEventsManaged_Handle*)((byte*)core + 216)).SetSessionInfo("session-7", true);
 
                 UserDataEvents.PostedRequest fragment = Post(core, "savevideo/fragment");
                 Assert.Equal("session-7", fragment.Parameters["videoSessionId"]);
@@ -122,12 +122,12 @@ namespace CaptureCore.Tests
             try
             {
                 Assert.False(Post(core, "search").Parameters.ContainsKey("audioSessionId"));
-                Module1.bky((UserDataEventsManaged_Handle*)((byte*)core + 216)).SetSessionInfo("session-8", false);
+                Module1.GetUserDataEvents((UserDataEventsManaged_Handle*)((byte*)core + 216)).SetSessionInfo("session-8", false);
                 Dictionary<string, object> audio = Post(core, "search").Parameters;
                 Assert.Equal("session-8", audio["audioSessionId"]);
                 Assert.False(audio.ContainsKey("videoSessionId"));
 
-                Module1.bgt(core);
+                Module1.CaptureCoreResetSession(core);
 
                 Dictionary<string, object> ended = Post(core, "search").Parameters;
                 Assert.False(ended.ContainsKey("audioSessionId") || ended.ContainsKey("videoSessionId"));

@@ -9,22 +9,22 @@ namespace CaptureCore.Tests
 {
     public unsafe class LicenceTests : System.IDisposable
     {
-        // The capture core as the host starts it: the host's (unpaid) feature validator handed in through bbf.
+        // The capture core as the host starts it: the host's (unpaid) feature validator handed in through CaptureCoreInitialize.
         static CCaptureCore* StartCore(FeaturesValidator validator, ITormeraManager* tormeraManager)
         {
             CCaptureCore* core = Module1.CreateCaptureCore();
-            Module1.bbf(core, validator, null, tormeraManager);
+            Module1.CaptureCoreInitialize(core, validator, null, tormeraManager);
             return core;
         }
 
         static CaptureCoreLicenseChecker Checker(CCaptureCore* core)
         {
-            return Module1.bkt((CaptureCoreLicenseCheckerManaged_Handle*)((byte*)core + 228));
+            return Module1.GetCaptureCoreLicenseChecker((CaptureCoreLicenseCheckerManaged_Handle*)((byte*)core + 228));
         }
 
         static CaptureCoreManaged Managed(CCaptureCore* core)
         {
-            return Module1.blx((CaptureCoreManaged_Handle*)((byte*)core + 400));
+            return Module1.GetCaptureCoreManaged((CaptureCoreManaged_Handle*)((byte*)core + 400));
         }
 
         readonly TormeraComponents.MM.MusicOrganizerT organizer = TormeraComponents.MM.MMHolder.MusicOrganizer;
@@ -131,19 +131,19 @@ namespace CaptureCore.Tests
             CCaptureCore* core = StartCore(validator, null);
             var item = new CaptureCoreTormeraItem();
             item.Category = CaptureCoreCategory.VideoHooking;
-            Module1.bgf(core, item);
+            Module1.CaptureCoreOnItemLimitReached(core, item);
             item.Category = CaptureCoreCategory.None;
             item.coreItem.IsVideo = true;
-            Module1.bgf(core, item);
+            Module1.CaptureCoreOnItemLimitReached(core, item);
             item.coreItem.IsVideo = false;
-            Module1.bgf(core, item);
+            Module1.CaptureCoreOnItemLimitReached(core, item);
             Assert.Equal(new List<EnumTormeraFeatures> { EnumTormeraFeatures.RecordingDurationLimit, EnumTormeraFeatures.DownloadVideoWholeRecordedItem },
                 DialogAPI.Instance.FeatureUnavailableNotices.ConvertAll(n => n.Feature));
             Assert.Equal(EnumTormeraFeatures.LIMITATIONS_MAX_RECORDSIZE, Assert.Single(validator.AskedFeatures));
 
             *((byte*)core + 425) = 1;
             item.Category = CaptureCoreCategory.ScreenCapture;
-            Module1.bgf(core, item);
+            Module1.CaptureCoreOnItemLimitReached(core, item);
             Assert.Equal(2, DialogAPI.Instance.PreBuyDialogsShown.Count);
             Assert.Equal(2, DialogAPI.Instance.FeatureUnavailableNotices.Count);
             Module1.DestroyCaptureCore(core);
@@ -156,14 +156,14 @@ namespace CaptureCore.Tests
             CCaptureCore* sub = (CCaptureCore*)((byte*)core + 4);
             FeatureStates states = Managed(core).featureStates;
 
-            Module1.bex(sub);
+            Module1.CaptureCoreOnScreenCaptureEnabled(sub);
             Assert.Equal(Capture.FeatureState.Enabled, states.ScreenCaptureFeatureState);
-            Module1.bey(sub);
+            Module1.CaptureCoreOnScreenCaptureIgnored(sub);
             Assert.Equal(Capture.FeatureState.Ignore, states.ScreenCaptureFeatureState);
-            Module1.bez(sub, false);
+            Module1.CaptureCoreOnScreenCaptureReady(sub, false);
             Assert.Equal(Capture.FeatureState.Ready, states.ScreenCaptureFeatureState);
             Assert.Empty(DialogAPI.Instance.PreBuyDialogsShown);
-            Module1.bez(sub, true);
+            Module1.CaptureCoreOnScreenCaptureReady(sub, true);
             Assert.Equal(EnumTormeraFeatures.RecordingDurationLimit, Assert.Single(DialogAPI.Instance.FeatureUnavailableNotices).Feature);
             Module1.DestroyCaptureCore(core);
         }
@@ -178,11 +178,11 @@ namespace CaptureCore.Tests
             *(int*)((byte*)withoutManager + 296) = 7;
             *(int*)((byte*)core + 296) = 9;
 
-            Module1.bew(withoutManager, Capture.FeatureState.Disabled);
-            Module1.bew(core, Capture.FeatureState.Enabled);
+            Module1.CaptureCoreSetRecordSoundcardFeatureState(withoutManager, Capture.FeatureState.Disabled);
+            Module1.CaptureCoreSetRecordSoundcardFeatureState(core, Capture.FeatureState.Enabled);
             Assert.Equal(Capture.FeatureState.Enabled, Managed(core).featureStates.RecordSoundcardFeatureState);
             Assert.Empty(TormeraComponents.MM.MMHolder.MusicOrganizer.EndedSessionIds);
-            Module1.bew(core, Capture.FeatureState.Disabled);
+            Module1.CaptureCoreSetRecordSoundcardFeatureState(core, Capture.FeatureState.Disabled);
             Assert.Equal(Capture.FeatureState.Disabled, Managed(core).featureStates.RecordSoundcardFeatureState);
             Assert.Equal(9, Assert.Single(TormeraComponents.MM.MMHolder.MusicOrganizer.EndedSessionIds));
             Assert.Equal(0, Module1.GetCapturedSessionId((CaptureCore.CCapturedTormeraSession*)((byte*)core + 292)));

@@ -13,7 +13,7 @@ namespace CaptureCore.Tests
         public void PlaybackDevicesKeepTheTormeraManagerAndTheEnginesAudioCore()
         {
             CCaptureCore* core = Module1.CreateCaptureCore();
-            IAudioCore audioCore = Module1.bff(core);
+            IAudioCore audioCore = Module1.CaptureCoreLoadAudioCore(core);
             Assert.IsType<AudioCore>(audioCore);
             var manager = (ITormeraManager*)Module1.@new(4);
             var reseter = (IHsdDefaultPlaybackDeviceReseter*)Module1.@new(4);
@@ -21,17 +21,17 @@ namespace CaptureCore.Tests
             var enabler = (CTormeraSystemPlaybackDeviceEnabler*)Module1.@new(8);
             var resolver = (CPlaybackDeviceResolver*)Module1.@new(4);
 
-            Module1.azq(device, manager, audioCore);
-            Module1.baj(enabler, audioCore);
-            Assert.True(Module1.axy(resolver, reseter) == resolver);
+            Module1.ConstructTormeraSystemDefaultPlaybackDevice(device, manager, audioCore);
+            Module1.ConstructTormeraSystemPlaybackDeviceEnabler(enabler, audioCore);
+            Assert.True(Module1.ConstructPlaybackDeviceResolver(resolver, reseter) == resolver);
 
             Assert.Equal((int)manager, *(int*)((byte*)device + 8));
-            Assert.Same(audioCore, Module1.azw((dd*)((byte*)device + 12)));
-            Assert.Same(audioCore, Module1.azx((dd*)((byte*)enabler + 4)));
+            Assert.Same(audioCore, Module1.GetAudioCore((dd*)((byte*)device + 12)));
+            Assert.Same(audioCore, Module1.GetAudioCoreObject((dd*)((byte*)enabler + 4)));
             Assert.Equal((int)reseter, *(int*)resolver);
 
-            Module1.azz((dd*)((byte*)device + 12));
-            Module1.azz((dd*)((byte*)enabler + 4));
+            Module1.FreeAudioCore((dd*)((byte*)device + 12));
+            Module1.FreeAudioCore((dd*)((byte*)enabler + 4));
             foreach (void* p in new void*[] { manager, reseter, device, enabler, resolver }) Module1.free(p);
             Module1.DestroyCaptureCore(core);
         }

@@ -34,12 +34,12 @@ namespace CaptureCore.Tests
             TormeraComponents.MM.MMHolder.MusicOrganizer = new TormeraComponents.MM.MusicOrganizerT();
             CCaptureCore* core = CreateCaptureCore();
             var session = (CCapturedTormeraSession*)((byte*)core + 292);
-            bbf(core, new ManagedInterfaces.FeaturesValidator(), null, (ITormeraManager*)@new(4));
+            CaptureCoreInitialize(core, new ManagedInterfaces.FeaturesValidator(), null, (ITormeraManager*)@new(4));
             *(int*)((byte*)session + 4) = 7;
-            bew(core, Capture.FeatureState.Enabled);
+            CaptureCoreSetRecordSoundcardFeatureState(core, Capture.FeatureState.Enabled);
             Assert.Equal(7, GetCapturedSessionId(session));
-            bew(core, Capture.FeatureState.Disabled);
-            bew(core, Capture.FeatureState.Disabled);
+            CaptureCoreSetRecordSoundcardFeatureState(core, Capture.FeatureState.Disabled);
+            CaptureCoreSetRecordSoundcardFeatureState(core, Capture.FeatureState.Disabled);
             Assert.Equal(new[] { 7 }, TormeraComponents.MM.MMHolder.MusicOrganizer.EndedSessionIds);
             Assert.Equal(0, GetCapturedSessionId(session));
             DestroyCaptureCore(core);
@@ -198,34 +198,34 @@ namespace CaptureCore.Tests
         [Fact]
         public void AllocatorsGiveNullForNoneAndRejectCountsPastTheirLimit()
         {
-            Assert.True(AllocateBuckets(null, 0) == null && AllocateListNodes(null, 0) == null && bad(null, 0) == null
-                && cbt(null, 0) == null && cbv(null, 0) == null && cbx(null, 0) == null);
+            Assert.True(AllocateBuckets(null, 0) == null && AllocateListNodes(null, 0) == null && AllocateWideChars(null, 0) == null
+                && AllocateContainerProxies(null, 0) == null && AllocateFrameRateSamples(null, 0) == null && AllocateFrameRateSamplePointers(null, 0) == null);
             foreach (Action allocate in new Action[] { () => AllocateBuckets(null, 1073741824), () => AllocateListNodes(null, 153391690),
-                () => bad(null, 2147483648), () => cbt(null, 536870912), () => cbv(null, 134217728), () => cbx(null, 1073741824), () => azb(uint.MaxValue - 30) })
+                () => AllocateWideChars(null, 2147483648), () => AllocateContainerProxies(null, 536870912), () => AllocateFrameRateSamples(null, 134217728), () => AllocateFrameRateSamplePointers(null, 1073741824), () => AllocateAlignedBlock(uint.MaxValue - 30) })
                 Assert.Throws<std.bad_array_new_length>(allocate);
         }
 
         [Fact]
         public void BigBlocksAreAlignedBy32AndGiveBackTheirStart()
         {
-            var blocks = new[] { (nint)AllocateBuckets(null, 1024), (nint)AllocateListNodes(null, 147), (nint)bad(null, 2048),
-                (nint)cbt(null, 512), (nint)cbv(null, 128), (nint)cbx(null, 1024) };
+            var blocks = new[] { (nint)AllocateBuckets(null, 1024), (nint)AllocateListNodes(null, 147), (nint)AllocateWideChars(null, 2048),
+                (nint)AllocateContainerProxies(null, 512), (nint)AllocateFrameRateSamples(null, 128), (nint)AllocateFrameRateSamplePointers(null, 1024) };
             for (int i = 0; i < blocks.Length; i++)
             {
                 void* start = (void*)blocks[i];
                 uint bytes = i == 1 ? 4116u : 4096u, asked = bytes;
                 ((byte*)start)[bytes - 1] = 1;
                 Assert.Equal(0L, (long)blocks[i] % 32);
-                ayh(&start, &bytes);
+                AdjustAlignedBlockToStart(&start, &bytes);
                 Assert.Equal(asked + 35, bytes);
                 Assert.InRange((long)blocks[i] - (long)start, 4, 35);
                 delete(start, bytes);
                 Assert.False(Mapped((void*)blocks[i]));
             }
             var block = (void**)@new(12);
-            *block = azb(4096);
+            *block = AllocateAlignedBlock(4096);
             *(int*)((byte*)*block - 4) = (int)*block - 40;
-            Assert.Throws<ArgumentException>(() => ayh(block, (uint*)(block + 1)));
+            Assert.Throws<ArgumentException>(() => AdjustAlignedBlockToStart(block, (uint*)(block + 1)));
         }
 
         [Fact]
@@ -233,9 +233,9 @@ namespace CaptureCore.Tests
         {
             var a = (int*)@new(44);
             for (int i = 0; i < 11; i++) a[i] = i + 1;
-            Assert.True(cby((Sample**)a, (Sample**)(a + 4), (Sample**)(a + 6)) == (Sample**)(a + 10));
-            Assert.True(cca((Sample**)a, (Sample**)(a + 5), (Sample**)(a + 1)) == (Sample**)(a + 6));
-            Assert.True(cbz((Sample**)(a + 7), 3) == (Sample**)(a + 10));
+            Assert.True(CopyFrameRateSamplePointers((Sample**)a, (Sample**)(a + 4), (Sample**)(a + 6)) == (Sample**)(a + 10));
+            Assert.True(CopyFrameRateSamplePointersByMemmove((Sample**)a, (Sample**)(a + 5), (Sample**)(a + 1)) == (Sample**)(a + 6));
+            Assert.True(ZeroFrameRateSamplePointers((Sample**)(a + 7), 3) == (Sample**)(a + 10));
             Assert.Equal(new[] { 1, 1, 2, 3, 4, 5, 1, 0, 0, 0, 11 }, Ints(a, 11));
         }
 
@@ -269,7 +269,7 @@ namespace CaptureCore.Tests
         public void ProfileArrayIsWrittenToAndReadBackFromAnArchive()
         {
             js* array = (js*)@new(20), back = (js*)@new(20);
-            bth(array, 3, -1);
+            ProfileArraySetSize(array, 3, -1);
             for (int i = 0; i < 156; i++) ((byte*)I(array, 4))[i] = (byte)i;
             byte[] written = Serialize(array, null);
             Assert.Equal(158, written.Length);
@@ -292,12 +292,12 @@ namespace CaptureCore.Tests
         public void HookStreamDescriptorsReachTheirNativeLayout()
         {
             CCaptureCore* core = CreateCaptureCore();
-            var hooks = blp((IMetaWebEx_Handle*)((byte*)core + 12)).InternetVideoFeature.GetHookEngine();
+            var hooks = GetMetaWebEx((IMetaWebEx_Handle*)((byte*)core + 12)).InternetVideoFeature.GetHookEngine();
             var frame = new MetaWebEx.VideoFrameDesc { Width = 2, Height = 3, Pitch = 8, Size = 24, FourCc = 1, FourCcEx = 5, Bpp = 32 };
             ((MetaWebEx.VideoHook)hooks.GetVideoHook()).SetStreamDesc(3, new MetaWebEx.VideoHookStreamDesc
                 { Format = frame, HWnd = (IntPtr)0x1234, OriginalWidth = 640, OriginalHeight = 480, OriginalWidthHeightCanBeExtractedFromWindow = true });
             var video = (int*)@new(44);
-            Assert.True(bzw((CVideoHookNative*)((byte*)core + 464), 3, (VideoHookStreamDesc*)video));
+            Assert.True(VideoHookNativeGetStreamDesc((CVideoHookNative*)((byte*)core + 464), 3, (VideoHookStreamDesc*)video));
             Assert.Equal(new[] { 2, 3, 8, 24, 1, 5, 32, 0x1234, 640, 480, 1 }, Ints(video, 11));
             frame = NativToMw_ManagedVideoFrameDescFromNative((VideoFrameDesc*)video);
             Assert.Equal(new uint[] { 2, 3, 8, 24, 1, 5, 32 }, new[] { frame.Width, frame.Height, frame.Pitch, frame.Size, frame.FourCc, frame.FourCcEx, frame.Bpp });
@@ -307,7 +307,7 @@ namespace CaptureCore.Tests
             var audio = (ushort*)@new(24);
             Assert.True(AudioHookNativeGetStreamDesc((CAudioHookNative*)((byte*)core + 448), 4, (AudioHookStreamDesc*)audio));
             Assert.Equal(new[] { 1, 2, 44100, 0, 0xB110, 2, 4, 16, 22 }, Enumerable.Range(0, 9).Select(i => (int)audio[i]));
-            Assert.Equal("Speakers", new string(cot((ATL.ae*)(audio + 10))));
+            Assert.Equal("Speakers", new string(CStringGetString((ATL.ae*)(audio + 10))));
             DestroyAudioHookStreamDesc((AudioHookStreamDesc*)audio);
             Assert.Equal(0, I(audio, 20));
             DestroyCaptureCore(core);

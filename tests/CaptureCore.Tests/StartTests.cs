@@ -10,9 +10,9 @@ namespace CaptureCore.Tests
         public void StartedCaptureCoreReachesTheEngineLoadedFromItsPlugIn()
         {
             CCaptureCore* core = Module1.CreateCaptureCore();
-            MetaWebEx.IMetaWebEx engine = Module1.blp((IMetaWebEx_Handle*)((byte*)core + 12));
+            MetaWebEx.IMetaWebEx engine = Module1.GetMetaWebEx((IMetaWebEx_Handle*)((byte*)core + 12));
             Assert.IsType<MetaWebEx.MetaWebExEngine>(engine);
-            Assert.Same(engine.SiteMetadata.WebLinks, Module1.bbs(core));
+            Assert.Same(engine.SiteMetadata.WebLinks, Module1.CaptureCoreGetWebLinks(core));
             Module1.DestroyCaptureCore(core);
         }
 
@@ -32,11 +32,11 @@ namespace CaptureCore.Tests
             CCaptureCore* core = Module1.CreateCaptureCore();
             WeakReference[] held =
             {
-                new WeakReference(Module1.blp((IMetaWebEx_Handle*)((byte*)core + 12))),
-                new WeakReference(Module1.blx((CaptureCoreManaged_Handle*)((byte*)core + 400))),
-                new WeakReference(Module1.bkt((CaptureCoreLicenseCheckerManaged_Handle*)((byte*)core + 228))),
-                new WeakReference(Module1.big((gg*)((byte*)core + 416))),
-                new WeakReference(Module1.bhi((gb*)((byte*)core + 548))),
+                new WeakReference(Module1.GetMetaWebEx((IMetaWebEx_Handle*)((byte*)core + 12))),
+                new WeakReference(Module1.GetCaptureCoreManaged((CaptureCoreManaged_Handle*)((byte*)core + 400))),
+                new WeakReference(Module1.GetCaptureCoreLicenseChecker((CaptureCoreLicenseCheckerManaged_Handle*)((byte*)core + 228))),
+                new WeakReference(Module1.GetMetaWebExConfig((gg*)((byte*)core + 416))),
+                new WeakReference(Module1.GetDownloadingItemsInfoResolver((gb*)((byte*)core + 548))),
             };
             Module1.DestroyCaptureCore(core);
             return held;

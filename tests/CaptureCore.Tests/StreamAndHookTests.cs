@@ -18,23 +18,23 @@ namespace CaptureCore.Tests
         static void FreeNotifier(CCaptureCoreStreamNotifier* notifier)
         {
             IdList_Clear((CIdList*)notifier);
-            blz((CaptureCoreManaged_Handle*)((byte*)notifier + 44));
+            FreeCaptureCoreManaged((CaptureCoreManaged_Handle*)((byte*)notifier + 44));
             free(notifier);
         }
 
         static CaptureCoreManaged Managed(CCaptureCore* core)
         {
-            return blx((CaptureCoreManaged_Handle*)((byte*)core + 400));
+            return GetCaptureCoreManaged((CaptureCoreManaged_Handle*)((byte*)core + 400));
         }
 
         static MetaWebEx.HookEngine EngineHooks(CCaptureCore* core)
         {
-            return (MetaWebEx.HookEngine)blp((IMetaWebEx_Handle*)((byte*)core + 12)).InternetVideoFeature.GetHookEngine();
+            return (MetaWebEx.HookEngine)GetMetaWebEx((IMetaWebEx_Handle*)((byte*)core + 12)).InternetVideoFeature.GetHookEngine();
         }
 
         static CAudioHookNative* AudioHook(CCaptureCore* core)
         {
-            return (CAudioHookNative*)byl((CHookEngineNative*)bde(core));
+            return (CAudioHookNative*)HookEngineNativeGetAudioHook((CHookEngineNative*)CaptureCoreGetHookEngine(core));
         }
 
         [Fact]
@@ -43,7 +43,7 @@ namespace CaptureCore.Tests
             CCaptureCore* core = CreateCaptureCore();
             var item = new CaptureCoreTormeraItem();
             item.coreItem.MetaWebId = 7;
-            bfq(core, item);
+            CaptureCoreOnNewItem(core, item);
             CCaptureCoreStreamNotifier* notifier = NewNotifier(core);
 
             CCaptureCoreStreamNotifier_NotifyStreamStarted_0x1022(notifier, 7);
@@ -95,11 +95,11 @@ namespace CaptureCore.Tests
             CCaptureCore* core = CreateCaptureCore();
             var info = new MetaWebEx.IMetaWebExListener.StreamingProcessInfo { ProcessId = 42, ExeFileName = "player.exe", SiteHintSourceKey = "site" };
 
-            beu(core, info);
+            CaptureCoreOnStreamingProcessCreated(core, info);
             StreamingProcessInfo known = Managed(core).GetStreamingProcess(42);
             Assert.Equal("player.exe", known.ExeFileName);
             Assert.Equal("site", known.SiteHintSourceKey);
-            bev(core, info);
+            CaptureCoreOnStreamingProcessDestroyed(core, info);
             Assert.Null(Managed(core).GetStreamingProcess(42));
 
             DestroyCaptureCore(core);
@@ -117,7 +117,7 @@ namespace CaptureCore.Tests
             var wave = (tWAVEFORMATEX*)desc;
             Assert.Equal(new object[] { (ushort)1, (ushort)2, 44100u, 176400u, (ushort)4, (ushort)16 },
                 new object[] { wave->FormatTag, wave->Channels, wave->SamplesPerSec, wave->AvgBytesPerSec, wave->BlockAlign, wave->BitsPerSample });
-            Assert.Equal("Speakers", new string(cot((ATL.ae*)((byte*)desc + 20))));
+            Assert.Equal("Speakers", new string(CStringGetString((ATL.ae*)((byte*)desc + 20))));
 
             DestroyAudioHookStreamDesc(desc);
             free(desc);
@@ -147,19 +147,19 @@ namespace CaptureCore.Tests
             CCaptureCore* core = CreateCaptureCore();
             var audioHook = (MetaWebEx.AudioHook)EngineHooks(core).GetAudioHook();
             var videoHook = (MetaWebEx.VideoHook)EngineHooks(core).GetVideoHook();
-            var video = (CVideoHookNative*)bym((CHookEngineNative*)bde(core));
+            var video = (CVideoHookNative*)HookEngineNativeGetVideoHook((CHookEngineNative*)CaptureCoreGetHookEngine(core));
             CAudioHookNative* audio = AudioHook(core);
             byte* first = (byte*)@new(4), second = (byte*)@new(4), unknown = (byte*)@new(4);
 
             AudioHookNativeAddCallback(audio, (IAudioHookCallback*)first);
             AudioHookNativeAddCallback(audio, (IAudioHookCallback*)second);
             AudioHookNativeAddDataCallback(audio, (IAudioHookDataCallback*)first);
-            bzo(video, (IVideoHookCallback*)first);
-            bzq(video, (IVideoHookDataCallback*)first);
+            VideoHookNativeAddCallback(video, (IVideoHookCallback*)first);
+            VideoHookNativeAddDataCallback(video, (IVideoHookDataCallback*)first);
             AudioHookNativeRemoveCallback(audio, (IAudioHookCallback*)first);
             AudioHookNativeRemoveDataCallback(audio, (IAudioHookDataCallback*)first);
-            bzp(video, (IVideoHookCallback*)first);
-            bzr(video, (IVideoHookDataCallback*)first);
+            VideoHookNativeRemoveCallback(video, (IVideoHookCallback*)first);
+            VideoHookNativeRemoveDataCallback(video, (IVideoHookDataCallback*)first);
 
             Assert.Equal((IntPtr)second, (IntPtr)((AudioHookCallbackManaged)Assert.Single(audioHook.Callbacks)).GetNative());
             Assert.Empty(audioHook.DataCallbacks);
@@ -181,11 +181,11 @@ namespace CaptureCore.Tests
             var engine = (CHookEngineNative*)@new(48);
             ConstructHookEngine(engine);
 
-            byk(engine, null);
-            Assert.Null(byo((kb*)((byte*)engine + 4)));
-            Assert.Null(byb((ka*)((byte*)engine + 12)));
-            Assert.Null(cao((kf*)((byte*)engine + 28)));
-            Assert.Null(bza((kc*)((byte*)engine + 44)));
+            HookEngineNativeSetHookEngine(engine, null);
+            Assert.Null(GetHookEngine((kb*)((byte*)engine + 4)));
+            Assert.Null(GetAudioHook((ka*)((byte*)engine + 12)));
+            Assert.Null(GetVideoHook((kf*)((byte*)engine + 28)));
+            Assert.Null(GetVideoFrameConverter((kc*)((byte*)engine + 44)));
 
             DestroyHookEngine(engine);
             free(engine);
@@ -196,7 +196,7 @@ namespace CaptureCore.Tests
         {
             var native = (CHookingVideoRecorderListenerNative*)@new(8);
             var listener = new MetaWebEx.HookingVideoRecorderListener();
-            cbe(cbg((kg*)((byte*)native + 4)), listener);
+            SetHookingVideoRecorderListener(AllocHookingVideoRecorderListener((kg*)((byte*)native + 4)), listener);
             var status = (byte*)@new(248);
             *(double*)status = 1500.0;
             *(int*)(status + 16) = 45;
@@ -205,11 +205,11 @@ namespace CaptureCore.Tests
             var pixels = (byte*)@new(4);
             pixels[3] = 9;
 
-            cax(native, 5);
-            caz(native, 5, 12);
-            cba(native, 5, 0, 1, 1, 32, true);
-            cbb(native, 5, pixels, 4);
-            cbc(native, 5, (CVideoCaptureStatus*)status);
+            HookingVideoRecorderListenerOnRecordingStarted(native, 5);
+            HookingVideoRecorderListenerOnRecordingProgress(native, 5, 12);
+            HookingVideoRecorderListenerOnThumbnailProperties(native, 5, 0, 1, 1, 32, true);
+            HookingVideoRecorderListenerOnThumbnail(native, 5, pixels, 4);
+            HookingVideoRecorderListenerOnCaptureStatus(native, 5, (CVideoCaptureStatus*)status);
 
             Assert.Contains(5, listener.StartedIds);
             Assert.Equal(12, listener.RecordedDurationsById[5]);
@@ -221,7 +221,7 @@ namespace CaptureCore.Tests
             Assert.Equal(44u, captured.VSyncStatus.Audio.FrameNumber);
             Assert.Null(captured.VSyncStatus.Video);
 
-            cbf((kg*)((byte*)native + 4));
+            FreeHookingVideoRecorderListener((kg*)((byte*)native + 4));
             free(native);
             free(status);
             free(pixels);

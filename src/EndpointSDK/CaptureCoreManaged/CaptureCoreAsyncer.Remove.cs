@@ -11,7 +11,7 @@ internal partial class CaptureCoreAsyncer
         if (m_pCaptureCore != null)
         {
             Thread.Sleep((int)delayMs);
-            Module1.blx((CaptureCoreManaged_Handle*)((byte*)m_pCaptureCore + 400)).RemoveItem(itemId);
+            Module1.GetCaptureCoreManaged((CaptureCoreManaged_Handle*)((byte*)m_pCaptureCore + 400)).RemoveItem(itemId);
         }
 
         GC.KeepAlive(this);

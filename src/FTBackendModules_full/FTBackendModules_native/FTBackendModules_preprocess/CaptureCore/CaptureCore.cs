@@ -5,7 +5,7 @@ using PostProcessing;
 internal partial class Module1
 {
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static IPostProcessing biv(PostProcessingDeviceManaged_Handle* p)
+    internal unsafe static IPostProcessing GetPostProcessingObject(PostProcessingDeviceManaged_Handle* p)
     {
         IPostProcessing q;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -16,7 +16,7 @@ internal partial class Module1
 
     [System.Security.SecurityCriticalAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    internal unsafe static PostProcessingDeviceManaged_Handle* biw(PostProcessingDeviceManaged_Handle* p, IPostProcessing q)
+    internal unsafe static PostProcessingDeviceManaged_Handle* SetPostProcessing(PostProcessingDeviceManaged_Handle* p, IPostProcessing q)
     {
         PostProcessingDeviceManaged_Handle* r;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -28,7 +28,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static void bix(PostProcessingDeviceManaged_Handle* p)
+    internal unsafe static void FreePostProcessing(PostProcessingDeviceManaged_Handle* p)
     {
         IntPtr ip = new IntPtr(*(int*)p);
         GCHandle gch = ((GCHandle)ip);
@@ -38,14 +38,14 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static PostProcessingDeviceManaged_Handle* biy(PostProcessingDeviceManaged_Handle* p)
+    internal unsafe static PostProcessingDeviceManaged_Handle* AllocPostProcessing(PostProcessingDeviceManaged_Handle* p)
     {
         *(int*)p = (int)((IntPtr)GCHandle.Alloc((null))).ToPointer();
         return p;
     }
 
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static PlaybackDeviceProvider biz(PlaybackDeviceProviderManaged_Handle* p)
+    internal unsafe static PlaybackDeviceProvider GetPlaybackDeviceProvider(PlaybackDeviceProviderManaged_Handle* p)
     {
         PlaybackDeviceProvider q;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -56,7 +56,7 @@ internal partial class Module1
 
     [System.Security.SecurityCriticalAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    internal unsafe static PlaybackDeviceProviderManaged_Handle* bja(PlaybackDeviceProviderManaged_Handle* p, PlaybackDeviceProvider q)
+    internal unsafe static PlaybackDeviceProviderManaged_Handle* SetPlaybackDeviceProvider(PlaybackDeviceProviderManaged_Handle* p, PlaybackDeviceProvider q)
     {
         PlaybackDeviceProviderManaged_Handle* r;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -68,7 +68,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static void bjb(PlaybackDeviceProviderManaged_Handle* p)
+    internal unsafe static void FreePlaybackDeviceProvider(PlaybackDeviceProviderManaged_Handle* p)
     {
         IntPtr ip = new IntPtr(*(int*)p);
         GCHandle gch = ((GCHandle)ip);
@@ -78,14 +78,14 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static PlaybackDeviceProviderManaged_Handle* bjc(PlaybackDeviceProviderManaged_Handle* p)
+    internal unsafe static PlaybackDeviceProviderManaged_Handle* AllocPlaybackDeviceProvider(PlaybackDeviceProviderManaged_Handle* p)
     {
         *(int*)p = (int)((IntPtr)GCHandle.Alloc((null))).ToPointer();
         return p;
     }
 
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static DriverChecker bjd(DriverCheckerManaged_Handle* p)
+    internal unsafe static DriverChecker GetDriverChecker(DriverCheckerManaged_Handle* p)
     {
         DriverChecker q;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -95,7 +95,7 @@ internal partial class Module1
     }
 
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static DriverChecker bje(DriverCheckerManaged_Handle* p)
+    internal unsafe static DriverChecker GetDriverCheckerObject(DriverCheckerManaged_Handle* p)
     {
         DriverChecker q;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -106,7 +106,7 @@ internal partial class Module1
 
     [System.Security.SecurityCriticalAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    internal unsafe static DriverCheckerManaged_Handle* bjf(DriverCheckerManaged_Handle* p, DriverChecker q)
+    internal unsafe static DriverCheckerManaged_Handle* SetDriverChecker(DriverCheckerManaged_Handle* p, DriverChecker q)
     {
         DriverCheckerManaged_Handle* r;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -118,7 +118,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static void bjg(DriverCheckerManaged_Handle* p)
+    internal unsafe static void FreeDriverChecker(DriverCheckerManaged_Handle* p)
     {
         IntPtr ip = new IntPtr(*(int*)p);
         GCHandle gch = ((GCHandle)ip);
@@ -128,14 +128,14 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static DriverCheckerManaged_Handle* bjh(DriverCheckerManaged_Handle* p)
+    internal unsafe static DriverCheckerManaged_Handle* AllocDriverChecker(DriverCheckerManaged_Handle* p)
     {
         *(int*)p = (int)((IntPtr)GCHandle.Alloc((null))).ToPointer();
         return p;
     }
 
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static CaptureCoreAsyncer bji(CaptureCoreAsyncerManaged_Handle* p)
+    internal unsafe static CaptureCoreAsyncer GetCaptureCoreAsyncer(CaptureCoreAsyncerManaged_Handle* p)
     {
         CaptureCoreAsyncer q;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -146,7 +146,7 @@ internal partial class Module1
 
     [System.Security.SecurityCriticalAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    internal unsafe static CaptureCoreAsyncerManaged_Handle* bjj(CaptureCoreAsyncerManaged_Handle* p, CaptureCoreAsyncer q)
+    internal unsafe static CaptureCoreAsyncerManaged_Handle* SetCaptureCoreAsyncer(CaptureCoreAsyncerManaged_Handle* p, CaptureCoreAsyncer q)
     {
         CaptureCoreAsyncerManaged_Handle* r;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -158,7 +158,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static void bjk(CaptureCoreAsyncerManaged_Handle* p)
+    internal unsafe static void FreeCaptureCoreAsyncer(CaptureCoreAsyncerManaged_Handle* p)
     {
         IntPtr ip = new IntPtr(*(int*)p);
         GCHandle gch = ((GCHandle)ip);
@@ -168,14 +168,14 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static CaptureCoreAsyncerManaged_Handle* bjl(CaptureCoreAsyncerManaged_Handle* p)
+    internal unsafe static CaptureCoreAsyncerManaged_Handle* AllocCaptureCoreAsyncer(CaptureCoreAsyncerManaged_Handle* p)
     {
         *(int*)p = (int)((IntPtr)GCHandle.Alloc((null))).ToPointer();
         return p;
     }
 
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static SystemDefaultPlaybackDeviceResetterManaged bjm(SystemDefaultPlaybackDeviceResetterManaged_Handle* p)
+    internal unsafe static SystemDefaultPlaybackDeviceResetterManaged GetSystemDefaultPlaybackDeviceResetter(SystemDefaultPlaybackDeviceResetterManaged_Handle* p)
     {
         SystemDefaultPlaybackDeviceResetterManaged q;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -185,7 +185,7 @@ internal partial class Module1
     }
 
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static SystemDefaultPlaybackDeviceResetterManaged bjn(SystemDefaultPlaybackDeviceResetterManaged_Handle* p)
+    internal unsafe static SystemDefaultPlaybackDeviceResetterManaged GetSystemDefaultPlaybackDeviceResetterObject(SystemDefaultPlaybackDeviceResetterManaged_Handle* p)
     {
         SystemDefaultPlaybackDeviceResetterManaged q;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -196,7 +196,7 @@ internal partial class Module1
 
     [System.Security.SecurityCriticalAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    internal unsafe static SystemDefaultPlaybackDeviceResetterManaged_Handle* bjo(SystemDefaultPlaybackDeviceResetterManaged_Handle* p, SystemDefaultPlaybackDeviceResetterManaged q)
+    internal unsafe static SystemDefaultPlaybackDeviceResetterManaged_Handle* SetSystemDefaultPlaybackDeviceResetter(SystemDefaultPlaybackDeviceResetterManaged_Handle* p, SystemDefaultPlaybackDeviceResetterManaged q)
     {
         SystemDefaultPlaybackDeviceResetterManaged_Handle* r;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -208,7 +208,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static void bjp(SystemDefaultPlaybackDeviceResetterManaged_Handle* p)
+    internal unsafe static void FreeSystemDefaultPlaybackDeviceResetter(SystemDefaultPlaybackDeviceResetterManaged_Handle* p)
     {
         IntPtr ip = new IntPtr(*(int*)p);
         GCHandle gch = ((GCHandle)ip);
@@ -218,14 +218,14 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static SystemDefaultPlaybackDeviceResetterManaged_Handle* bjq(SystemDefaultPlaybackDeviceResetterManaged_Handle* p)
+    internal unsafe static SystemDefaultPlaybackDeviceResetterManaged_Handle* AllocSystemDefaultPlaybackDeviceResetter(SystemDefaultPlaybackDeviceResetterManaged_Handle* p)
     {
         *(int*)p = (int)((IntPtr)GCHandle.Alloc((null))).ToPointer();
         return p;
     }
 
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static HookingVideoRecorderManaged bjr(HookingVideoRecorderManager_Handle* p)
+    internal unsafe static HookingVideoRecorderManaged GetHookingVideoRecorder(HookingVideoRecorderManager_Handle* p)
     {
         HookingVideoRecorderManaged q;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -236,7 +236,7 @@ internal partial class Module1
 
     [System.Security.SecurityCriticalAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    internal unsafe static HookingVideoRecorderManager_Handle* bjs(HookingVideoRecorderManager_Handle* p, HookingVideoRecorderManaged q)
+    internal unsafe static HookingVideoRecorderManager_Handle* SetHookingVideoRecorder(HookingVideoRecorderManager_Handle* p, HookingVideoRecorderManaged q)
     {
         HookingVideoRecorderManager_Handle* r;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -248,7 +248,7 @@ internal partial class Module1
 
     [System.Security.SecurityCriticalAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    internal unsafe static void bjt(HookingVideoRecorderManager_Handle* p)
+    internal unsafe static void FreeHookingVideoRecorder(HookingVideoRecorderManager_Handle* p)
     {
         IntPtr ip = new IntPtr(*(int*)p);
         GCHandle gch = ((GCHandle)ip);
@@ -258,14 +258,14 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static HookingVideoRecorderManager_Handle* bju(HookingVideoRecorderManager_Handle* p)
+    internal unsafe static HookingVideoRecorderManager_Handle* AllocHookingVideoRecorder(HookingVideoRecorderManager_Handle* p)
     {
         *(int*)p = (int)((IntPtr)GCHandle.Alloc((null))).ToPointer();
         return p;
     }
 
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static EqualizersManagerManaged bjv(EqualizersManagerManaged_Handle* p)
+    internal unsafe static EqualizersManagerManaged GetEqualizersManager(EqualizersManagerManaged_Handle* p)
     {
         EqualizersManagerManaged q;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -276,7 +276,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static EqualizersManagerManaged_Handle* bjw(EqualizersManagerManaged_Handle* p, EqualizersManagerManaged q)
+    internal unsafe static EqualizersManagerManaged_Handle* SetEqualizersManager(EqualizersManagerManaged_Handle* p, EqualizersManagerManaged q)
     {
         EqualizersManagerManaged_Handle* r;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -288,7 +288,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static void bjx(EqualizersManagerManaged_Handle* p)
+    internal unsafe static void FreeEqualizersManager(EqualizersManagerManaged_Handle* p)
     {
         IntPtr ip = new IntPtr(*(int*)p);
         GCHandle gch = ((GCHandle)ip);
@@ -298,14 +298,14 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static EqualizersManagerManaged_Handle* bjy(EqualizersManagerManaged_Handle* p)
+    internal unsafe static EqualizersManagerManaged_Handle* AllocEqualizersManager(EqualizersManagerManaged_Handle* p)
     {
         *(int*)p = (int)((IntPtr)GCHandle.Alloc((null))).ToPointer();
         return p;
     }
 
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static EncodingBackendManaged bjz(EncodingBackendManaged_Handle* p)
+    internal unsafe static EncodingBackendManaged GetEncodingBackend(EncodingBackendManaged_Handle* p)
     {
         EncodingBackendManaged q;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -316,7 +316,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static EncodingBackendManaged_Handle* bka(EncodingBackendManaged_Handle* p, EncodingBackendManaged q)
+    internal unsafe static EncodingBackendManaged_Handle* SetEncodingBackend(EncodingBackendManaged_Handle* p, EncodingBackendManaged q)
     {
         EncodingBackendManaged_Handle* r;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -328,7 +328,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static void bkb(EncodingBackendManaged_Handle* p)
+    internal unsafe static void FreeEncodingBackend(EncodingBackendManaged_Handle* p)
     {
         IntPtr ip = new IntPtr(*(int*)p);
         GCHandle gch = ((GCHandle)ip);
@@ -338,14 +338,14 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static EncodingBackendManaged_Handle* bkc(EncodingBackendManaged_Handle* p)
+    internal unsafe static EncodingBackendManaged_Handle* AllocEncodingBackend(EncodingBackendManaged_Handle* p)
     {
         *(int*)p = (int)((IntPtr)GCHandle.Alloc((null))).ToPointer();
         return p;
     }
 
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static MediaFileFactoryManaged bkd(MediaFileFactoryManaged_Handle* p)
+    internal unsafe static MediaFileFactoryManaged GetMediaFileFactory(MediaFileFactoryManaged_Handle* p)
     {
         MediaFileFactoryManaged q;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -356,7 +356,7 @@ internal partial class Module1
 
     [System.Security.SecurityCriticalAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    internal unsafe static MediaFileFactoryManaged_Handle* bke(MediaFileFactoryManaged_Handle* p, MediaFileFactoryManaged q)
+    internal unsafe static MediaFileFactoryManaged_Handle* SetMediaFileFactory(MediaFileFactoryManaged_Handle* p, MediaFileFactoryManaged q)
     {
         MediaFileFactoryManaged_Handle* r;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -368,7 +368,7 @@ internal partial class Module1
 
     [System.Security.SecurityCriticalAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    internal unsafe static void bkf(MediaFileFactoryManaged_Handle* p)
+    internal unsafe static void FreeMediaFileFactory(MediaFileFactoryManaged_Handle* p)
     {
         IntPtr ip = new IntPtr(*(int*)p);
         GCHandle gch = ((GCHandle)ip);
@@ -378,14 +378,14 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static MediaFileFactoryManaged_Handle* bkg(MediaFileFactoryManaged_Handle* p)
+    internal unsafe static MediaFileFactoryManaged_Handle* AllocMediaFileFactory(MediaFileFactoryManaged_Handle* p)
     {
         *(int*)p = (int)((IntPtr)GCHandle.Alloc((null))).ToPointer();
         return p;
     }
 
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static TagsReaderFactoryManaged bkh(TagsReaderFactoryManaged_Handle* p)
+    internal unsafe static TagsReaderFactoryManaged GetTagsReaderFactory(TagsReaderFactoryManaged_Handle* p)
     {
         TagsReaderFactoryManaged q;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -396,7 +396,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static TagsReaderFactoryManaged_Handle* bki(TagsReaderFactoryManaged_Handle* p, TagsReaderFactoryManaged q)
+    internal unsafe static TagsReaderFactoryManaged_Handle* SetTagsReaderFactory(TagsReaderFactoryManaged_Handle* p, TagsReaderFactoryManaged q)
     {
         TagsReaderFactoryManaged_Handle* r;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -408,7 +408,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static void bkj(TagsReaderFactoryManaged_Handle* p)
+    internal unsafe static void FreeTagsReaderFactory(TagsReaderFactoryManaged_Handle* p)
     {
         IntPtr ip = new IntPtr(*(int*)p);
         GCHandle gch = ((GCHandle)ip);
@@ -418,14 +418,14 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static TagsReaderFactoryManaged_Handle* bkk(TagsReaderFactoryManaged_Handle* p)
+    internal unsafe static TagsReaderFactoryManaged_Handle* AllocTagsReaderFactory(TagsReaderFactoryManaged_Handle* p)
     {
         *(int*)p = (int)((IntPtr)GCHandle.Alloc((null))).ToPointer();
         return p;
     }
 
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static CaptureCoreTextProvider bkl(CaptureCoreTextProviderManaged_Handle* p)
+    internal unsafe static CaptureCoreTextProvider GetCaptureCoreTextProvider(CaptureCoreTextProviderManaged_Handle* p)
     {
         CaptureCoreTextProvider q;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -436,7 +436,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static CaptureCoreTextProviderManaged_Handle* bkm(CaptureCoreTextProviderManaged_Handle* p, CaptureCoreTextProvider q)
+    internal unsafe static CaptureCoreTextProviderManaged_Handle* SetCaptureCoreTextProvider(CaptureCoreTextProviderManaged_Handle* p, CaptureCoreTextProvider q)
     {
         CaptureCoreTextProviderManaged_Handle* r;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -448,7 +448,7 @@ internal partial class Module1
 
     [System.Security.SecurityCriticalAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    internal unsafe static void bkn(CaptureCoreTextProviderManaged_Handle* p)
+    internal unsafe static void FreeCaptureCoreTextProvider(CaptureCoreTextProviderManaged_Handle* p)
     {
         IntPtr ip = new IntPtr(*(int*)p);
         GCHandle gch = ((GCHandle)ip);
@@ -458,14 +458,14 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static CaptureCoreTextProviderManaged_Handle* bko(CaptureCoreTextProviderManaged_Handle* p)
+    internal unsafe static CaptureCoreTextProviderManaged_Handle* AllocCaptureCoreTextProvider(CaptureCoreTextProviderManaged_Handle* p)
     {
         *(int*)p = (int)((IntPtr)GCHandle.Alloc((null))).ToPointer();
         return p;
     }
 
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static ProxyRetrieverManaged bkp(ProxyRetrieverManaged_Handle* p)
+    internal unsafe static ProxyRetrieverManaged GetProxyRetriever(ProxyRetrieverManaged_Handle* p)
     {
         ProxyRetrieverManaged q;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -476,7 +476,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static ProxyRetrieverManaged_Handle* bkq(ProxyRetrieverManaged_Handle* p, ProxyRetrieverManaged q)
+    internal unsafe static ProxyRetrieverManaged_Handle* SetProxyRetriever(ProxyRetrieverManaged_Handle* p, ProxyRetrieverManaged q)
     {
         ProxyRetrieverManaged_Handle* r;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -488,7 +488,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static void bkr(ProxyRetrieverManaged_Handle* p)
+    internal unsafe static void FreeProxyRetriever(ProxyRetrieverManaged_Handle* p)
     {
         IntPtr ip = new IntPtr(*(int*)p);
         GCHandle gch = ((GCHandle)ip);
@@ -498,14 +498,14 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static ProxyRetrieverManaged_Handle* bks(ProxyRetrieverManaged_Handle* p)
+    internal unsafe static ProxyRetrieverManaged_Handle* AllocProxyRetriever(ProxyRetrieverManaged_Handle* p)
     {
         *(int*)p = (int)((IntPtr)GCHandle.Alloc((null))).ToPointer();
         return p;
     }
 
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static CaptureCoreLicenseChecker bkt(CaptureCoreLicenseCheckerManaged_Handle* p)
+    internal unsafe static CaptureCoreLicenseChecker GetCaptureCoreLicenseChecker(CaptureCoreLicenseCheckerManaged_Handle* p)
     {
         CaptureCoreLicenseChecker q;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -515,7 +515,7 @@ internal partial class Module1
     }
 
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static CaptureCoreLicenseChecker bku(CaptureCoreLicenseCheckerManaged_Handle* p)
+    internal unsafe static CaptureCoreLicenseChecker GetCaptureCoreLicenseCheckerObject(CaptureCoreLicenseCheckerManaged_Handle* p)
     {
         CaptureCoreLicenseChecker q;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -526,7 +526,7 @@ internal partial class Module1
 
     [System.Security.SecurityCriticalAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    internal unsafe static CaptureCoreLicenseCheckerManaged_Handle* bkv(CaptureCoreLicenseCheckerManaged_Handle* p, CaptureCoreLicenseChecker q)
+    internal unsafe static CaptureCoreLicenseCheckerManaged_Handle* SetCaptureCoreLicenseChecker(CaptureCoreLicenseCheckerManaged_Handle* p, CaptureCoreLicenseChecker q)
     {
         CaptureCoreLicenseCheckerManaged_Handle* r;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -538,7 +538,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static void bkw(CaptureCoreLicenseCheckerManaged_Handle* p)
+    internal unsafe static void FreeCaptureCoreLicenseChecker(CaptureCoreLicenseCheckerManaged_Handle* p)
     {
         IntPtr ip = new IntPtr(*(int*)p);
         GCHandle gch = ((GCHandle)ip);
@@ -548,14 +548,14 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static CaptureCoreLicenseCheckerManaged_Handle* bkx(CaptureCoreLicenseCheckerManaged_Handle* p)
+    internal unsafe static CaptureCoreLicenseCheckerManaged_Handle* AllocCaptureCoreLicenseChecker(CaptureCoreLicenseCheckerManaged_Handle* p)
     {
         *(int*)p = (int)((IntPtr)GCHandle.Alloc((null))).ToPointer();
         return p;
     }
 
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static CaptureCore.UserDataEventsManaged bky(UserDataEventsManaged_Handle* p)
+    internal unsafe static CaptureCore.UserDataEventsManaged GetUserDataEvents(UserDataEventsManaged_Handle* p)
     {
         CaptureCore.UserDataEventsManaged q;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -565,7 +565,7 @@ internal partial class Module1
     }
 
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static CaptureCore.UserDataEventsManaged bkz(UserDataEventsManaged_Handle* p)
+    internal unsafe static CaptureCore.UserDataEventsManaged GetUserDataEventsObject(UserDataEventsManaged_Handle* p)
     {
         CaptureCore.UserDataEventsManaged q;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -576,7 +576,7 @@ internal partial class Module1
 
     [System.Security.SecurityCriticalAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    internal unsafe static UserDataEventsManaged_Handle* bla(UserDataEventsManaged_Handle* p, CaptureCore.UserDataEventsManaged q)
+    internal unsafe static UserDataEventsManaged_Handle* SetUserDataEvents(UserDataEventsManaged_Handle* p, CaptureCore.UserDataEventsManaged q)
     {
         UserDataEventsManaged_Handle* r;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -588,7 +588,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static void blb(UserDataEventsManaged_Handle* p)
+    internal unsafe static void FreeUserDataEvents(UserDataEventsManaged_Handle* p)
     {
         IntPtr ip = new IntPtr(*(int*)p);
         GCHandle gch = ((GCHandle)ip);
@@ -598,14 +598,14 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static UserDataEventsManaged_Handle* blc(UserDataEventsManaged_Handle* p)
+    internal unsafe static UserDataEventsManaged_Handle* AllocUserDataEvents(UserDataEventsManaged_Handle* p)
     {
         *(int*)p = (int)((IntPtr)GCHandle.Alloc((null))).ToPointer();
         return p;
     }
 
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static DownloaderManaged bld(DownloaderManaged_Handle* p)
+    internal unsafe static DownloaderManaged GetDownloader(DownloaderManaged_Handle* p)
     {
         DownloaderManaged q;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -616,7 +616,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static DownloaderManaged_Handle* ble(DownloaderManaged_Handle* p, DownloaderManaged q)
+    internal unsafe static DownloaderManaged_Handle* SetDownloader(DownloaderManaged_Handle* p, DownloaderManaged q)
     {
         DownloaderManaged_Handle* r;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -628,7 +628,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static void blf(DownloaderManaged_Handle* p)
+    internal unsafe static void FreeDownloader(DownloaderManaged_Handle* p)
     {
         IntPtr ip = new IntPtr(*(int*)p);
         GCHandle gch = ((GCHandle)ip);
@@ -638,14 +638,14 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static DownloaderManaged_Handle* blg(DownloaderManaged_Handle* p)
+    internal unsafe static DownloaderManaged_Handle* AllocDownloader(DownloaderManaged_Handle* p)
     {
         *(int*)p = (int)((IntPtr)GCHandle.Alloc((null))).ToPointer();
         return p;
     }
 
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static UrlResolverManaged blh(UrlResolverManaged_Handle* p)
+    internal unsafe static UrlResolverManaged GetUrlResolver(UrlResolverManaged_Handle* p)
     {
         UrlResolverManaged q;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -656,7 +656,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static UrlResolverManaged_Handle* bli(UrlResolverManaged_Handle* p, UrlResolverManaged q)
+    internal unsafe static UrlResolverManaged_Handle* SetUrlResolver(UrlResolverManaged_Handle* p, UrlResolverManaged q)
     {
         UrlResolverManaged_Handle* r;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -668,7 +668,7 @@ internal partial class Module1
 
     [System.Security.SecurityCriticalAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    internal unsafe static void blj(UrlResolverManaged_Handle* p)
+    internal unsafe static void FreeUrlResolver(UrlResolverManaged_Handle* p)
     {
         IntPtr ip = new IntPtr(*(int*)p);
         GCHandle gch = ((GCHandle)ip);
@@ -678,14 +678,14 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static UrlResolverManaged_Handle* blk(UrlResolverManaged_Handle* p)
+    internal unsafe static UrlResolverManaged_Handle* AllocUrlResolver(UrlResolverManaged_Handle* p)
     {
         *(int*)p = (int)((IntPtr)GCHandle.Alloc((null))).ToPointer();
         return p;
     }
 
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static IdGeneratorManaged bll(IdGeneratorManaged_Handle* p)
+    internal unsafe static IdGeneratorManaged GetIdGenerator(IdGeneratorManaged_Handle* p)
     {
         IdGeneratorManaged q;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -696,7 +696,7 @@ internal partial class Module1
 
     [System.Security.SecurityCriticalAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    internal unsafe static IdGeneratorManaged_Handle* blm(IdGeneratorManaged_Handle* p, IdGeneratorManaged q)
+    internal unsafe static IdGeneratorManaged_Handle* SetIdGenerator(IdGeneratorManaged_Handle* p, IdGeneratorManaged q)
     {
         IdGeneratorManaged_Handle* r;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -708,7 +708,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static void bln(IdGeneratorManaged_Handle* p)
+    internal unsafe static void FreeIdGenerator(IdGeneratorManaged_Handle* p)
     {
         IntPtr ip = new IntPtr(*(int*)p);
         GCHandle gch = ((GCHandle)ip);
@@ -718,14 +718,14 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static IdGeneratorManaged_Handle* blo(IdGeneratorManaged_Handle* p)
+    internal unsafe static IdGeneratorManaged_Handle* AllocIdGenerator(IdGeneratorManaged_Handle* p)
     {
         *(int*)p = (int)((IntPtr)GCHandle.Alloc((null))).ToPointer();
         return p;
     }
 
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static MetaWebEx.IMetaWebEx blp(IMetaWebEx_Handle* p)
+    internal unsafe static MetaWebEx.IMetaWebEx GetMetaWebEx(IMetaWebEx_Handle* p)
     {
         MetaWebEx.IMetaWebEx q;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -735,7 +735,7 @@ internal partial class Module1
     }
 
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static MetaWebEx.IMetaWebEx blq(IMetaWebEx_Handle* p)
+    internal unsafe static MetaWebEx.IMetaWebEx GetMetaWebExObject(IMetaWebEx_Handle* p)
     {
         MetaWebEx.IMetaWebEx q;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -746,7 +746,7 @@ internal partial class Module1
 
     [System.Security.SecurityCriticalAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    internal unsafe static IMetaWebEx_Handle* blr(IMetaWebEx_Handle* p, MetaWebEx.IMetaWebEx q)
+    internal unsafe static IMetaWebEx_Handle* SetMetaWebEx(IMetaWebEx_Handle* p, MetaWebEx.IMetaWebEx q)
     {
         IMetaWebEx_Handle* r;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -758,7 +758,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static void bls(IMetaWebEx_Handle* p)
+    internal unsafe static void FreeMetaWebEx(IMetaWebEx_Handle* p)
     {
         IntPtr ip = new IntPtr(*(int*)p);
         GCHandle gch = ((GCHandle)ip);
@@ -768,29 +768,29 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static IMetaWebEx_Handle* blt(IMetaWebEx_Handle* p)
+    internal unsafe static IMetaWebEx_Handle* AllocMetaWebEx(IMetaWebEx_Handle* p)
     {
         *(int*)p = (int)((IntPtr)GCHandle.Alloc((null))).ToPointer();
         return p;
     }
 
-    internal unsafe static void blu(IdGeneratorManaged_Handle* p)
+    internal unsafe static void DestroyIdGeneratorHolder(IdGeneratorManaged_Handle* p)
     {
-        bln(p);
+        FreeIdGenerator(p);
     }
 
-    internal unsafe static void blv(CaptureCoreLicenseCheckerManaged_Handle* p)
+    internal unsafe static void DestroyCaptureCoreLicenseCheckerHolder(CaptureCoreLicenseCheckerManaged_Handle* p)
     {
-        bkw(p);
+        FreeCaptureCoreLicenseChecker(p);
     }
 
-    internal unsafe static void blw(UserDataEventsManaged_Handle* p)
+    internal unsafe static void DestroyUserDataEventsHolder(UserDataEventsManaged_Handle* p)
     {
-        blb(p);
+        FreeUserDataEvents(p);
     }
 
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static CaptureCore.CaptureCoreManaged blx(CaptureCoreManaged_Handle* p)
+    internal unsafe static CaptureCore.CaptureCoreManaged GetCaptureCoreManaged(CaptureCoreManaged_Handle* p)
     {
         CaptureCore.CaptureCoreManaged q;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -800,7 +800,7 @@ internal partial class Module1
     }
 
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static CaptureCore.CaptureCoreManaged bly(CaptureCoreManaged_Handle* p)
+    internal unsafe static CaptureCore.CaptureCoreManaged GetCaptureCoreManagedObject(CaptureCoreManaged_Handle* p)
     {
         CaptureCore.CaptureCoreManaged q;
         IntPtr ip = new IntPtr(*(int*)p);
@@ -811,7 +811,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static void blz(CaptureCoreManaged_Handle* p)
+    internal unsafe static void FreeCaptureCoreManaged(CaptureCoreManaged_Handle* p)
     {
         IntPtr ip = new IntPtr(*(int*)p);
         GCHandle gch = ((GCHandle)ip);
