@@ -2,7 +2,7 @@
 // - CaptureCoreTormeraItem: Undetermined, None (captured from the web), Soundcard, ScreenCapture, VideoHooking;
 // - CaptureCoreIsAutoRecordEnabled/CaptureCoreOnItemLimitReached (src/Module1.cs): CaptureCoreCategoryInternetAudio, CaptureCoreCategorySoundcard,
 //   CaptureCoreCategoryInternetVideo, CaptureCoreCategoryScreenCapture;
-// - the post-processing decisions (src/module1.2.cs): Audio, Video, Stream, Unknown; and CaptureCoreStartItem: Download, Recording, Failed.
+// - the post-processing decisions (src/Module1.Marshalling.cs): Audio, Video, Stream, Unknown; and CaptureCoreStartItem: Download, Recording, Failed.
 // Names that mean the same thing have the same value:
 //   Unknown = Undetermined; CaptureCoreCategoryInternetAudio = None (a web item: audio, or a video link);
 //   CaptureCoreCategorySoundcard = Soundcard; CaptureCoreCategoryScreenCapture = ScreenCapture;
