@@ -34,8 +34,8 @@ unsafe class Program
         ((InternetVideoFeature)engine.InternetVideoFeature).Start();
         CCaptureCoreStreamNotifier* notifier = (CCaptureCoreStreamNotifier*)Module1.@new(48);
         Module1.AllocCaptureCoreManaged((CaptureCoreManaged_Handle*)((byte*)notifier + 44), Module1.GetCaptureCoreManaged((CaptureCoreManaged_Handle*)((byte*)core + 400)));
-        Module1.CCaptureCoreStreamNotifier_NotifyStreamCreated_0x1022(notifier, 1);
-        Module1.CCaptureCoreStreamNotifier_NotifyStreamStarted_0x1022(notifier, 1);
+        Module1.StreamNotifierNotifyStreamCreated(notifier, 1);
+        Module1.StreamNotifierNotifyStreamStarted(notifier, 1);
         Console.WriteLine("item 1: {0}, item 2: {1}; a video recording is active: {2}", items[0].GetDownloadingStatus(), items[1].GetDownloadingStatus(), Module1.CaptureCoreHasActiveRecording(core));
 
         // muted and turned down, then stopped: the video feature gets back the capture core's saved mute and volume
@@ -43,7 +43,7 @@ unsafe class Program
         Module1.CaptureCoreSetInternetFeatureVolume(core, true, 20);
         Console.WriteLine("video feature muted: {0}, volume {1}", Module1.CaptureCoreIsInternetFeatureMuted(core, true), Module1.CaptureCoreGetInternetFeatureVolume(core, true));
         Module1.CaptureCoreStopInternetFeature(core, true);
-        Module1.CCaptureCoreStreamNotifier_NotifyStreamStopped_0x1022(notifier, 1, false);
+        Module1.StreamNotifierNotifyStreamStopped(notifier, 1, false);
         Console.WriteLine("stopped: feature started {0}, muted {1}, volume {2}; item 1: {3}; a video recording is active: {4}",
             engine.InternetVideoFeature.IsStarted(), Module1.CaptureCoreIsInternetFeatureMuted(core, true), Module1.CaptureCoreGetInternetFeatureVolume(core, true), items[0].GetDownloadingStatus(), Module1.CaptureCoreHasActiveRecording(core));
 

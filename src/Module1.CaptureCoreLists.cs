@@ -81,35 +81,35 @@ partial class Module1
     // the engine's audio stream descriptor into the native one: its wave format, and its name into the CString at +20
     internal static unsafe void AudioHookStreamDescToNative(MetaWebEx.AudioHookStreamDesc desc, CaptureCore.AudioHookStreamDesc* audioDesc)
     {
-        WaveFormatEx_CopyInfoFromCapiAssumeOnlyPcmInfo(desc.Format, (tWAVEFORMATEX*)(audioDesc));
+        WaveFormatExToNative(desc.Format, (tWAVEFORMATEX*)(audioDesc));
         fixed (char* name = desc.Name) {
-            ATL.ATSTRING_sgi_operatorAssign((ATL.ac*)((nint)audioDesc+20), name);
+            ATL.SetString((ATL.ac*)((nint)audioDesc+20), name);
         }
     }
     // the post-processing job's params (+12): bit 0 the job has video, bit 1 the job converts
     const int JobParamHasVideo = 1;
     const int JobParamIsConverted = 2;
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool Call_bool_IsConverted_CCaptureCoreJobParams_8337(CCaptureCorePPQJob* p)
+    internal static unsafe bool PPQJobIsConverted(CCaptureCorePPQJob* p)
     {
         return (*(int*)((nint)p+12)&JobParamIsConverted)!=0;
     }
-    // whether a job is deleted on success: the rule of Call_bool_DeletesJobOnSuccess_managParam_CCaptureCorePPQJob,
+    // whether a job is deleted on success: the rule of PPQJobDeletesJobOnSuccess,
     // on a job made of these params and this item
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool AJob_DeletesJobOnSuccess(int jobParam, CaptureCore.CaptureCoreTormeraItem item)
+    internal static unsafe bool DeletesJobOnSuccess(int jobParam, CaptureCore.CaptureCoreTormeraItem item)
     {
         CCaptureCorePPQJob* job = (CCaptureCorePPQJob*)(@new(20));
         *(int*)((nint)job+12) = jobParam;
-        SetControlledObject(AJobBase2_ctor((GcRootCaptureCoreItem*)((nint)job+16)), item);
-        bool result = Call_bool_DeletesJobOnSuccess_managParam_CCaptureCorePPQJob(job, (jobParam&JobParamHasVideo)!=0);
-        AJobBase2_dtor_internal((GcRootCaptureCoreItem*)((nint)job+16));
+        SetCaptureCoreItem(AllocCaptureCoreItem((GcRootCaptureCoreItem*)((nint)job+16)), item);
+        bool result = PPQJobDeletesJobOnSuccess(job, (jobParam&JobParamHasVideo)!=0);
+        FreeCaptureCoreItem((GcRootCaptureCoreItem*)((nint)job+16));
         delete(job, 20);
         return result;
     }
     // a job may run when its item is not to be skipped and has finished recording or downloading
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool AJob_CheckJobCondition(int jobParam, CaptureCore.CaptureCoreTormeraItem item)
+    internal static bool CheckJobCondition(int jobParam, CaptureCore.CaptureCoreTormeraItem item)
     {
         if (item.coreItem.ToBeSkipped) {
             return false;

@@ -9,7 +9,7 @@ using TormeraComponents;
 
 internal partial class Module1
 {
-    internal unsafe static void Call_void_Delete_IUnknown_4(tagBSTR* p)
+    internal unsafe static void DeleteOwnedUnknown(tagBSTR* p)
     {
         if (*(int*)((byte*)p + (IntPtr)1 * 4) != 0)
         {
@@ -17,7 +17,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static tagBSTR* Call_tagBSTR_Assign_C_R_tagBSTR(tagBSTR* p, tagBSTR* right)
+    internal unsafe static tagBSTR* MoveAssign(tagBSTR* p, tagBSTR* right)
     {
         *(int*)p = 0;
         *(int*)((byte*)p + (IntPtr)1 * 4) = 0;
@@ -28,7 +28,7 @@ internal partial class Module1
         return (tagBSTR*)p;
     }
 
-    internal unsafe static void Call_void_Delete_IUnknown_4(tag_wireBRECORD* p)
+    internal unsafe static void DeleteOwnedUnknown(tag_wireBRECORD* p)
     {
         if (*(int*)((byte*)p + (IntPtr)1 * 4) != 0)
         {
@@ -36,7 +36,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static tag_wireBRECORD* Call_tag_wireBRECORD_Assign_C_R_tag_wireBRECORD(tag_wireBRECORD* p, tag_wireBRECORD* right)
+    internal unsafe static tag_wireBRECORD* MoveAssign(tag_wireBRECORD* p, tag_wireBRECORD* right)
     {
         *(int*)p = 0;
         *(int*)((byte*)p + (IntPtr)1 * 4) = 0;
@@ -47,7 +47,7 @@ internal partial class Module1
         return (tag_wireBRECORD*)p;
     }
 
-    internal unsafe static void Call_void_Swap_CArray_RS_tagVARIANT_RS_tagVARIANT_2(CArray_tagVARIANT_0x01_8* p, CArray_tagVARIANT_0x01_8* r)
+    internal unsafe static void SwapVariantArrays(CArray_tagVARIANT_0x01_8* p, CArray_tagVARIANT_0x01_8* r)
     {
         int first = *(int*)p;
         *(int*)p = *(int*)r;
@@ -57,7 +57,7 @@ internal partial class Module1
         *(uint*)((byte*)r + (IntPtr)1 * 4) = tmp;
     }
 
-    internal unsafe static tagVARIANT* Call_tagVARIANT_AllocN_Q_UI4_4_UK(tagVARIANT* p, uint _Count)
+    internal unsafe static tagVARIANT* AllocateVariants(tagVARIANT* p, uint _Count)
     {
         if (_Count > 268435455U)
         {
@@ -69,7 +69,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static tagVARIANT* Call_tagVARIANT_AllocN_AM_Q_UI4_4_UK(CArray_tagVARIANT_0x01_8* p, uint _Count)
+    internal unsafe static tagVARIANT* VariantArrayAllocate(CArray_tagVARIANT_0x01_8* p, uint _Count)
     {
         if (_Count > 268435455U)
         {
@@ -81,30 +81,30 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static void* Call_void_ptr_Myptr_O_UI4_2(CList_Ptr_BOOL_0x01_8* p)
+    internal unsafe static void* ListDataPointer(CList_Ptr_BOOL_0x01_8* p)
     {
         void* result = (void*)((byte*)p + (IntPtr)1 * 4);
         return result;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool Call_bool_Uninitialized_IGNORE_0_Forward_Q_U1_PTR_O_AM_U1_O_IGNORE_9_U1(ForwardIteratorTag* _Arg)
+    internal unsafe static bool IsForwardIterator(ForwardIteratorTag* _Arg)
     {
         bool result = true;
         return result;
     }
 
-    internal unsafe static void Call_void_sgi_Allocate_size_CRITICAL_SECTION_key_t_1(CSingleLock* _Result)
+    internal unsafe static void PutCriticalSectionOnFreeList(CSingleLock* _Result)
     {
-        Algo.Call_void__putonfreelist_CRITICAL_SECTION_(_Result);
+        Algo.PutOnFreeList(_Result);
     }
 
-    internal unsafe static void Call_void_sgi_Deallocate_CRITICAL_SECTION_A_size_CRITICAL_SECTION_key_t_1(void* _Pointer)
+    internal unsafe static void DeallocateCriticalSection(void* _Pointer)
     {
         global::std.MemoryAlloc.DeleteN(_Pointer);
     }
 
-    internal unsafe static int Call_int_Construct_TlsDualSlotPlainData_AM_IGNORE_0_TlsFreeCaller_Q_HINSTANCE__4(CCriticalSection* p)
+    internal unsafe static int CriticalSectionInit(CCriticalSection* p)
     {
         int result;
         if (InitializeCriticalSectionAndSpinCount((_RTL_CRITICAL_SECTION*)((byte*)p + (IntPtr)2 * 4), 0U) == 0)
@@ -121,7 +121,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static void Call_void_AfxThrowOleException_I4(int hr)
+    internal unsafe static void AtlThrow(int hr)
     {
         if (hr == -2147024882)
         {
@@ -139,16 +139,16 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static MetaWebEx.VideoCaptureStatus Video_Capture_Status_From_Native_VideoCaptureStatus(CVideoCaptureStatus* nativeStatus)
+    internal unsafe static MetaWebEx.VideoCaptureStatus VideoCaptureStatusFromNative(CVideoCaptureStatus* nativeStatus)
     {
         MetaWebEx.VideoCaptureStatus result = null;
         result = new MetaWebEx.VideoCaptureStatus();
-        Video_Capture_Status_From_Native_VideoCaptureStatus(nativeStatus, result);
+        VideoCaptureStatusFromNative(nativeStatus, result);
         MetaWebEx.VideoCaptureStatus managStatus = result;
         return managStatus;
     }
 
-    internal unsafe static void Video_Capture_Status_From_Native_VideoCaptureStatus(CVideoCaptureStatus* nativeStatus, MetaWebEx.VideoCaptureStatus managStatus)
+    internal unsafe static void VideoCaptureStatusFromNative(CVideoCaptureStatus* nativeStatus, MetaWebEx.VideoCaptureStatus managStatus)
     {
         managStatus.TimeStampMSec = *(double*)((byte*)nativeStatus + (IntPtr)0 * 4);
         managStatus.VideoFrameDurationSec = *(double*)((byte*)nativeStatus + (IntPtr)2 * 4);
@@ -176,19 +176,19 @@ internal partial class Module1
         managStatus.InsertedVideoFrames_byEncoder = (long)(*(int*)((byte*)nativeStatus + (IntPtr)35 * 4));
         managStatus.OverallDroppedAndInsertedVideoFrameSec_byEncoder = *(double*)((byte*)nativeStatus + (IntPtr)36 * 4);
         managStatus.CurrentDroppedAndInsertedVideoFrameRate_byEncoder = *(double*)((byte*)nativeStatus + (IntPtr)38 * 4);
-        managStatus.VSyncStatus = Video_Capture_Status_From_Native_VSyncStatus((CVSyncStatus*)((byte*)nativeStatus + (IntPtr)40 * 4));
+        managStatus.VSyncStatus = VSyncStatusFromNative((CVSyncStatus*)((byte*)nativeStatus + (IntPtr)40 * 4));
     }
 
-    internal unsafe static ManagedInterfaces.VideoCaptureStatus StatusFromManToNativ_ManageInterfaceVideoCaptureStatus(MetaWebEx.VideoCaptureStatus status)
+    internal unsafe static ManagedInterfaces.VideoCaptureStatus VideoCaptureStatusToManagedInterfaces(MetaWebEx.VideoCaptureStatus status)
     {
         ManagedInterfaces.VideoCaptureStatus result = null;
         result = new ManagedInterfaces.VideoCaptureStatus();
-        StatusFromManToNativ_ManageInterfaceVideoCaptureStatus(status, result);
+        VideoCaptureStatusToManagedInterfaces(status, result);
         ManagedInterfaces.VideoCaptureStatus managStatus = result;
         return managStatus;
     }
 
-    internal unsafe static void StatusFromManToNativ_ManageInterfaceVideoCaptureStatus(MetaWebEx.VideoCaptureStatus status, ManagedInterfaces.VideoCaptureStatus managStatus)
+    internal unsafe static void VideoCaptureStatusToManagedInterfaces(MetaWebEx.VideoCaptureStatus status, ManagedInterfaces.VideoCaptureStatus managStatus)
     {
         managStatus.timeStampMSec = status.TimeStampMSec;
         managStatus.videoFrameDurationSec = status.VideoFrameDurationSec;
@@ -216,10 +216,10 @@ internal partial class Module1
         managStatus.insertedVideoFrames_byEncoder = status.InsertedVideoFrames_byEncoder;
         managStatus.overallDroppedAndInsertedVideoFrameSec_byEncoder = status.OverallDroppedAndInsertedVideoFrameSec_byEncoder;
         managStatus.currentDroppedAndInsertedVideoFrameRate_byEncoder = status.CurrentDroppedAndInsertedVideoFrameRate_byEncoder;
-        managStatus.vsyncStatus = StatusFromManToNativ_ManageInterfacesVSyncStatus(status.VSyncStatus);
+        managStatus.vsyncStatus = VSyncStatusToManagedInterfaces(status.VSyncStatus);
     }
 
-    internal unsafe static MetaWebEx.VSyncStatus Video_Capture_Status_From_Native_VSyncStatus(CVSyncStatus* nativeStatus)
+    internal unsafe static MetaWebEx.VSyncStatus VSyncStatusFromNative(CVSyncStatus* nativeStatus)
     {
         MetaWebEx.VSyncStatus result = null;
         result = null;
@@ -252,7 +252,7 @@ internal partial class Module1
         return result2;
     }
 
-    internal unsafe static ManagedInterfaces.VSyncStatus StatusFromManToNativ_ManageInterfacesVSyncStatus(MetaWebEx.VSyncStatus status)
+    internal unsafe static ManagedInterfaces.VSyncStatus VSyncStatusToManagedInterfaces(MetaWebEx.VSyncStatus status)
     {
         ManagedInterfaces.VSyncStatus result = null;
         result = null;
@@ -285,25 +285,25 @@ internal partial class Module1
         return result2;
     }
 
-    internal unsafe static MetaWebEx.ResolvingResult Result_ManagedResolvingResultFromISCDownloaderCallback_ResolvedResult(ISCDownloaderCallback.ResolvedResult* result)
+    internal unsafe static MetaWebEx.ResolvingResult ResolvingResultFromNative(ISCDownloaderCallback.ResolvedResult* result)
     {
         MetaWebEx.ResolvingResult metaweb_result = null;
         String resultJson = null;
         TormeraComponents.PrimaryAlternativeQualityFormat parsedInfo = null;
         metaweb_result = new MetaWebEx.ResolvingResult();
-        metaweb_result.ResolvedUrl = new string((char*)ATL.ATSTRING_PtrTo(result->ResolvedUrl));
-        metaweb_result.FullTitle = new string((char*)ATL.ATSTRING_PtrTo(result->FullTitle));
-        metaweb_result.PluginName = new string((char*)ATL.ATSTRING_PtrTo(result->PluginName));
-        metaweb_result.FileExt = new string((char*)ATL.ATSTRING_PtrTo(result->FileExt));
+        metaweb_result.ResolvedUrl = new string((char*)ATL.GetString(result->ResolvedUrl));
+        metaweb_result.FullTitle = new string((char*)ATL.GetString(result->FullTitle));
+        metaweb_result.PluginName = new string((char*)ATL.GetString(result->PluginName));
+        metaweb_result.FileExt = new string((char*)ATL.GetString(result->FileExt));
         metaweb_result.VideoWidth = 0;
         metaweb_result.VideoHeight = 0;
-        metaweb_result.Title = new string((char*)ATL.ATSTRING_PtrTo(result->Title));
-        metaweb_result.Artist = new string((char*)ATL.ATSTRING_PtrTo(result->Artist));
-        metaweb_result.Desctiption = new string((char*)ATL.ATSTRING_PtrTo(result->Description));
-        metaweb_result.ThumbnailUrl = new string((char*)ATL.ATSTRING_PtrTo(result->ThumbnailUrl));
-        if (!ATL.ATSTRING_IsEmpty(result->Json))
+        metaweb_result.Title = new string((char*)ATL.GetString(result->Title));
+        metaweb_result.Artist = new string((char*)ATL.GetString(result->Artist));
+        metaweb_result.Desctiption = new string((char*)ATL.GetString(result->Description));
+        metaweb_result.ThumbnailUrl = new string((char*)ATL.GetString(result->ThumbnailUrl));
+        if (!ATL.IsEmpty(result->Json))
         {
-            resultJson = new string((char*)ATL.ATSTRING_PtrTo(result->Json));
+            resultJson = new string((char*)ATL.GetString(result->Json));
             int nAudioTrackIndex = 0;
             parsedInfo = TormeraComponents.PrimaryAlternativeQualityFormat.ParseJson(resultJson, nAudioTrackIndex);
             if (parsedInfo != null)
@@ -320,7 +320,7 @@ internal partial class Module1
         return result2;
     }
 
-    internal unsafe static void WaveFormatEx_CopyInfoFromCapiAssumeOnlyPcmInfo(MetaWebEx.WaveFormatEx wfeManaged, tWAVEFORMATEX* format)
+    internal unsafe static void WaveFormatExToNative(MetaWebEx.WaveFormatEx wfeManaged, tWAVEFORMATEX* format)
     {
         format->FormatTag = wfeManaged.FormatTag;
         format->Channels = wfeManaged.Channels;
@@ -331,7 +331,7 @@ internal partial class Module1
         format->Size = wfeManaged.Size;
     }
 
-    internal unsafe static void MwToNativ_NativeVideoFrameDescFromMw(MetaWebEx.VideoFrameDesc frameManaged, VideoFrameDesc* frameNative)
+    internal unsafe static void VideoFrameDescToNative(MetaWebEx.VideoFrameDesc frameManaged, VideoFrameDesc* frameNative)
     {
         frameNative->Width = (UInt32)frameManaged.Width;
         frameNative->Height = (UInt32)frameManaged.Height;
@@ -342,7 +342,7 @@ internal partial class Module1
         frameNative->Bpp = (UInt32)frameManaged.Bpp;
     }
 
-    internal unsafe static MetaWebEx.VideoFrameDesc NativToMw_ManagedVideoFrameDescFromNative(VideoFrameDesc* frameNative)
+    internal unsafe static MetaWebEx.VideoFrameDesc VideoFrameDescFromNative(VideoFrameDesc* frameNative)
     {
         MetaWebEx.VideoFrameDesc result = null;
         result = new MetaWebEx.VideoFrameDesc();
@@ -358,9 +358,9 @@ internal partial class Module1
         return result2;
     }
 
-    internal unsafe static void MwToNativ_NativeVideoInfoFromMw(MetaWebEx.VideoHookStreamDesc videoDescManaged, VideoHookStreamDesc* videoDesc)
+    internal unsafe static void VideoHookStreamDescToNative(MetaWebEx.VideoHookStreamDesc videoDescManaged, VideoHookStreamDesc* videoDesc)
     {
-        MwToNativ_NativeVideoFrameDescFromMw(videoDescManaged.Format, (VideoFrameDesc*)videoDesc);
+        VideoFrameDescToNative(videoDescManaged.Format, (VideoFrameDesc*)videoDesc);
         int arg2 = (int)videoDescManaged.HWnd;
         *(int*)((byte*)videoDesc + (IntPtr)7 * 4) = arg2;
         *(int*)((byte*)videoDesc + (IntPtr)8 * 4) = (int)videoDescManaged.OriginalWidth;
@@ -368,7 +368,7 @@ internal partial class Module1
         *(bool*)((byte*)videoDesc + (IntPtr)10 * 4) = videoDescManaged.OriginalWidthHeightCanBeExtractedFromWindow;
     }
 
-    internal unsafe static CaptureCore.ICaptureCoreItemTags allocate_ICaptureCoreItemTagsFromTags(MetaWebEx.Tags mweTags)
+    internal unsafe static CaptureCore.ICaptureCoreItemTags CaptureCoreItemTagsFromTags(MetaWebEx.Tags mweTags)
     {
         CaptureCore.ICaptureCoreItemTags pTags = null;
         pTags = null;
@@ -386,7 +386,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static CaptureCore.StreamingProcessInfo allocate_StreamingProcessInfoFromMetaWebExInterface_IMetaWebExListener_StreamingProcessInfo(MetaWebEx.IMetaWebExListener.StreamingProcessInfo processInfo)
+    internal unsafe static CaptureCore.StreamingProcessInfo StreamingProcessInfoFromEngine(MetaWebEx.IMetaWebExListener.StreamingProcessInfo processInfo)
     {
         CaptureCore.StreamingProcessInfo result = null;
         result = new CaptureCore.StreamingProcessInfo();
@@ -400,7 +400,7 @@ internal partial class Module1
         return result2;
     }
 
-    internal unsafe static void Call_void_Destruct_Cstring_key_t_0(CStringT_char_StrTraitMFCDLL_wchar_t_0x01* p)
+    internal unsafe static void DestroyNarrowString(CStringT_char_StrTraitMFCDLL_wchar_t_0x01* p)
     {
         sbyte* s = (sbyte*)*(int*)p;
         if (s != (sbyte*)((byte*)p + (IntPtr)1 * 4))
@@ -409,7 +409,7 @@ internal partial class Module1
         };
     }
 
-    internal unsafe static void Call_void_Assign_Cstring_key_t_PWSTR_key_t_I4_0(CStringT_char_StrTraitMFCDLL_wchar_t_0x01* p, char* psz, uint nConvertCodePage)
+    internal unsafe static void AssignNarrowString(CStringT_char_StrTraitMFCDLL_wchar_t_0x01* p, char* psz, uint nConvertCodePage)
     {
         if (psz == null)
         {
@@ -424,7 +424,7 @@ internal partial class Module1
             };
             int nLength = (int)(((nint)pszTemp - (nint)psz >> 1) + 1);
             int nDestLength = nLength * 4;
-            Call_void_AllocSysString_sgi((sbyte**)p, nDestLength, (sbyte*)((byte*)p + (IntPtr)1 * 4), 128);
+            AllocConversionBuffer((sbyte**)p, nDestLength, (sbyte*)((byte*)p + (IntPtr)1 * 4), 128);
             int t1;
             if (0 == WideCharToMultiByte(nConvertCodePage, 0U, psz, nLength, *(int*)p, nDestLength, 0, 0))
             {
@@ -438,7 +438,7 @@ internal partial class Module1
             if (t2 != 0 && GetLastError() == 122U)
             {
                 nDestLength = WideCharToMultiByte(nConvertCodePage, 0U, psz, nLength, 0, 0, 0, 0);
-                Call_void_AllocSysString_sgi((sbyte**)p, nDestLength, (sbyte*)((byte*)p + (IntPtr)1 * 4), 128);
+                AllocConversionBuffer((sbyte**)p, nDestLength, (sbyte*)((byte*)p + (IntPtr)1 * 4), 128);
                 int t3;
                 if (0 == WideCharToMultiByte(nConvertCodePage, 0U, psz, nLength, *(int*)p, nDestLength, 0, 0))
                 {
@@ -452,13 +452,13 @@ internal partial class Module1
             };
             if (t2 != 0)
             {
-                Call_void_Finish_Cstring_key_t_I4_0((sbyte*)*(int*)p, (sbyte*)((byte*)p + (IntPtr)1 * 4), 128);
-                Call_void_AfxThrowLastCleanup();
+                FreeConversionBuffer((sbyte*)*(int*)p, (sbyte*)((byte*)p + (IntPtr)1 * 4), 128);
+                AtlThrowLastWin32();
             };
         };
     }
 
-    internal unsafe static void Call_void_Finish_Cstring_key_t_I4_0(sbyte* pBuff, sbyte* pszFixedBuffer, int nFixedBufferLength)
+    internal unsafe static void FreeConversionBuffer(sbyte* pBuff, sbyte* pszFixedBuffer, int nFixedBufferLength)
     {
         if (pBuff != pszFixedBuffer)
         {
@@ -466,19 +466,19 @@ internal partial class Module1
         };
     }
 
-    internal unsafe static void Call_void_AllocSysString_sgi(sbyte** ppBuff, int nLength, sbyte* pszFixedBuffer, int nFixedBufferLength)
+    internal unsafe static void AllocConversionBuffer(sbyte** ppBuff, int nLength, sbyte* pszFixedBuffer, int nFixedBufferLength)
     {
         if (ppBuff == null)
         {
-            Call_void_AfxThrowOleException_I4(-2147024809);
+            AtlThrow(-2147024809);
         };
         if (nLength < 0)
         {
-            Call_void_AfxThrowOleException_I4(-2147024809);
+            AtlThrow(-2147024809);
         };
         if (pszFixedBuffer == null)
         {
-            Call_void_AfxThrowOleException_I4(-2147024809);
+            AtlThrow(-2147024809);
         };
         if (*(int*)ppBuff != (int)pszFixedBuffer)
         {
@@ -488,7 +488,7 @@ internal partial class Module1
                 sbyte* pNewData = (sbyte*)_recalloc(pOldData, (uint)nLength, 1U);
                 if (pNewData == null)
                 {
-                    Call_void_AfxThrowOleException_I4(-2147024882);
+                    AtlThrow(-2147024882);
                 };
                 *(int*)ppBuff = (int)(nint)pNewData;
             }
@@ -508,69 +508,69 @@ internal partial class Module1
         };
         if (*(int*)ppBuff == 0)
         {
-            Call_void_AfxThrowOleException_I4(-2147024882);
+            AtlThrow(-2147024882);
         };
     }
 
-    internal unsafe static void Call_void_AfxThrowLastCleanup()
+    internal unsafe static void AtlThrowLastWin32()
     {
         uint lastErr = GetLastError();
         uint arg8 = ((int)lastErr <= 0)? lastErr : ((lastErr & 0xFFFF) | 458752U | 2147483648U);
-        Call_void_AfxThrowOleException_I4((int)arg8);
+        AtlThrow((int)arg8);
     }
 
-    internal unsafe static void Call_void_InitializeCachedBaseInfo_base_0x05(IPostProcessingQueue.CJob* p, ATL.ac* statusText, ATL.ac* tooltipText, int* iProgressPercent)
+    internal unsafe static void JobInitializeCachedBaseInfo(IPostProcessingQueue.CJob* p, ATL.ac* statusText, ATL.ac* tooltipText, int* iProgressPercent)
     {
-        ATL.ATSTRING_sgi_operatorAssign(statusText, null);
-        ATL.ATSTRING_sgi_operatorAssign(tooltipText, null);
+        ATL.SetString(statusText, null);
+        ATL.SetString(tooltipText, null);
         *(int*)iProgressPercent = -1;
     }
 
-    internal unsafe static IPostProcessingQueue.CJob.eStates Call_eStates_GetDownloadingStatus_0x1022(CCaptureCorePPQJob* p)
+    internal unsafe static IPostProcessingQueue.CJob.eStates PPQJobGetDownloadingStatus(CCaptureCorePPQJob* p)
     {
-        CaptureCore.CaptureCoreTormeraItem item = Call_CaptureCoreTormeraItem_AsCaptureCoreTormeraItem_managPtr_Vu_0x0c4b((GcRootCaptureCoreItem*)((byte*)p + (IntPtr)4 * 4));
+        CaptureCore.CaptureCoreTormeraItem item = GetCaptureCoreItem((GcRootCaptureCoreItem*)((byte*)p + (IntPtr)4 * 4));
         IPostProcessingQueue.CJob.eStates result = item.GetDownloadingStatus();
         return result;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool Call_Boolean_DeletesJobOnSuccess_managParam_JobC_64706(CCaptureCorePPQJob* p)
+    internal unsafe static bool PPQJobDeletesJobOnSuccess(CCaptureCorePPQJob* p)
     {
         bool result;
         int jobParam = *(int*)((byte*)p + (IntPtr)3 * 4);
-        CaptureCore.CaptureCoreTormeraItem item = AJobBase_GetCaptureCoreItem_Q_AM_PAUD0_Q_Q_AM_PADS_Q_CaptureCoreTormeraItem_Vu_0x0c4b((GcRootCaptureCoreItem*)((byte*)p + (IntPtr)4 * 4));
-        result = AJob_DeletesJobOnSuccess(jobParam, item);
+        CaptureCore.CaptureCoreTormeraItem item = JobBaseGetCaptureCoreItem((GcRootCaptureCoreItem*)((byte*)p + (IntPtr)4 * 4));
+        result = DeletesJobOnSuccess(jobParam, item);
         return result;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool Call_Boolean_CheckJobCondition_managParam_JobC(CCaptureCorePPQJob* p)
+    internal unsafe static bool PPQJobCheckJobCondition(CCaptureCorePPQJob* p)
     {
         bool result;
         int jobParam = *(int*)((byte*)p + (IntPtr)3 * 4);
-        CaptureCore.CaptureCoreTormeraItem item = AJobBase_GetCaptureCoreItem_Q_AM_PAUD0_Q_Q_AM_PADS_Q_CaptureCoreTormeraItem_Vu_0x0c4b((GcRootCaptureCoreItem*)((byte*)p + (IntPtr)4 * 4));
-        result = AJob_CheckJobCondition(jobParam, item);
+        CaptureCore.CaptureCoreTormeraItem item = JobBaseGetCaptureCoreItem((GcRootCaptureCoreItem*)((byte*)p + (IntPtr)4 * 4));
+        result = CheckJobCondition(jobParam, item);
         return result;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool Call_bool_DeletesJobOnSuccess_managParam_CCaptureCorePPQJob(CCaptureCorePPQJob* p, [MarshalAs(UnmanagedType.U1)] bool hasVideo)
+    internal unsafe static bool PPQJobDeletesJobOnSuccess(CCaptureCorePPQJob* p, [MarshalAs(UnmanagedType.U1)] bool hasVideo)
     {
         bool result = false;
-        if (Call_CaptureCoreTormeraItem_AsCaptureCoreTormeraItem_managPtr_Vu_0x0c4b((GcRootCaptureCoreItem*)((byte*)p + (IntPtr)4 * 4)).coreItem.IsAudiobook)
+        if (GetCaptureCoreItem((GcRootCaptureCoreItem*)((byte*)p + (IntPtr)4 * 4)).coreItem.IsAudiobook)
         {
             result = false;
         }
         else
         {
-            switch (Call_CaptureCoreTormeraItem_AsCaptureCoreTormeraItem_managPtr_Vu_0x0c4b((GcRootCaptureCoreItem*)((byte*)p + (IntPtr)4 * 4)).Category)
+            switch (GetCaptureCoreItem((GcRootCaptureCoreItem*)((byte*)p + (IntPtr)4 * 4)).Category)
             {
                 case CaptureCoreCategory.Video :
-                    result = !(hasVideo) && Call_bool_IsConverted_CCaptureCoreJobParams_8337(p);
+                    result = !(hasVideo) && PPQJobIsConverted(p);
                     break;
 
                 case CaptureCoreCategory.Stream :
-                    result = !(Call_CaptureCoreTormeraItem_AsCaptureCoreTormeraItem_managPtr_Vu_0x0c4b((GcRootCaptureCoreItem*)((byte*)p + (IntPtr)4 * 4)).coreItem.IsStreamRecordingContinuous);
+                    result = !(GetCaptureCoreItem((GcRootCaptureCoreItem*)((byte*)p + (IntPtr)4 * 4)).coreItem.IsStreamRecordingContinuous);
                     break;
 
                 case CaptureCoreCategory.Unknown :
@@ -587,12 +587,12 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool Call_bool_DeletesStreamJobOnSuccess_managParam_CCaptureCorePPQJob(CCaptureCorePPQJob* p, [MarshalAs(UnmanagedType.U1)] bool hasVideo)
+    internal unsafe static bool PPQJobDeletesStreamJobOnSuccess(CCaptureCorePPQJob* p, [MarshalAs(UnmanagedType.U1)] bool hasVideo)
     {
         bool result = false;
-        if (Call_CaptureCoreTormeraItem_AsCaptureCoreTormeraItem_managPtr_Vu_0x0c4b((GcRootCaptureCoreItem*)((byte*)p + (IntPtr)4 * 4)).Category == CaptureCoreCategory.Stream)
+        if (GetCaptureCoreItem((GcRootCaptureCoreItem*)((byte*)p + (IntPtr)4 * 4)).Category == CaptureCoreCategory.Stream)
         {
-            result = !(Call_CaptureCoreTormeraItem_AsCaptureCoreTormeraItem_managPtr_Vu_0x0c4b((GcRootCaptureCoreItem*)((byte*)p + (IntPtr)4 * 4)).coreItem.IsStreamRecordingContinuous) && (Call_CaptureCoreTormeraItem_AsCaptureCoreTormeraItem_managPtr_Vu_0x0c4b((GcRootCaptureCoreItem*)((byte*)p + (IntPtr)4 * 4)).coreItem.TagsSource == CaptureCore.TagsSource.Separate);
+            result = !(GetCaptureCoreItem((GcRootCaptureCoreItem*)((byte*)p + (IntPtr)4 * 4)).coreItem.IsStreamRecordingContinuous) && (GetCaptureCoreItem((GcRootCaptureCoreItem*)((byte*)p + (IntPtr)4 * 4)).coreItem.TagsSource == CaptureCore.TagsSource.Separate);
         }
         else
         {
@@ -603,7 +603,7 @@ internal partial class Module1
     }
 
     [global::System.Security.SecuritySafeCriticalAttribute]
-    internal unsafe static CaptureCore.CaptureCoreTormeraItem Call_CaptureCoreTormeraItem_AsCaptureCoreTormeraItem_managPtr_Vu_0x0c4b(GcRootCaptureCoreItem* p)
+    internal unsafe static CaptureCore.CaptureCoreTormeraItem GetCaptureCoreItem(GcRootCaptureCoreItem* p)
     {
         IntPtr nativeHandle = (IntPtr)(*(int*)p);
         GCHandle handle = (GCHandle)nativeHandle;
@@ -612,7 +612,7 @@ internal partial class Module1
     }
 
     [global::System.Security.SecuritySafeCriticalAttribute]
-    internal unsafe static CaptureCore.CaptureCoreTormeraItem AJobBase_GetCaptureCoreItem_Q_AM_PAUD0_Q_Q_AM_PADS_Q_CaptureCoreTormeraItem_Vu_0x0c4b(GcRootCaptureCoreItem* p)
+    internal unsafe static CaptureCore.CaptureCoreTormeraItem JobBaseGetCaptureCoreItem(GcRootCaptureCoreItem* p)
     {
         IntPtr nativeHandle = (IntPtr)(*(int*)p);
         GCHandle handle = (GCHandle)nativeHandle;
@@ -622,7 +622,7 @@ internal partial class Module1
 
     [global::System.Security.SecurityCriticalAttribute]
     [global::System.Diagnostics.DebuggerStepThroughAttribute]
-    internal unsafe static GcRootCaptureCoreItem* SetControlledObject(GcRootCaptureCoreItem* p, CaptureCore.CaptureCoreTormeraItem value)
+    internal unsafe static GcRootCaptureCoreItem* SetCaptureCoreItem(GcRootCaptureCoreItem* p, CaptureCore.CaptureCoreTormeraItem value)
     {
         IntPtr nativeHandle = (IntPtr)(*(int*)p);
         GCHandle handle = (GCHandle)nativeHandle;
@@ -632,7 +632,7 @@ internal partial class Module1
 
     [global::System.Security.SecurityCriticalAttribute]
     [global::System.Diagnostics.DebuggerStepThroughAttribute]
-    internal unsafe static void AJobBase2_dtor_internal(GcRootCaptureCoreItem* p)
+    internal unsafe static void FreeCaptureCoreItem(GcRootCaptureCoreItem* p)
     {
         IntPtr nativeHandle = (IntPtr)(*(int*)p);
         GCHandle handle = (GCHandle)nativeHandle;
@@ -642,7 +642,7 @@ internal partial class Module1
 
     [global::System.Security.SecuritySafeCriticalAttribute]
     [global::System.Diagnostics.DebuggerStepThroughAttribute]
-    internal unsafe static GcRootCaptureCoreItem* AJobBase2_ctor(GcRootCaptureCoreItem* p)
+    internal unsafe static GcRootCaptureCoreItem* AllocCaptureCoreItem(GcRootCaptureCoreItem* p)
     {
         IntPtr nativeHandle = (IntPtr)GCHandle.Alloc(null);
         *(int*)p = (int)nativeHandle;
@@ -650,7 +650,7 @@ internal partial class Module1
     }
 
     [global::System.Security.SecuritySafeCriticalAttribute]
-    internal unsafe static MediaManager.Tagging.TagsCollection Call_TagsCollection_AsTagsCollection_managPtr_Vu_0x2141(GcRootTagsCollection* p)
+    internal unsafe static MediaManager.Tagging.TagsCollection GetTagsCollection(GcRootTagsCollection* p)
     {
         IntPtr nativeHandle = (IntPtr)(*(int*)p);
         GCHandle handle = (GCHandle)nativeHandle;
@@ -660,7 +660,7 @@ internal partial class Module1
 
     [global::System.Security.SecurityCriticalAttribute]
     [global::System.Diagnostics.DebuggerStepThroughAttribute]
-    internal unsafe static GcRootString* SetControlledObject_AJobBase_AM_PAUD0(GcRootString* p, string value)
+    internal unsafe static GcRootString* SetGcRootString(GcRootString* p, string value)
     {
         IntPtr nativeHandle = (IntPtr)(*(int*)p);
         GCHandle handle = (GCHandle)nativeHandle;
@@ -668,13 +668,13 @@ internal partial class Module1
         return p;
     }
 
-    internal unsafe static void CCaptureCoreStreamNotifier_NotifyStreamCreated_0x1022(CCaptureCoreStreamNotifier* p, int id)
+    internal unsafe static void StreamNotifierNotifyStreamCreated(CCaptureCoreStreamNotifier* p, int id)
     {
         IdList_Add((CIdList*)p, (uint)id);
         GetCaptureCoreManaged((StreamCallbackPtr*)((byte*)p + (IntPtr)11 * 4)).OnStreamCreated(id);
     }
 
-    internal unsafe static void CCaptureCoreStreamNotifier_NotifyStreamDestroyed_0x1022(CCaptureCoreStreamNotifier* p, int id)
+    internal unsafe static void StreamNotifierNotifyStreamDestroyed(CCaptureCoreStreamNotifier* p, int id)
     {
         if (!IdList_Contains((CIdList*)p, (uint)id))
         {
@@ -683,7 +683,7 @@ internal partial class Module1
         GetCaptureCoreManaged((StreamCallbackPtr*)((byte*)p + (IntPtr)11 * 4)).OnStreamDestroyed(id);
     }
 
-    internal unsafe static void CCaptureCoreStreamNotifier_NotifyStreamStarted_0x1022(CCaptureCoreStreamNotifier* p, int id)
+    internal unsafe static void StreamNotifierNotifyStreamStarted(CCaptureCoreStreamNotifier* p, int id)
     {
         if (!IdList_Contains((CIdList*)p, (uint)id))
         {
@@ -692,7 +692,7 @@ internal partial class Module1
         GetCaptureCoreManaged((StreamCallbackPtr*)((byte*)p + (IntPtr)11 * 4)).OnStreamStarted(id);
     }
 
-    internal unsafe static void CCaptureCoreStreamNotifier_NotifyStreamFinished_0x1022(CCaptureCoreStreamNotifier* p, int id)
+    internal unsafe static void StreamNotifierNotifyStreamFinished(CCaptureCoreStreamNotifier* p, int id)
     {
         if (!IdList_Contains((CIdList*)p, (uint)id))
         {
@@ -701,7 +701,7 @@ internal partial class Module1
         GetCaptureCoreManaged((StreamCallbackPtr*)((byte*)p + (IntPtr)11 * 4)).OnStreamFinished(id);
     }
 
-    internal unsafe static void CCaptureCoreStreamNotifier_NotifyStreamStopped_0x1022(CCaptureCoreStreamNotifier* p, int id, [MarshalAs(UnmanagedType.U1)] bool failed)
+    internal unsafe static void StreamNotifierNotifyStreamStopped(CCaptureCoreStreamNotifier* p, int id, [MarshalAs(UnmanagedType.U1)] bool failed)
     {
         if (!IdList_Contains((CIdList*)p, (uint)id))
         {

@@ -123,7 +123,7 @@ internal partial class Module1
         byte* pSrcData,
         VideoFrameDesc* srcDesc)
     {
-        MetaWebEx.VideoFrameDesc managedStruct = NativToMw_ManagedVideoFrameDescFromNative(srcDesc);
+        MetaWebEx.VideoFrameDesc managedStruct = VideoFrameDescFromNative(srcDesc);
         uint hr = 0;
         bool flag = GetVideoFrameConverter((kc*) ((byte*) p + 4)).ConvertToRgb(new IntPtr((void*) pData), dwSize, ref hr, new IntPtr((void*) pSrcData), managedStruct);
         if (dwOutSize != null)
@@ -250,7 +250,7 @@ internal partial class Module1
     {
         MetaWebEx.VideoHookStreamDesc vsd = new MetaWebEx.VideoHookStreamDesc();
         bool streamDesc = GetVideoHook((kf*) ((byte*) p + 4)).GetStreamDesc((int) id, ref vsd);
-        MwToNativ_NativeVideoInfoFromMw(vsd, videoDesc);
+        VideoHookStreamDescToNative(vsd, videoDesc);
         return streamDesc;
     }
 
@@ -486,7 +486,7 @@ internal partial class Module1
         uint streamId,
         CVideoCaptureStatus* videoCaptureStatus)
     {
-        GetHookingVideoRecorderListener((kg*) ((byte*) p + 4)).OnVideoRecordingCaptureStatus((int) streamId, Video_Capture_Status_From_Native_VideoCaptureStatus(videoCaptureStatus));
+        GetHookingVideoRecorderListener((kg*) ((byte*) p + 4)).OnVideoRecordingCaptureStatus((int) streamId, VideoCaptureStatusFromNative(videoCaptureStatus));
     }
 
     [SecuritySafeCritical]

@@ -727,14 +727,14 @@ internal partial class Module1
 	internal unsafe static void CaptureCoreOnStreamingProcessCreated(CCaptureCore* p, IMetaWebExListener.StreamingProcessInfo processInfo)
 	{
 		CaptureCore.StreamingProcessInfo captureCoreStreamingProcessInfo = null;
-		captureCoreStreamingProcessInfo = allocate_StreamingProcessInfoFromMetaWebExInterface_IMetaWebExListener_StreamingProcessInfo(processInfo);
+		captureCoreStreamingProcessInfo = StreamingProcessInfoFromEngine(processInfo);
 		GetCaptureCoreManaged((he*)((byte*)p + 400)).OnStreamingProcessCreated(captureCoreStreamingProcessInfo);
 	}
 
 	internal unsafe static void CaptureCoreOnStreamingProcessDestroyed(CCaptureCore* p, IMetaWebExListener.StreamingProcessInfo processInfo)
 	{
 		CaptureCore.StreamingProcessInfo captureCoreStreamingProcessInfo = null;
-		captureCoreStreamingProcessInfo = allocate_StreamingProcessInfoFromMetaWebExInterface_IMetaWebExListener_StreamingProcessInfo(processInfo);
+		captureCoreStreamingProcessInfo = StreamingProcessInfoFromEngine(processInfo);
 		GetCaptureCoreManaged((he*)((byte*)p + 400)).OnStreamingProcessDestroyed(captureCoreStreamingProcessInfo);
 	}
 

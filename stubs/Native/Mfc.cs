@@ -86,7 +86,7 @@ internal static class Algo
         throw new COleException(hr);
     }
 
-    internal static unsafe void Call_void__putonfreelist_CRITICAL_SECTION_(CSingleLock* p)
+    internal static unsafe void PutOnFreeList(CSingleLock* p)
     {
         lock (criticalSectionFreeList)
         {
@@ -103,18 +103,18 @@ public static class ATL
 
     static readonly unsafe char* emptyText = (char*)Module1.@new(2);
 
-    internal static unsafe void* ATSTRING_PtrTo(ac text)
+    internal static unsafe void* GetString(ac text)
     {
         int p = *(int*)&text;
         return p == 0 ? emptyText : (void*)(uint)p;
     }
 
-    internal static unsafe bool ATSTRING_IsEmpty(ac text)
+    internal static unsafe bool IsEmpty(ac text)
     {
-        return *(char*)ATSTRING_PtrTo(text) == '\0';
+        return *(char*)GetString(text) == '\0';
     }
 
-    internal static unsafe void ATSTRING_sgi_operatorAssign(ac* text, char* value)
+    internal static unsafe void SetString(ac* text, char* value)
     {
         Module1.CStringDestruct(text);
         if (value != null && *value != '\0')
@@ -149,7 +149,7 @@ internal partial class Module1
     // CStringW operator LPCWSTR
     internal static unsafe char* CStringGetString(ATL.ae* text)
     {
-        return (char*)ATL.ATSTRING_PtrTo(*(ATL.ac*)text);
+        return (char*)ATL.GetString(*(ATL.ac*)text);
     }
 
     // CStringW::Empty

@@ -92,9 +92,9 @@ internal partial class Module1
         CaptureCore.ISCDownloaderCallback.ResolvedResult resolved = new CaptureCore.ISCDownloaderCallback.ResolvedResult();
         fixed (char* urlText = url, fileExtText = fileExt, jsonText = json)
         {
-            ATL.ATSTRING_sgi_operatorAssign(&resolved.ResolvedUrl, urlText);
-            ATL.ATSTRING_sgi_operatorAssign(&resolved.FileExt, fileExtText);
-            ATL.ATSTRING_sgi_operatorAssign(&resolved.Json, jsonText);
+            ATL.SetString(&resolved.ResolvedUrl, urlText);
+            ATL.SetString(&resolved.FileExt, fileExtText);
+            ATL.SetString(&resolved.Json, jsonText);
         }
         DownloaderNativeOnUrlResolved(callback, downloadId, &resolved, failed);
         CStringDestruct(&resolved.ResolvedUrl);

@@ -23,7 +23,7 @@ namespace CaptureCore.Tests
         static ATL.ac Text(string value)
         {
             ATL.ac text = default(ATL.ac);
-            fixed (char* t = value) ATL.ATSTRING_sgi_operatorAssign(&text, t);
+            fixed (char* t = value) ATL.SetString(&text, t);
             return text;
         }
 

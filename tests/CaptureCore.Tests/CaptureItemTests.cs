@@ -24,18 +24,18 @@ public unsafe class CaptureItemTests
     {
         var job = (CCaptureCorePPQJob*)@new(20);
         *(int*)((byte*)job + 12) = jobParams;
-        SetControlledObject(AJobBase2_ctor((GcRootCaptureCoreItem*)((byte*)job + 16)), item);
+        SetCaptureCoreItem(AllocCaptureCoreItem((GcRootCaptureCoreItem*)((byte*)job + 16)), item);
         return job;
     }
     static void Free(CCaptureCorePPQJob* job)
     {
-        AJobBase2_dtor_internal((GcRootCaptureCoreItem*)((byte*)job + 16));
+        FreeCaptureCoreItem((GcRootCaptureCoreItem*)((byte*)job + 16));
         delete(job, 20);
     }
     static bool Deletes(int jobParams, CaptureCoreTormeraItem item)
     {
         CCaptureCorePPQJob* job = Job(jobParams, item);
-        bool deletes = Call_Boolean_DeletesJobOnSuccess_managParam_JobC_64706(job);
+        bool deletes = PPQJobDeletesJobOnSuccess(job);
         Free(job);
         return deletes;
     }
@@ -268,9 +268,9 @@ public unsafe class CaptureItemTests
         var stream = Item(C.Stream);
         CCaptureCorePPQJob* job = Job(0, stream);
         stream.coreItem.TagsSource = TagsSource.Separate;
-        Assert.True(Call_bool_DeletesStreamJobOnSuccess_managParam_CCaptureCorePPQJob(job, false));
+        Assert.True(PPQJobDeletesStreamJobOnSuccess(job, false));
         stream.coreItem.TagsSource = TagsSource.Stream;
-        Assert.False(Call_bool_DeletesStreamJobOnSuccess_managParam_CCaptureCorePPQJob(job, false));
+        Assert.False(PPQJobDeletesStreamJobOnSuccess(job, false));
         Free(job);
     }
 
@@ -279,12 +279,12 @@ public unsafe class CaptureItemTests
     {
         var item = Item(C.Stream);
         CCaptureCorePPQJob* job = Job(0, item);
-        Assert.False(Call_Boolean_CheckJobCondition_managParam_JobC(job));
+        Assert.False(PPQJobCheckJobCondition(job));
         item.SetDownloadingStatus(S.eStreamDownloaded);
-        Assert.Equal(S.eStreamDownloaded, Call_eStates_GetDownloadingStatus_0x1022(job));
-        Assert.True(Call_Boolean_CheckJobCondition_managParam_JobC(job));
+        Assert.Equal(S.eStreamDownloaded, PPQJobGetDownloadingStatus(job));
+        Assert.True(PPQJobCheckJobCondition(job));
         item.coreItem.ToBeSkipped = true;
-        Assert.False(Call_Boolean_CheckJobCondition_managParam_JobC(job));
+        Assert.False(PPQJobCheckJobCondition(job));
         Free(job);
     }
 }

@@ -24,7 +24,7 @@ namespace CaptureCore.Tests
 
         static void Assign(CString* s, string text, uint codePage)
         {
-            fixed (char* w = text) Call_void_Assign_Cstring_key_t_PWSTR_key_t_I4_0(s, w, codePage);
+            fixed (char* w = text) AssignNarrowString(s, w, codePage);
         }
 
         [Fact]
@@ -56,11 +56,11 @@ namespace CaptureCore.Tests
             Assign(s, new string('x', 200), 1252);
             void* heap = (void*)I(s, 0);
             Assert.Equal(Enumerable.Repeat((byte)'x', 200), Text(s));
-            Call_void_Destruct_Cstring_key_t_0(s);
+            DestroyNarrowString(s);
             Assert.False(Mapped(heap));
             Assign(s, null, 1252);
             Assert.Equal(0, I(s, 0));
-            Call_void_Destruct_Cstring_key_t_0(s);
+            DestroyNarrowString(s);
         }
 
         [Fact]
@@ -90,45 +90,45 @@ namespace CaptureCore.Tests
             int* p = (int*)@new(8), r = (int*)@new(8);
             void* owned = @new(16);
             p[0] = 9; r[0] = 5; r[1] = (int)owned;
-            Assert.True(Call_tagBSTR_Assign_C_R_tagBSTR((tagBSTR*)p, (tagBSTR*)r) == p);
+            Assert.True(MoveAssign((tagBSTR*)p, (tagBSTR*)r) == p);
             Assert.Equal(new[] { 5, (int)owned, 0, 0 }, new[] { p[0], p[1], r[0], r[1] });
-            Assert.True(Call_tag_wireBRECORD_Assign_C_R_tag_wireBRECORD((tag_wireBRECORD*)r, (tag_wireBRECORD*)p) == r);
+            Assert.True(MoveAssign((tag_wireBRECORD*)r, (tag_wireBRECORD*)p) == r);
             p[0] = 1;
-            Call_void_Swap_CArray_RS_tagVARIANT_RS_tagVARIANT_2((CArray_tagVARIANT_0x01_8*)p, (CArray_tagVARIANT_0x01_8*)r);
+            SwapVariantArrays((CArray_tagVARIANT_0x01_8*)p, (CArray_tagVARIANT_0x01_8*)r);
             Assert.Equal(new[] { 5, (int)owned, 1, 0 }, new[] { p[0], p[1], r[0], r[1] });
-            Call_void_Delete_IUnknown_4((tag_wireBRECORD*)r);
-            Call_void_Delete_IUnknown_4((tagBSTR*)p);
+            DeleteOwnedUnknown((tag_wireBRECORD*)r);
+            DeleteOwnedUnknown((tagBSTR*)p);
             Assert.False(Mapped(owned));
         }
 
         [Fact]
         public void VariantAllocationHoldsCountVariantsUpToItsLengthLimit()
         {
-            Assert.True(Call_tagVARIANT_AllocN_Q_UI4_4_UK(null, 0) == null);
-            ((byte*)Call_tagVARIANT_AllocN_AM_Q_UI4_4_UK(null, 1))[15] = 1;
-            ((byte*)Call_tagVARIANT_AllocN_Q_UI4_4_UK(null, 256))[4095] = 1;
-            Assert.Throws<std.length_error>(() => Call_tagVARIANT_AllocN_Q_UI4_4_UK(null, 268435456));
-            Assert.Throws<std.length_error>(() => Call_tagVARIANT_AllocN_AM_Q_UI4_4_UK(null, 268435456));
+            Assert.True(AllocateVariants(null, 0) == null);
+            ((byte*)VariantArrayAllocate(null, 1))[15] = 1;
+            ((byte*)AllocateVariants(null, 256))[4095] = 1;
+            Assert.Throws<std.length_error>(() => AllocateVariants(null, 268435456));
+            Assert.Throws<std.length_error>(() => VariantArrayAllocate(null, 268435456));
         }
 
         [Fact]
         public void CriticalSectionInitAnswersZeroOrTheWin32ErrorAsHResult()
         {
             var section = (CCriticalSection*)@new(32);
-            Assert.Equal(0, Call_int_Construct_TlsDualSlotPlainData_AM_IGNORE_0_TlsFreeCaller_Q_HINSTANCE__4(section));
+            Assert.Equal(0, CriticalSectionInit(section));
             Assert.Equal(-1, I(section, 12));
             // a section whose RTL_CRITICAL_SECTION would lie at the null address
-            Assert.Equal(E_INVALIDARG, Call_int_Construct_TlsDualSlotPlainData_AM_IGNORE_0_TlsFreeCaller_Q_HINSTANCE__4((CCriticalSection*)(nint)(-8)));
+            Assert.Equal(E_INVALIDARG, CriticalSectionInit((CCriticalSection*)(nint)(-8)));
         }
 
         [Fact]
         public void OleErrorsBecomeTheirExceptions()
         {
-            Assert.Throws<CMemoryException>(() => Call_void_AfxThrowOleException_I4(E_OUTOFMEMORY));
-            Assert.Equal(E_INVALIDARG, Assert.Throws<COleException>(() => Call_void_AfxThrowOleException_I4(E_INVALIDARG)).HResult);
+            Assert.Throws<CMemoryException>(() => AtlThrow(E_OUTOFMEMORY));
+            Assert.Equal(E_INVALIDARG, Assert.Throws<COleException>(() => AtlThrow(E_INVALIDARG)).HResult);
             var buffer = (sbyte**)@new(132);
-            Assert.Equal(E_INVALIDARG, Assert.Throws<COleException>(() => Call_void_AllocSysString_sgi(buffer, -1, (sbyte*)(buffer + 1), 128)).HResult);
-            Assert.Throws<CMemoryException>(() => Call_void_AllocSysString_sgi(buffer, int.MaxValue, (sbyte*)(buffer + 1), 128));
+            Assert.Equal(E_INVALIDARG, Assert.Throws<COleException>(() => AllocConversionBuffer(buffer, -1, (sbyte*)(buffer + 1), 128)).HResult);
+            Assert.Throws<CMemoryException>(() => AllocConversionBuffer(buffer, int.MaxValue, (sbyte*)(buffer + 1), 128));
         }
 
         [Fact]
@@ -299,7 +299,7 @@ namespace CaptureCore.Tests
             var video = (int*)@new(44);
             Assert.True(VideoHookNativeGetStreamDesc((CVideoHookNative*)((byte*)core + 464), 3, (VideoHookStreamDesc*)video));
             Assert.Equal(new[] { 2, 3, 8, 24, 1, 5, 32, 0x1234, 640, 480, 1 }, Ints(video, 11));
-            frame = NativToMw_ManagedVideoFrameDescFromNative((VideoFrameDesc*)video);
+            frame = VideoFrameDescFromNative((VideoFrameDesc*)video);
             Assert.Equal(new uint[] { 2, 3, 8, 24, 1, 5, 32 }, new[] { frame.Width, frame.Height, frame.Pitch, frame.Size, frame.FourCc, frame.FourCcEx, frame.Bpp });
 
             var wave = new MetaWebEx.WaveFormatEx { FormatTag = 1, Channels = 2, SamplesPerSec = 44100, AvgBytesPerSec = 176400, BlockAlign = 4, BitsPerSample = 16, Size = 22 };

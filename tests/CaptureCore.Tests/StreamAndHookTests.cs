@@ -46,17 +46,17 @@ namespace CaptureCore.Tests
             CaptureCoreOnNewItem(core, item);
             CCaptureCoreStreamNotifier* notifier = NewNotifier(core);
 
-            CCaptureCoreStreamNotifier_NotifyStreamStarted_0x1022(notifier, 7);
+            StreamNotifierNotifyStreamStarted(notifier, 7);
             Assert.Null(Managed(core).GetStreamState(7));
-            CCaptureCoreStreamNotifier_NotifyStreamCreated_0x1022(notifier, 7);
-            CCaptureCoreStreamNotifier_NotifyStreamStarted_0x1022(notifier, 7);
+            StreamNotifierNotifyStreamCreated(notifier, 7);
+            StreamNotifierNotifyStreamStarted(notifier, 7);
             StreamNotifierOnStreamVideoWindowAttached(notifier, 7, (IntPtr)0x1234);
             Assert.Equal(StreamState.Started, Managed(core).GetStreamState(7));
             Assert.Equal(eStates.eStream, item.GetDownloadingStatus());
             Assert.Equal(0x1234, (int)item.VideoWindowHandle);
 
             StreamNotifierOnStreamRemoved(notifier, 7);
-            CCaptureCoreStreamNotifier_NotifyStreamStopped_0x1022(notifier, 7, true);
+            StreamNotifierNotifyStreamStopped(notifier, 7, true);
             Assert.Null(Managed(core).GetStreamState(7));
             Assert.Equal(eStates.eStream, item.GetDownloadingStatus());
 
@@ -71,13 +71,13 @@ namespace CaptureCore.Tests
             CCaptureCoreStreamNotifier* notifier = NewNotifier(core);
             for (int id = 10; id < 30; id++)
             {
-                CCaptureCoreStreamNotifier_NotifyStreamCreated_0x1022(notifier, id);
+                StreamNotifierNotifyStreamCreated(notifier, id);
             }
             StreamNotifierOnStreamRemoved(notifier, 12);
             StreamNotifierOnStreamRemoved(notifier, 99);
             foreach (int id in new[] { 10, 12, 29, 99 })
             {
-                CCaptureCoreStreamNotifier_NotifyStreamFinished_0x1022(notifier, id);
+                StreamNotifierNotifyStreamFinished(notifier, id);
             }
 
             Assert.Equal(StreamState.Finished, Managed(core).GetStreamState(10));
