@@ -20,23 +20,23 @@ partial class Module1
         *(int*)((nint)p+312) = 50;
         AllocCaptureCoreManaged((he*)((nint)p+400), new CaptureCore.CaptureCoreManaged());
         AllocPostProcessing((PostProcessingDeviceManaged_Handle*)((nint)p+404));
-        AllocFeaturesValidator((gi*)((nint)p+408));
-        SetAdaptiveStreamingJoiner(AllocAdaptiveStreamingJoiner((gh*)((nint)p+412)), new CaptureCore.AdaptiveStreamingJoinerManaged());
-        SetMetaWebExConfig(AllocMetaWebExConfig((gg*)((nint)p+416)), new MetaWebExConfigManaged((RSConfig*)((nint)p+560)));
-        AllocSiteHint((gf*)((nint)p+428));
-        AllocUrlIgnoreList((kq*)((nint)p+436));
+        AllocFeaturesValidator((IFeaturesValidator_Handle*)((nint)p+408));
+        SetAdaptiveStreamingJoiner(AllocAdaptiveStreamingJoiner((AdaptiveStreamingJoinerManaged_Handle*)((nint)p+412)), new CaptureCore.AdaptiveStreamingJoinerManaged());
+        SetMetaWebExConfig(AllocMetaWebExConfig((MetaWebExConfigManaged_Handle*)((nint)p+416)), new MetaWebExConfigManaged((RSConfig*)((nint)p+560)));
+        AllocSiteHint((SiteHint_Handle*)((nint)p+428));
+        AllocUrlIgnoreList((IUrlIgnoreList_Handle*)((nint)p+436));
         ConstructHookEngine((CHookEngineNative*)((nint)p+440));
         DomainRecognizerNativeWrapper* wrapper = (DomainRecognizerNativeWrapper*)(@new(8));
-        AllocDomainRecognizer((ga*)((nint)wrapper+4));
+        AllocDomainRecognizer((IDomainRecognizer_Handle*)((nint)wrapper+4));
         *(int*)((nint)p+532) = (int)(wrapper);
-        SetFingerprintService(AllocFingerprintService((ge*)((nint)p+536)), new CaptureCore.FingerprintServiceManaged());
-        AllocTvSessionTags((gd*)((nint)p+540));
-        AllocCOMediator((gc*)((nint)p+544));
-        SetDownloadingItemsInfoResolver(AllocDownloadingItemsInfoResolver((gb*)((nint)p+548)), new DownloadingItemsInfoResolver());
+        SetFingerprintService(AllocFingerprintService((FingerprintServiceManaged_Handle*)((nint)p+536)), new CaptureCore.FingerprintServiceManaged());
+        AllocTvSessionTags((TvSessionTags_Handle*)((nint)p+540));
+        AllocCOMediator((ICOMediatorManaged_Handle*)((nint)p+544));
+        SetDownloadingItemsInfoResolver(AllocDownloadingItemsInfoResolver((DownloadingItemsInfoResolver_Handle*)((nint)p+548)), new DownloadingItemsInfoResolver());
         if (engine!=null) {
             NetSnifferUrlIgnoreListSetIgnoreList((CNetSnifferUrlIgnoreList*)((nint)p+432), engine.UrlIgnoreList);
             HookEngineNativeSetHookEngine((CHookEngineNative*)((nint)p+440), engine.InternetVideoFeature.GetHookEngine());
-            SetDomainRecognizer((ga*)((nint)wrapper+4), engine.DomainRecognizer);
+            SetDomainRecognizer((IDomainRecognizer_Handle*)((nint)wrapper+4), engine.DomainRecognizer);
         }
         return p;
     }
@@ -49,19 +49,19 @@ partial class Module1
         CStringDestruct((ATL.ac*)((nint)p+420));
         FreeCaptureCoreManaged((he*)((nint)p+400));
         FreePostProcessing((PostProcessingDeviceManaged_Handle*)((nint)p+404));
-        FreeFeaturesValidator((gi*)((nint)p+408));
-        FreeAdaptiveStreamingJoiner((gh*)((nint)p+412));
-        FreeMetaWebExConfig((gg*)((nint)p+416));
-        FreeSiteHint((gf*)((nint)p+428));
-        FreeUrlIgnoreList((kq*)((nint)p+436));
+        FreeFeaturesValidator((IFeaturesValidator_Handle*)((nint)p+408));
+        FreeAdaptiveStreamingJoiner((AdaptiveStreamingJoinerManaged_Handle*)((nint)p+412));
+        FreeMetaWebExConfig((MetaWebExConfigManaged_Handle*)((nint)p+416));
+        FreeSiteHint((SiteHint_Handle*)((nint)p+428));
+        FreeUrlIgnoreList((IUrlIgnoreList_Handle*)((nint)p+436));
         DestroyHookEngine((CHookEngineNative*)((nint)p+440));
         DomainRecognizerNativeWrapper* wrapper = (DomainRecognizerNativeWrapper*)(*(int*)((nint)p+532));
-        FreeDomainRecognizer((ga*)((nint)wrapper+4));
+        FreeDomainRecognizer((IDomainRecognizer_Handle*)((nint)wrapper+4));
         delete(wrapper, 8);
-        FreeFingerprintService((ge*)((nint)p+536));
-        FreeTvSessionTags((gd*)((nint)p+540));
-        FreeCOMediator((gc*)((nint)p+544));
-        FreeDownloadingItemsInfoResolver((gb*)((nint)p+548));
+        FreeFingerprintService((FingerprintServiceManaged_Handle*)((nint)p+536));
+        FreeTvSessionTags((TvSessionTags_Handle*)((nint)p+540));
+        FreeCOMediator((ICOMediatorManaged_Handle*)((nint)p+544));
+        FreeDownloadingItemsInfoResolver((DownloadingItemsInfoResolver_Handle*)((nint)p+548));
         IdList_Clear((CaptureCore.CIdList*)((nint)p+488));
         delete(p, CaptureCoreSize);
     }
@@ -69,25 +69,25 @@ partial class Module1
     // the video hook at +24 (hook, callbacks, data callbacks), the frame converter at +40
     internal static unsafe void ConstructHookEngine(CHookEngineNative* engine)
     {
-        AllocHookEngine((kb*)((nint)engine+4));
-        AllocAudioHook((ka*)((nint)engine+12));
-        SetCallbackList(AllocCallbackList((jz*)((nint)engine+16)), new List<CaptureCore.AudioHookCallbackManaged>());
-        SetDataCallbackList(AllocDataCallbackList((jy*)((nint)engine+20)), new List<CaptureCore.AudioHookDataCallbackManaged>());
-        AllocVideoHook((kf*)((nint)engine+28));
-        SetVideoCallbackList(AllocVideoCallbackList((ke*)((nint)engine+32)), new List<VideoHookCallbackManaged>());
-        SetVideoDataCallbackList(AllocVideoDataCallbackList((kd*)((nint)engine+36)), new List<VideoHookDataCallbackManaged>());
-        AllocVideoFrameConverter((kc*)((nint)engine+44));
+        AllocHookEngine((IHookEngine_Handle*)((nint)engine+4));
+        AllocAudioHook((IAudioHook_Handle*)((nint)engine+12));
+        SetCallbackList(AllocCallbackList((AudioHookCallbackList_Handle*)((nint)engine+16)), new List<CaptureCore.AudioHookCallbackManaged>());
+        SetDataCallbackList(AllocDataCallbackList((AudioHookDataCallbackList_Handle*)((nint)engine+20)), new List<CaptureCore.AudioHookDataCallbackManaged>());
+        AllocVideoHook((IVideoHook_Handle*)((nint)engine+28));
+        SetVideoCallbackList(AllocVideoCallbackList((VideoHookCallbackList_Handle*)((nint)engine+32)), new List<VideoHookCallbackManaged>());
+        SetVideoDataCallbackList(AllocVideoDataCallbackList((VideoHookDataCallbackList_Handle*)((nint)engine+36)), new List<VideoHookDataCallbackManaged>());
+        AllocVideoFrameConverter((IVideoFrameConverter_Handle*)((nint)engine+44));
     }
     internal static unsafe void DestroyHookEngine(CHookEngineNative* engine)
     {
-        FreeHookEngine((kb*)((nint)engine+4));
-        FreeAudioHook((ka*)((nint)engine+12));
-        FreeCallbackList((jz*)((nint)engine+16));
-        FreeDataCallbackList((jy*)((nint)engine+20));
-        FreeVideoHook((kf*)((nint)engine+28));
-        FreeVideoCallbackList((ke*)((nint)engine+32));
-        FreeVideoDataCallbackList((kd*)((nint)engine+36));
-        FreeVideoFrameConverter((kc*)((nint)engine+44));
+        FreeHookEngine((IHookEngine_Handle*)((nint)engine+4));
+        FreeAudioHook((IAudioHook_Handle*)((nint)engine+12));
+        FreeCallbackList((AudioHookCallbackList_Handle*)((nint)engine+16));
+        FreeDataCallbackList((AudioHookDataCallbackList_Handle*)((nint)engine+20));
+        FreeVideoHook((IVideoHook_Handle*)((nint)engine+28));
+        FreeVideoCallbackList((VideoHookCallbackList_Handle*)((nint)engine+32));
+        FreeVideoDataCallbackList((VideoHookDataCallbackList_Handle*)((nint)engine+36));
+        FreeVideoFrameConverter((IVideoFrameConverter_Handle*)((nint)engine+44));
     }
     [SecuritySafeCriticalAttribute]
     internal static unsafe he* AllocCaptureCoreManaged(he* holder, CaptureCore.CaptureCoreManaged captureCoreManaged)
@@ -97,47 +97,47 @@ partial class Module1
         return holder;
     }
     [SecuritySafeCriticalAttribute]
-    internal static unsafe ga* AllocDomainRecognizer(ga* holder)
+    internal static unsafe IDomainRecognizer_Handle* AllocDomainRecognizer(IDomainRecognizer_Handle* holder)
     {
         System.IntPtr pointer = (System.IntPtr)GCHandle.Alloc(null);
         *(int*)(holder) = (int)(pointer);
         return holder;
     }
     [SecurityCriticalAttribute]
-    internal static unsafe ga* SetDomainRecognizer(ga* holder, MetaWebEx.IDomainRecognizer recognizer)
+    internal static unsafe IDomainRecognizer_Handle* SetDomainRecognizer(IDomainRecognizer_Handle* holder, MetaWebEx.IDomainRecognizer recognizer)
     {
         GCHandle handle = (GCHandle)(new System.IntPtr(*(int*)(holder)));
         handle.Target = recognizer;
         return holder;
     }
     [SecuritySafeCriticalAttribute]
-    internal static unsafe MetaWebEx.IUrlIgnoreList GetUrlIgnoreList(kq* holder)
+    internal static unsafe MetaWebEx.IUrlIgnoreList GetUrlIgnoreList(IUrlIgnoreList_Handle* holder)
     {
         GCHandle handle = (GCHandle)(new System.IntPtr(*(int*)(holder)));
         return (MetaWebEx.IUrlIgnoreList)(handle.Target);
     }
     [SecuritySafeCriticalAttribute]
-    internal static unsafe MetaWebEx.IUrlIgnoreList GetUrlIgnoreListObject(kq* holder)
+    internal static unsafe MetaWebEx.IUrlIgnoreList GetUrlIgnoreListObject(IUrlIgnoreList_Handle* holder)
     {
         GCHandle handle = (GCHandle)(new System.IntPtr(*(int*)(holder)));
         return (MetaWebEx.IUrlIgnoreList)(handle.Target);
     }
     [SecurityCriticalAttribute]
-    internal static unsafe kq* SetUrlIgnoreList(kq* holder, MetaWebEx.IUrlIgnoreList urlIgnoreList)
+    internal static unsafe IUrlIgnoreList_Handle* SetUrlIgnoreList(IUrlIgnoreList_Handle* holder, MetaWebEx.IUrlIgnoreList urlIgnoreList)
     {
         GCHandle handle = (GCHandle)(new System.IntPtr(*(int*)(holder)));
         handle.Target = urlIgnoreList;
         return holder;
     }
     [SecuritySafeCriticalAttribute]
-    internal static unsafe kq* AllocUrlIgnoreList(kq* holder)
+    internal static unsafe IUrlIgnoreList_Handle* AllocUrlIgnoreList(IUrlIgnoreList_Handle* holder)
     {
         System.IntPtr pointer = (System.IntPtr)GCHandle.Alloc(null);
         *(int*)(holder) = (int)(pointer);
         return holder;
     }
     [SecurityCriticalAttribute]
-    internal static unsafe void FreeUrlIgnoreList(kq* holder)
+    internal static unsafe void FreeUrlIgnoreList(IUrlIgnoreList_Handle* holder)
     {
         GCHandle handle = (GCHandle)(new System.IntPtr(*(int*)(holder)));
         handle.Free();

@@ -97,7 +97,7 @@ internal partial class Module1
         CCaptureCore* srcPtr = p;
         srcPtr = (CCaptureCore*)((sbyte*)srcPtr + 544);
         
-        gc* value = SetCOMediator((gc*)srcPtr, mediator);
+        ICOMediatorManaged_Handle* value = SetCOMediator((ICOMediatorManaged_Handle*)srcPtr, mediator);
     }
     
     internal unsafe static IDomainRecognizerNative* CaptureCoreGetDomainRecognizerNative(CCaptureCore* p)
@@ -173,7 +173,7 @@ internal partial class Module1
     
     internal unsafe static void CaptureCoreSetTvSessionTags(CCaptureCore* p, ManagedInterfaces.TvSessionTags tags)
     {
-        gd* captureCoreManagedTagsPtr = (gd*)((sbyte*)p + 540);
+        TvSessionTags_Handle* captureCoreManagedTagsPtr = (TvSessionTags_Handle*)((sbyte*)p + 540);
         SetTvSessionTags(captureCoreManagedTagsPtr, tags);
     }
     
@@ -480,10 +480,10 @@ internal partial class Module1
         string message = new string(CStringGetString((ATL.ae*)((sbyte*)p + 420)));
         userDataEvents.SetSessionInfo(message, false);
         
-        gf* siteHintPtr = (gf*)((sbyte*)p + 428);
+        SiteHint_Handle* siteHintPtr = (SiteHint_Handle*)((sbyte*)p + 428);
         SetSiteHint(siteHintPtr, null);
         
-        gd* captureCoreManagedTagsPtr = (gd*)((sbyte*)p + 540);
+        TvSessionTags_Handle* captureCoreManagedTagsPtr = (TvSessionTags_Handle*)((sbyte*)p + 540);
         SetTvSessionTags(captureCoreManagedTagsPtr, null);
     }
     
@@ -512,14 +512,14 @@ internal partial class Module1
             videoLinkParams.TormeraItemInfoKey = downloadingItemInfo.TormeraItemInfoKey;
         }
         
-        gb* resolverPtr = (gb*)((sbyte*)p + 548);
+        DownloadingItemsInfoResolver_Handle* resolverPtr = (DownloadingItemsInfoResolver_Handle*)((sbyte*)p + 548);
         DownloadingItemsInfoResolver downloadingItemsInfoResolver = GetDownloadingItemsInfoResolver(resolverPtr);
         downloadingItemsInfoResolver.SaveDownloadingItemInfo(downloadingItemInfo);
     }
     
     internal unsafe static void CaptureCoreRestoreDownloadingItemInfo(CCaptureCore* p, CaptureCore.ICaptureCoreItem captureCoreItem)
     {
-        gb* resolverPtr = (gb*)((sbyte*)p + 548);
+        DownloadingItemsInfoResolver_Handle* resolverPtr = (DownloadingItemsInfoResolver_Handle*)((sbyte*)p + 548);
         DownloadingItemsInfoResolver downloadingItemsInfoResolver = GetDownloadingItemsInfoResolver(resolverPtr);
         downloadingItemsInfoResolver.RestoreDownloadingItemInfo(captureCoreItem);
     }
@@ -550,7 +550,7 @@ internal partial class Module1
     
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static void FreeDomainRecognizer(ga* p)
+    internal unsafe static void FreeDomainRecognizer(IDomainRecognizer_Handle* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -559,7 +559,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static DownloadingItemsInfoResolver GetDownloadingItemsInfoResolver(gb* p)
+    internal unsafe static DownloadingItemsInfoResolver GetDownloadingItemsInfoResolver(DownloadingItemsInfoResolver_Handle* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -569,18 +569,18 @@ internal partial class Module1
     
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static gb* SetDownloadingItemsInfoResolver(gb* p, DownloadingItemsInfoResolver t)
+    internal unsafe static DownloadingItemsInfoResolver_Handle* SetDownloadingItemsInfoResolver(DownloadingItemsInfoResolver_Handle* p, DownloadingItemsInfoResolver t)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
         gCHandle.Target = t;
-        gb* result = p;
+        DownloadingItemsInfoResolver_Handle* result = p;
         return result;
     }
     
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static void FreeDownloadingItemsInfoResolver(gb* p)
+    internal unsafe static void FreeDownloadingItemsInfoResolver(DownloadingItemsInfoResolver_Handle* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -590,7 +590,7 @@ internal partial class Module1
     
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal unsafe static gb* AllocDownloadingItemsInfoResolver(gb* p)
+    internal unsafe static DownloadingItemsInfoResolver_Handle* AllocDownloadingItemsInfoResolver(DownloadingItemsInfoResolver_Handle* p)
     {
         IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)p = (int)(void*)value;
@@ -599,7 +599,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static ICOMediatorManaged GetCOMediator(gc* p)
+    internal unsafe static ICOMediatorManaged GetCOMediator(ICOMediatorManaged_Handle* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -608,7 +608,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static ICOMediatorManaged GetCOMediatorObject(gc* p)
+    internal unsafe static ICOMediatorManaged GetCOMediatorObject(ICOMediatorManaged_Handle* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -618,18 +618,18 @@ internal partial class Module1
     
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static gc* SetCOMediator(gc* p, ICOMediatorManaged t)
+    internal unsafe static ICOMediatorManaged_Handle* SetCOMediator(ICOMediatorManaged_Handle* p, ICOMediatorManaged t)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
         gCHandle.Target = t;
-        gc* result = p;
+        ICOMediatorManaged_Handle* result = p;
         return result;
     }
     
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static void FreeCOMediator(gc* p)
+    internal unsafe static void FreeCOMediator(ICOMediatorManaged_Handle* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -639,7 +639,7 @@ internal partial class Module1
     
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal unsafe static gc* AllocCOMediator(gc* p)
+    internal unsafe static ICOMediatorManaged_Handle* AllocCOMediator(ICOMediatorManaged_Handle* p)
     {
         IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)p = (int)(void*)value;
@@ -648,7 +648,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static ManagedInterfaces.TvSessionTags GetTvSessionTags(gd* p)
+    internal unsafe static ManagedInterfaces.TvSessionTags GetTvSessionTags(TvSessionTags_Handle* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -657,7 +657,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static ManagedInterfaces.TvSessionTags GetTvSessionTagsObject(gd* p)
+    internal unsafe static ManagedInterfaces.TvSessionTags GetTvSessionTagsObject(TvSessionTags_Handle* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -667,18 +667,18 @@ internal partial class Module1
     
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static gd* SetTvSessionTags(gd* p, ManagedInterfaces.TvSessionTags t)
+    internal unsafe static TvSessionTags_Handle* SetTvSessionTags(TvSessionTags_Handle* p, ManagedInterfaces.TvSessionTags t)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
         gCHandle.Target = t;
-        gd* result = p;
+        TvSessionTags_Handle* result = p;
         return result;
     }
     
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static void FreeTvSessionTags(gd* p)
+    internal unsafe static void FreeTvSessionTags(TvSessionTags_Handle* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -688,7 +688,7 @@ internal partial class Module1
     
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal unsafe static gd* AllocTvSessionTags(gd* p)
+    internal unsafe static TvSessionTags_Handle* AllocTvSessionTags(TvSessionTags_Handle* p)
     {
         IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)p = (int)(void*)value;
@@ -697,7 +697,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static CaptureCore.FingerprintServiceManaged GetFingerprintService(ge* p)
+    internal unsafe static CaptureCore.FingerprintServiceManaged GetFingerprintService(FingerprintServiceManaged_Handle* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -706,7 +706,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static CaptureCore.FingerprintServiceManaged GetFingerprintServiceObject(ge* p)
+    internal unsafe static CaptureCore.FingerprintServiceManaged GetFingerprintServiceObject(FingerprintServiceManaged_Handle* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -716,18 +716,18 @@ internal partial class Module1
     
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static ge* SetFingerprintService(ge* p, CaptureCore.FingerprintServiceManaged t)
+    internal unsafe static FingerprintServiceManaged_Handle* SetFingerprintService(FingerprintServiceManaged_Handle* p, CaptureCore.FingerprintServiceManaged t)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
         gCHandle.Target = t;
-        ge* result = p;
+        FingerprintServiceManaged_Handle* result = p;
         return result;
     }
     
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static void FreeFingerprintService(ge* p)
+    internal unsafe static void FreeFingerprintService(FingerprintServiceManaged_Handle* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -737,7 +737,7 @@ internal partial class Module1
     
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal unsafe static ge* AllocFingerprintService(ge* p)
+    internal unsafe static FingerprintServiceManaged_Handle* AllocFingerprintService(FingerprintServiceManaged_Handle* p)
     {
         IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)p = (int)(void*)value;
@@ -746,7 +746,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static MetaWebEx.SiteHint GetSiteHint(gf* p)
+    internal unsafe static MetaWebEx.SiteHint GetSiteHint(SiteHint_Handle* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -755,7 +755,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static MetaWebEx.SiteHint GetSiteHintObject(gf* p)
+    internal unsafe static MetaWebEx.SiteHint GetSiteHintObject(SiteHint_Handle* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -765,18 +765,18 @@ internal partial class Module1
     
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static gf* SetSiteHint(gf* p, MetaWebEx.SiteHint t)
+    internal unsafe static SiteHint_Handle* SetSiteHint(SiteHint_Handle* p, MetaWebEx.SiteHint t)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
         gCHandle.Target = t;
-        gf* result = p;
+        SiteHint_Handle* result = p;
         return result;
     }
     
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static void FreeSiteHint(gf* p)
+    internal unsafe static void FreeSiteHint(SiteHint_Handle* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -786,7 +786,7 @@ internal partial class Module1
     
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal unsafe static gf* AllocSiteHint(gf* p)
+    internal unsafe static SiteHint_Handle* AllocSiteHint(SiteHint_Handle* p)
     {
         IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)p = (int)(void*)value;
@@ -795,7 +795,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static MetaWebExConfigManaged GetMetaWebExConfig(gg* p)
+    internal unsafe static MetaWebExConfigManaged GetMetaWebExConfig(MetaWebExConfigManaged_Handle* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -804,7 +804,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static MetaWebExConfigManaged GetMetaWebExConfigObject(gg* p)
+    internal unsafe static MetaWebExConfigManaged GetMetaWebExConfigObject(MetaWebExConfigManaged_Handle* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -814,18 +814,18 @@ internal partial class Module1
     
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static gg* SetMetaWebExConfig(gg* p, MetaWebExConfigManaged t)
+    internal unsafe static MetaWebExConfigManaged_Handle* SetMetaWebExConfig(MetaWebExConfigManaged_Handle* p, MetaWebExConfigManaged t)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
         gCHandle.Target = t;
-        gg* result = p;
+        MetaWebExConfigManaged_Handle* result = p;
         return result;
     }
     
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static void FreeMetaWebExConfig(gg* p)
+    internal unsafe static void FreeMetaWebExConfig(MetaWebExConfigManaged_Handle* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -835,7 +835,7 @@ internal partial class Module1
     
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal unsafe static gg* AllocMetaWebExConfig(gg* p)
+    internal unsafe static MetaWebExConfigManaged_Handle* AllocMetaWebExConfig(MetaWebExConfigManaged_Handle* p)
     {
         IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)p = (int)(void*)value;
@@ -844,7 +844,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static CaptureCore.AdaptiveStreamingJoinerManaged GetAdaptiveStreamingJoiner(gh* p)
+    internal unsafe static CaptureCore.AdaptiveStreamingJoinerManaged GetAdaptiveStreamingJoiner(AdaptiveStreamingJoinerManaged_Handle* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -853,7 +853,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static CaptureCore.AdaptiveStreamingJoinerManaged GetAdaptiveStreamingJoinerObject(gh* p)
+    internal unsafe static CaptureCore.AdaptiveStreamingJoinerManaged GetAdaptiveStreamingJoinerObject(AdaptiveStreamingJoinerManaged_Handle* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -863,18 +863,18 @@ internal partial class Module1
     
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static gh* SetAdaptiveStreamingJoiner(gh* p, CaptureCore.AdaptiveStreamingJoinerManaged t)
+    internal unsafe static AdaptiveStreamingJoinerManaged_Handle* SetAdaptiveStreamingJoiner(AdaptiveStreamingJoinerManaged_Handle* p, CaptureCore.AdaptiveStreamingJoinerManaged t)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
         gCHandle.Target = t;
-        gh* result = p;
+        AdaptiveStreamingJoinerManaged_Handle* result = p;
         return result;
     }
     
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static void FreeAdaptiveStreamingJoiner(gh* p)
+    internal unsafe static void FreeAdaptiveStreamingJoiner(AdaptiveStreamingJoinerManaged_Handle* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -884,7 +884,7 @@ internal partial class Module1
     
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal unsafe static gh* AllocAdaptiveStreamingJoiner(gh* p)
+    internal unsafe static AdaptiveStreamingJoinerManaged_Handle* AllocAdaptiveStreamingJoiner(AdaptiveStreamingJoinerManaged_Handle* p)
     {
         IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)p = (int)(void*)value;
@@ -893,7 +893,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static ManagedInterfaces.IFeaturesValidator GetFeaturesValidator(gi* p)
+    internal unsafe static ManagedInterfaces.IFeaturesValidator GetFeaturesValidator(IFeaturesValidator_Handle* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -903,18 +903,18 @@ internal partial class Module1
     
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static gi* SetFeaturesValidator(gi* p, ManagedInterfaces.IFeaturesValidator t)
+    internal unsafe static IFeaturesValidator_Handle* SetFeaturesValidator(IFeaturesValidator_Handle* p, ManagedInterfaces.IFeaturesValidator t)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
         gCHandle.Target = t;
-        gi* result = p;
+        IFeaturesValidator_Handle* result = p;
         return result;
     }
     
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static void FreeFeaturesValidator(gi* p)
+    internal unsafe static void FreeFeaturesValidator(IFeaturesValidator_Handle* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;
@@ -924,7 +924,7 @@ internal partial class Module1
     
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal unsafe static gi* AllocFeaturesValidator(gi* p)
+    internal unsafe static IFeaturesValidator_Handle* AllocFeaturesValidator(IFeaturesValidator_Handle* p)
     {
         IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(null));
         *(int*)p = (int)(void*)value;

@@ -15,14 +15,14 @@ internal partial class Module1
     internal static extern unsafe void* memmove(void* destination, void* source, uint count);
 
     [SecuritySafeCritical]
-    internal static unsafe MetaWebEx.IAudioHook GetAudioHook(ka* p)
+    internal static unsafe MetaWebEx.IAudioHook GetAudioHook(IAudioHook_Handle* p)
     {
         return (MetaWebEx.IAudioHook) ((GCHandle) new IntPtr((int) *(uint*) p)).Target;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe ka* SetAudioHook(ka* p, MetaWebEx.IAudioHook value)
+    internal static unsafe IAudioHook_Handle* SetAudioHook(IAudioHook_Handle* p, MetaWebEx.IAudioHook value)
     {
         GCHandle handle = (GCHandle) new IntPtr((int) *(uint*) p);
         handle.Target = (object) value;
@@ -31,7 +31,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void FreeAudioHook(ka* p)
+    internal static unsafe void FreeAudioHook(IAudioHook_Handle* p)
     {
         ((GCHandle) new IntPtr((int) *(uint*) p)).Free();
         *(int*) p = 0;
@@ -39,7 +39,7 @@ internal partial class Module1
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static unsafe ka* AllocAudioHook(ka* p)
+    internal static unsafe IAudioHook_Handle* AllocAudioHook(IAudioHook_Handle* p)
     {
         IntPtr intPtr = (IntPtr) GCHandle.Alloc((object) null);
         *(int*) p = intPtr.ToInt32();
@@ -48,12 +48,12 @@ internal partial class Module1
 
     internal static unsafe void HookEngineNativeSetHookEngine(CHookEngineNative* p, MetaWebEx.IHookEngine hookEngine)
     {
-        SetHookEngine((kb*) ((byte*) p + 4), hookEngine);
-        if (GetHookEngineObject((kb*) ((byte*) p + 4)) == null)
+        SetHookEngine((IHookEngine_Handle*) ((byte*) p + 4), hookEngine);
+        if (GetHookEngineObject((IHookEngine_Handle*) ((byte*) p + 4)) == null)
             return;
-        AudioHookNativeSetHook((CaptureCore.CAudioHookNative*) ((byte*) p + 8), GetHookEngine((kb*) ((byte*) p + 4)).GetAudioHook());
-        VideoHookNativeSetHook((CVideoHookNative*) ((byte*) p + 24), GetHookEngine((kb*) ((byte*) p + 4)).GetVideoHook());
-        VideoFrameConverterNativeSetConverter((CVideoFrameConverterNative*) ((byte*) p + 40), GetHookEngine((kb*) ((byte*) p + 4)).GetVideoFrameConverter());
+        AudioHookNativeSetHook((CaptureCore.CAudioHookNative*) ((byte*) p + 8), GetHookEngine((IHookEngine_Handle*) ((byte*) p + 4)).GetAudioHook());
+        VideoHookNativeSetHook((CVideoHookNative*) ((byte*) p + 24), GetHookEngine((IHookEngine_Handle*) ((byte*) p + 4)).GetVideoHook());
+        VideoFrameConverterNativeSetConverter((CVideoFrameConverterNative*) ((byte*) p + 40), GetHookEngine((IHookEngine_Handle*) ((byte*) p + 4)).GetVideoFrameConverter());
     }
 
     internal static unsafe IAudioHook* HookEngineNativeGetAudioHook(CHookEngineNative* p)
@@ -72,20 +72,20 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe MetaWebEx.IHookEngine GetHookEngine(kb* p)
+    internal static unsafe MetaWebEx.IHookEngine GetHookEngine(IHookEngine_Handle* p)
     {
         return (MetaWebEx.IHookEngine) ((GCHandle) new IntPtr((int) *(uint*) p)).Target;
     }
 
     [SecuritySafeCritical]
-    internal static unsafe MetaWebEx.IHookEngine GetHookEngineObject(kb* p)
+    internal static unsafe MetaWebEx.IHookEngine GetHookEngineObject(IHookEngine_Handle* p)
     {
         return (MetaWebEx.IHookEngine) ((GCHandle) new IntPtr((int) *(uint*) p)).Target;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe kb* SetHookEngine(kb* p, MetaWebEx.IHookEngine value)
+    internal static unsafe IHookEngine_Handle* SetHookEngine(IHookEngine_Handle* p, MetaWebEx.IHookEngine value)
     {
         GCHandle handle = (GCHandle) new IntPtr((int) *(uint*) p);
         handle.Target = (object) value;
@@ -94,7 +94,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeHookEngine(kb* p)
+    internal static unsafe void FreeHookEngine(IHookEngine_Handle* p)
     {
         ((GCHandle) new IntPtr((int) *(uint*) p)).Free();
         *(int*) p = 0;
@@ -102,7 +102,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe kb* AllocHookEngine(kb* p)
+    internal static unsafe IHookEngine_Handle* AllocHookEngine(IHookEngine_Handle* p)
     {
         IntPtr intPtr = (IntPtr) GCHandle.Alloc((object) null);
         *(int*) p = intPtr.ToInt32();
@@ -111,7 +111,7 @@ internal partial class Module1
 
     internal static unsafe void VideoFrameConverterNativeSetConverter(CVideoFrameConverterNative* p, MetaWebEx.IVideoFrameConverter videoFrameConverter)
     {
-        SetVideoFrameConverter((kc*) ((byte*) p + 4), videoFrameConverter);
+        SetVideoFrameConverter((IVideoFrameConverter_Handle*) ((byte*) p + 4), videoFrameConverter);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -125,21 +125,21 @@ internal partial class Module1
     {
         MetaWebEx.VideoFrameDesc managedStruct = VideoFrameDescFromNative(srcDesc);
         uint hr = 0;
-        bool flag = GetVideoFrameConverter((kc*) ((byte*) p + 4)).ConvertToRgb(new IntPtr((void*) pData), dwSize, ref hr, new IntPtr((void*) pSrcData), managedStruct);
+        bool flag = GetVideoFrameConverter((IVideoFrameConverter_Handle*) ((byte*) p + 4)).ConvertToRgb(new IntPtr((void*) pData), dwSize, ref hr, new IntPtr((void*) pSrcData), managedStruct);
         if (dwOutSize != null)
             *(int*) dwOutSize = (int) hr;
         return flag;
     }
 
     [SecuritySafeCritical]
-    internal static unsafe MetaWebEx.IVideoFrameConverter GetVideoFrameConverter(kc* p)
+    internal static unsafe MetaWebEx.IVideoFrameConverter GetVideoFrameConverter(IVideoFrameConverter_Handle* p)
     {
         return (MetaWebEx.IVideoFrameConverter) ((GCHandle) new IntPtr((int) *(uint*) p)).Target;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe kc* SetVideoFrameConverter(kc* p, MetaWebEx.IVideoFrameConverter value)
+    internal static unsafe IVideoFrameConverter_Handle* SetVideoFrameConverter(IVideoFrameConverter_Handle* p, MetaWebEx.IVideoFrameConverter value)
     {
         GCHandle handle = (GCHandle) new IntPtr((int) *(uint*) p);
         handle.Target = (object) value;
@@ -148,7 +148,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void FreeVideoFrameConverter(kc* p)
+    internal static unsafe void FreeVideoFrameConverter(IVideoFrameConverter_Handle* p)
     {
         ((GCHandle) new IntPtr((int) *(uint*) p)).Free();
         *(int*) p = 0;
@@ -156,7 +156,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe kc* AllocVideoFrameConverter(kc* p)
+    internal static unsafe IVideoFrameConverter_Handle* AllocVideoFrameConverter(IVideoFrameConverter_Handle* p)
     {
         IntPtr intPtr = (IntPtr) GCHandle.Alloc((object) null);
         *(int*) p = intPtr.ToInt32();
@@ -176,26 +176,26 @@ internal partial class Module1
 
     internal static unsafe void VideoHookNativeSetHook(CVideoHookNative* p, MetaWebEx.IVideoHook videoHook)
     {
-        SetVideoHook((kf*) ((byte*) p + 4), videoHook);
+        SetVideoHook((IVideoHook_Handle*) ((byte*) p + 4), videoHook);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool VideoHookNativeEject(CVideoHookNative* p)
     {
-        return GetVideoHook((kf*) ((byte*) p + 4)).Eject();
+        return GetVideoHook((IVideoHook_Handle*) ((byte*) p + 4)).Eject();
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool VideoHookNativeIsInjected(CVideoHookNative* p)
     {
-        return GetVideoHook((kf*) ((byte*) p + 4)).IsInjected();
+        return GetVideoHook((IVideoHook_Handle*) ((byte*) p + 4)).IsInjected();
     }
 
     internal static unsafe void VideoHookNativeAddCallback(CVideoHookNative* p, IVideoHookCallback* pCallback)
     {
         VideoHookCallbackManaged vcbm = new VideoHookCallbackManaged(pCallback);
         VideoHookNativeAddCallbackToList(p, vcbm);
-        GetVideoHook((kf*) ((byte*) p + 4)).AddCallback((MetaWebEx.IVideoHookCallback) vcbm);
+        GetVideoHook((IVideoHook_Handle*) ((byte*) p + 4)).AddCallback((MetaWebEx.IVideoHookCallback) vcbm);
     }
 
     internal static unsafe void VideoHookNativeRemoveCallback(CVideoHookNative* p, IVideoHookCallback* pCallback)
@@ -203,14 +203,14 @@ internal partial class Module1
         VideoHookCallbackManaged callback = VideoHookNativeRemoveCallbackFromList(p, pCallback);
         if (callback == null)
             return;
-        GetVideoHook((kf*) ((byte*) p + 4)).RemoveCallback((MetaWebEx.IVideoHookCallback) callback);
+        GetVideoHook((IVideoHook_Handle*) ((byte*) p + 4)).RemoveCallback((MetaWebEx.IVideoHookCallback) callback);
     }
 
     internal static unsafe void VideoHookNativeAddDataCallback(CVideoHookNative* p, IVideoHookDataCallback* pDataCallback)
     {
         VideoHookDataCallbackManaged callback = new VideoHookDataCallbackManaged(pDataCallback);
         VideoHookNativeAddDataCallbackToList(p, callback);
-        GetVideoHook((kf*) ((byte*) p + 4)).AddDataCallback((MetaWebEx.IVideoHookDataCallback) callback);
+        GetVideoHook((IVideoHook_Handle*) ((byte*) p + 4)).AddDataCallback((MetaWebEx.IVideoHookDataCallback) callback);
     }
 
     internal static unsafe void VideoHookNativeRemoveDataCallback(CVideoHookNative* p, IVideoHookDataCallback* pDataCallback)
@@ -218,61 +218,61 @@ internal partial class Module1
         VideoHookDataCallbackManaged callback = VideoHookNativeRemoveDataCallbackFromList(p, pDataCallback);
         if (callback == null)
             return;
-        GetVideoHook((kf*) ((byte*) p + 4)).RemoveDataCallback((MetaWebEx.IVideoHookDataCallback) callback);
+        GetVideoHook((IVideoHook_Handle*) ((byte*) p + 4)).RemoveDataCallback((MetaWebEx.IVideoHookDataCallback) callback);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool VideoHookNativePrepareStream(CVideoHookNative* p, uint id, double frameRate)
     {
-        return GetVideoHook((kf*) ((byte*) p + 4)).PrepareStream((int) id, frameRate);
+        return GetVideoHook((IVideoHook_Handle*) ((byte*) p + 4)).PrepareStream((int) id, frameRate);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool VideoHookNativeUnprepareStream(CVideoHookNative* p, uint id)
     {
-        return GetVideoHook((kf*) ((byte*) p + 4)).UnprepareStream((int) id);
+        return GetVideoHook((IVideoHook_Handle*) ((byte*) p + 4)).UnprepareStream((int) id);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool VideoHookNativeStartStream(CVideoHookNative* p, uint id)
     {
-        return GetVideoHook((kf*) ((byte*) p + 4)).StartStream((int) id);
+        return GetVideoHook((IVideoHook_Handle*) ((byte*) p + 4)).StartStream((int) id);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool VideoHookNativeStopStream(CVideoHookNative* p, uint id)
     {
-        return GetVideoHook((kf*) ((byte*) p + 4)).StopStream((int) id);
+        return GetVideoHook((IVideoHook_Handle*) ((byte*) p + 4)).StopStream((int) id);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool VideoHookNativeGetStreamDesc(CVideoHookNative* p, uint id, VideoHookStreamDesc* videoDesc)
     {
         MetaWebEx.VideoHookStreamDesc vsd = new MetaWebEx.VideoHookStreamDesc();
-        bool streamDesc = GetVideoHook((kf*) ((byte*) p + 4)).GetStreamDesc((int) id, ref vsd);
+        bool streamDesc = GetVideoHook((IVideoHook_Handle*) ((byte*) p + 4)).GetStreamDesc((int) id, ref vsd);
         VideoHookStreamDescToNative(vsd, videoDesc);
         return streamDesc;
     }
 
     internal static unsafe double VideoHookNativeGetDetectedMovieFramerate(CVideoHookNative* p)
     {
-        return GetVideoHook((kf*) ((byte*) p + 4)).GetDetectedMovieFramerate();
+        return GetVideoHook((IVideoHook_Handle*) ((byte*) p + 4)).GetDetectedMovieFramerate();
     }
 
     internal static unsafe void VideoHookNativeAddCallbackToList(CVideoHookNative* p, VideoHookCallbackManaged callback)
     {
-        Monitor.Enter((object) GetVideoCallbackListObject((ke*) ((byte*) p + 8)));
-        GetVideoCallbackList((ke*) ((byte*) p + 8)).Add(callback);
-        Monitor.Exit((object) GetVideoCallbackListObject((ke*) ((byte*) p + 8)));
+        Monitor.Enter((object) GetVideoCallbackListObject((VideoHookCallbackList_Handle*) ((byte*) p + 8)));
+        GetVideoCallbackList((VideoHookCallbackList_Handle*) ((byte*) p + 8)).Add(callback);
+        Monitor.Exit((object) GetVideoCallbackListObject((VideoHookCallbackList_Handle*) ((byte*) p + 8)));
     }
 
     internal static unsafe VideoHookCallbackManaged VideoHookNativeRemoveCallbackFromList(CVideoHookNative* p, IVideoHookCallback* pCallback)
     {
-        Monitor.Enter((object) GetVideoCallbackListObject((ke*) ((byte*) p + 8)));
+        Monitor.Enter((object) GetVideoCallbackListObject((VideoHookCallbackList_Handle*) ((byte*) p + 8)));
         VideoHookCallbackManaged hookCallbackManaged = VideoHookNativeGetCallbackByPointer(p, pCallback);
         if (hookCallbackManaged != null)
-            GetVideoCallbackList((ke*) ((byte*) p + 8)).Remove(hookCallbackManaged);
-        Monitor.Exit((object) GetVideoCallbackListObject((ke*) ((byte*) p + 8)));
+            GetVideoCallbackList((VideoHookCallbackList_Handle*) ((byte*) p + 8)).Remove(hookCallbackManaged);
+        Monitor.Exit((object) GetVideoCallbackListObject((VideoHookCallbackList_Handle*) ((byte*) p + 8)));
         return hookCallbackManaged;
     }
 
@@ -280,8 +280,8 @@ internal partial class Module1
     {
         VideoHookCallbackManaged foundCallback = null;
         List<VideoHookCallbackManaged> innerList = null;
-        Monitor.Enter((object) GetVideoCallbackListObject((ke*) ((byte*) p + 8)));
-        innerList = GetVideoCallbackListObject((ke*) ((byte*) p + 8));
+        Monitor.Enter((object) GetVideoCallbackListObject((VideoHookCallbackList_Handle*) ((byte*) p + 8)));
+        innerList = GetVideoCallbackListObject((VideoHookCallbackList_Handle*) ((byte*) p + 8));
         List<VideoHookCallbackManaged>.Enumerator enumerator = innerList.GetEnumerator();
         while (enumerator.MoveNext())
         {
@@ -292,24 +292,24 @@ internal partial class Module1
                 break;
             }
         }
-        Monitor.Exit((object) GetVideoCallbackListObject((ke*) ((byte*) p + 8)));
+        Monitor.Exit((object) GetVideoCallbackListObject((VideoHookCallbackList_Handle*) ((byte*) p + 8)));
         return foundCallback;
     }
 
     internal static unsafe void VideoHookNativeAddDataCallbackToList(CVideoHookNative* p, VideoHookDataCallbackManaged dataCallback)
     {
-        Monitor.Enter((object) GetVideoDataCallbackListObject((kd*) ((byte*) p + 12)));
-        GetVideoDataCallbackList((kd*) ((byte*) p + 12)).Add(dataCallback);
-        Monitor.Exit((object) GetVideoDataCallbackListObject((kd*) ((byte*) p + 12)));
+        Monitor.Enter((object) GetVideoDataCallbackListObject((VideoHookDataCallbackList_Handle*) ((byte*) p + 12)));
+        GetVideoDataCallbackList((VideoHookDataCallbackList_Handle*) ((byte*) p + 12)).Add(dataCallback);
+        Monitor.Exit((object) GetVideoDataCallbackListObject((VideoHookDataCallbackList_Handle*) ((byte*) p + 12)));
     }
 
     internal static unsafe VideoHookDataCallbackManaged VideoHookNativeRemoveDataCallbackFromList(CVideoHookNative* p, IVideoHookDataCallback* pDataCallback)
     {
-        Monitor.Enter((object) GetVideoDataCallbackListObject((kd*) ((byte*) p + 12)));
+        Monitor.Enter((object) GetVideoDataCallbackListObject((VideoHookDataCallbackList_Handle*) ((byte*) p + 12)));
         VideoHookDataCallbackManaged callback = VideoHookNativeGetDataCallbackByPointer(p, pDataCallback);
         if (callback != null)
-            GetVideoDataCallbackList((kd*) ((byte*) p + 12)).Remove(callback);
-        Monitor.Exit((object) GetVideoDataCallbackListObject((kd*) ((byte*) p + 12)));
+            GetVideoDataCallbackList((VideoHookDataCallbackList_Handle*) ((byte*) p + 12)).Remove(callback);
+        Monitor.Exit((object) GetVideoDataCallbackListObject((VideoHookDataCallbackList_Handle*) ((byte*) p + 12)));
         return callback;
     }
 
@@ -317,8 +317,8 @@ internal partial class Module1
     {
         VideoHookDataCallbackManaged foundCallback = null;
         List<VideoHookDataCallbackManaged> innerList = null;
-        Monitor.Enter((object) GetVideoDataCallbackListObject((kd*) ((byte*) p + 12)));
-        innerList = GetVideoDataCallbackListObject((kd*) ((byte*) p + 12));
+        Monitor.Enter((object) GetVideoDataCallbackListObject((VideoHookDataCallbackList_Handle*) ((byte*) p + 12)));
+        innerList = GetVideoDataCallbackListObject((VideoHookDataCallbackList_Handle*) ((byte*) p + 12));
         List<VideoHookDataCallbackManaged>.Enumerator enumerator = innerList.GetEnumerator();
         while (enumerator.MoveNext())
         {
@@ -329,25 +329,25 @@ internal partial class Module1
                 break;
             }
         }
-        Monitor.Exit((object) GetVideoDataCallbackListObject((kd*) ((byte*) p + 12)));
+        Monitor.Exit((object) GetVideoDataCallbackListObject((VideoHookDataCallbackList_Handle*) ((byte*) p + 12)));
         return foundCallback;
     }
 
     [SecuritySafeCritical]
-    internal static unsafe List<VideoHookDataCallbackManaged> GetVideoDataCallbackList(kd* p)
+    internal static unsafe List<VideoHookDataCallbackManaged> GetVideoDataCallbackList(VideoHookDataCallbackList_Handle* p)
     {
         return (List<VideoHookDataCallbackManaged>) ((GCHandle) new IntPtr((int) *(uint*) p)).Target;
     }
 
     [SecuritySafeCritical]
-    internal static unsafe List<VideoHookDataCallbackManaged> GetVideoDataCallbackListObject(kd* p)
+    internal static unsafe List<VideoHookDataCallbackManaged> GetVideoDataCallbackListObject(VideoHookDataCallbackList_Handle* p)
     {
         return (List<VideoHookDataCallbackManaged>) ((GCHandle) new IntPtr((int) *(uint*) p)).Target;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe kd* SetVideoDataCallbackList(kd* p, List<VideoHookDataCallbackManaged> value)
+    internal static unsafe VideoHookDataCallbackList_Handle* SetVideoDataCallbackList(VideoHookDataCallbackList_Handle* p, List<VideoHookDataCallbackManaged> value)
     {
         GCHandle handle = (GCHandle) new IntPtr((int) *(uint*) p);
         handle.Target = (object) value;
@@ -356,7 +356,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void FreeVideoDataCallbackList(kd* p)
+    internal static unsafe void FreeVideoDataCallbackList(VideoHookDataCallbackList_Handle* p)
     {
         ((GCHandle) new IntPtr((int) *(uint*) p)).Free();
         *(int*) p = 0;
@@ -364,7 +364,7 @@ internal partial class Module1
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static unsafe kd* AllocVideoDataCallbackList(kd* p)
+    internal static unsafe VideoHookDataCallbackList_Handle* AllocVideoDataCallbackList(VideoHookDataCallbackList_Handle* p)
     {
         IntPtr intPtr = (IntPtr) GCHandle.Alloc((object) null);
         *(int*) p = intPtr.ToInt32();
@@ -372,20 +372,20 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe List<VideoHookCallbackManaged> GetVideoCallbackList(ke* p)
+    internal static unsafe List<VideoHookCallbackManaged> GetVideoCallbackList(VideoHookCallbackList_Handle* p)
     {
         return (List<VideoHookCallbackManaged>) ((GCHandle) new IntPtr((int) *(uint*) p)).Target;
     }
 
     [SecuritySafeCritical]
-    internal static unsafe List<VideoHookCallbackManaged> GetVideoCallbackListObject(ke* p)
+    internal static unsafe List<VideoHookCallbackManaged> GetVideoCallbackListObject(VideoHookCallbackList_Handle* p)
     {
         return (List<VideoHookCallbackManaged>) ((GCHandle) new IntPtr((int) *(uint*) p)).Target;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe ke* SetVideoCallbackList(ke* p, List<VideoHookCallbackManaged> value)
+    internal static unsafe VideoHookCallbackList_Handle* SetVideoCallbackList(VideoHookCallbackList_Handle* p, List<VideoHookCallbackManaged> value)
     {
         GCHandle handle = (GCHandle) new IntPtr((int) *(uint*) p);
         handle.Target = (object) value;
@@ -394,7 +394,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeVideoCallbackList(ke* p)
+    internal static unsafe void FreeVideoCallbackList(VideoHookCallbackList_Handle* p)
     {
         ((GCHandle) new IntPtr((int) *(uint*) p)).Free();
         *(int*) p = 0;
@@ -402,7 +402,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe ke* AllocVideoCallbackList(ke* p)
+    internal static unsafe VideoHookCallbackList_Handle* AllocVideoCallbackList(VideoHookCallbackList_Handle* p)
     {
         IntPtr intPtr = (IntPtr) GCHandle.Alloc((object) null);
         *(int*) p = intPtr.ToInt32();
@@ -410,14 +410,14 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe MetaWebEx.IVideoHook GetVideoHook(kf* p)
+    internal static unsafe MetaWebEx.IVideoHook GetVideoHook(IVideoHook_Handle* p)
     {
         return (MetaWebEx.IVideoHook) ((GCHandle) new IntPtr((int) *(uint*) p)).Target;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe kf* SetVideoHook(kf* p, MetaWebEx.IVideoHook value)
+    internal static unsafe IVideoHook_Handle* SetVideoHook(IVideoHook_Handle* p, MetaWebEx.IVideoHook value)
     {
         GCHandle handle = (GCHandle) new IntPtr((int) *(uint*) p);
         handle.Target = (object) value;
@@ -426,7 +426,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeVideoHook(kf* p)
+    internal static unsafe void FreeVideoHook(IVideoHook_Handle* p)
     {
         ((GCHandle) new IntPtr((int) *(uint*) p)).Free();
         *(int*) p = 0;
@@ -434,7 +434,7 @@ internal partial class Module1
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static unsafe kf* AllocVideoHook(kf* p)
+    internal static unsafe IVideoHook_Handle* AllocVideoHook(IVideoHook_Handle* p)
     {
         IntPtr intPtr = (IntPtr) GCHandle.Alloc((object) null);
         *(int*) p = intPtr.ToInt32();
@@ -443,12 +443,12 @@ internal partial class Module1
 
     internal static unsafe void HookingVideoRecorderListenerOnRecordingStarted(CHookingVideoRecorderListenerNative* p, uint id)
     {
-        GetHookingVideoRecorderListener((kg*) ((byte*) p + 4)).OnVideoRecordingStarted((int) id);
+        GetHookingVideoRecorderListener((IHookingVideoRecorderListener_Handle*) ((byte*) p + 4)).OnVideoRecordingStarted((int) id);
     }
 
     internal static unsafe void HookingVideoRecorderListenerOnRecordingProgress(CHookingVideoRecorderListenerNative* p, uint id, int recordedDuration)
     {
-        GetHookingVideoRecorderListener((kg*) ((byte*) p + 4)).OnVideoRecordingProgress((int) id, (long) recordedDuration);
+        GetHookingVideoRecorderListener((IHookingVideoRecorderListener_Handle*) ((byte*) p + 4)).OnVideoRecordingProgress((int) id, (long) recordedDuration);
     }
 
     internal static unsafe void HookingVideoRecorderListenerOnThumbnailProperties(
@@ -466,7 +466,7 @@ internal partial class Module1
         thumbnailProperties.Height = height;
         thumbnailProperties.BitsPerPixel = bitsPerPixel;
         thumbnailProperties.IsUpsideDown = isUpsideDown;
-        GetHookingVideoRecorderListener((kg*) ((byte*) p + 4)).OnVideoRecordingThumbnailProperties((int) id, thumbnailProperties);
+        GetHookingVideoRecorderListener((IHookingVideoRecorderListener_Handle*) ((byte*) p + 4)).OnVideoRecordingThumbnailProperties((int) id, thumbnailProperties);
     }
 
     internal static unsafe void HookingVideoRecorderListenerOnThumbnail(
@@ -478,7 +478,7 @@ internal partial class Module1
         MetaWebEx.Thumbnail thumbnail = new MetaWebEx.Thumbnail();
         thumbnail.BufferPtr = new IntPtr((void*) pBuffer);
         thumbnail.BufferSize = bufferSize;
-        GetHookingVideoRecorderListener((kg*) ((byte*) p + 4)).OnVideoRecordingThumbnail((int) id, thumbnail);
+        GetHookingVideoRecorderListener((IHookingVideoRecorderListener_Handle*) ((byte*) p + 4)).OnVideoRecordingThumbnail((int) id, thumbnail);
     }
 
     internal static unsafe void HookingVideoRecorderListenerOnCaptureStatus(
@@ -486,18 +486,18 @@ internal partial class Module1
         uint streamId,
         CVideoCaptureStatus* videoCaptureStatus)
     {
-        GetHookingVideoRecorderListener((kg*) ((byte*) p + 4)).OnVideoRecordingCaptureStatus((int) streamId, VideoCaptureStatusFromNative(videoCaptureStatus));
+        GetHookingVideoRecorderListener((IHookingVideoRecorderListener_Handle*) ((byte*) p + 4)).OnVideoRecordingCaptureStatus((int) streamId, VideoCaptureStatusFromNative(videoCaptureStatus));
     }
 
     [SecuritySafeCritical]
-    internal static unsafe MetaWebEx.IHookingVideoRecorderListener GetHookingVideoRecorderListener(kg* p)
+    internal static unsafe MetaWebEx.IHookingVideoRecorderListener GetHookingVideoRecorderListener(IHookingVideoRecorderListener_Handle* p)
     {
         return (MetaWebEx.IHookingVideoRecorderListener) ((GCHandle) new IntPtr((int) *(uint*) p)).Target;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe kg* SetHookingVideoRecorderListener(kg* p, MetaWebEx.IHookingVideoRecorderListener value)
+    internal static unsafe IHookingVideoRecorderListener_Handle* SetHookingVideoRecorderListener(IHookingVideoRecorderListener_Handle* p, MetaWebEx.IHookingVideoRecorderListener value)
     {
         GCHandle handle = (GCHandle) new IntPtr((int) *(uint*) p);
         handle.Target = (object) value;
@@ -506,7 +506,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void FreeHookingVideoRecorderListener(kg* p)
+    internal static unsafe void FreeHookingVideoRecorderListener(IHookingVideoRecorderListener_Handle* p)
     {
         ((GCHandle) new IntPtr((int) *(uint*) p)).Free();
         *(int*) p = 0;
@@ -514,7 +514,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe kg* AllocHookingVideoRecorderListener(kg* p)
+    internal static unsafe IHookingVideoRecorderListener_Handle* AllocHookingVideoRecorderListener(IHookingVideoRecorderListener_Handle* p)
     {
         IntPtr intPtr = (IntPtr) GCHandle.Alloc((object) null);
         *(int*) p = intPtr.ToInt32();
@@ -597,21 +597,21 @@ internal partial class Module1
 
     internal static unsafe void NetSnifferUrlIgnoreListSetIgnoreList(CNetSnifferUrlIgnoreList* p, MetaWebEx.IUrlIgnoreList urlIgnoreList)
     {
-        SetUrlIgnoreList((kq*) ((byte*) p + 4), urlIgnoreList);
+        SetUrlIgnoreList((IUrlIgnoreList_Handle*) ((byte*) p + 4), urlIgnoreList);
     }
 
     internal static unsafe void NetSnifferUrlIgnoreListAddUrl(CNetSnifferUrlIgnoreList* p, char* url)
     {
-        if (GetUrlIgnoreListObject((kq*) ((byte*) p + 4)) == null)
+        if (GetUrlIgnoreListObject((IUrlIgnoreList_Handle*) ((byte*) p + 4)) == null)
             return;
-        GetUrlIgnoreList((kq*) ((byte*) p + 4)).AddUrl(new string(url));
+        GetUrlIgnoreList((IUrlIgnoreList_Handle*) ((byte*) p + 4)).AddUrl(new string(url));
     }
 
     internal static unsafe void NetSnifferUrlIgnoreListRemoveUrl(CNetSnifferUrlIgnoreList* p, char* url)
     {
-        if (GetUrlIgnoreListObject((kq*) ((byte*) p + 4)) == null)
+        if (GetUrlIgnoreListObject((IUrlIgnoreList_Handle*) ((byte*) p + 4)) == null)
             return;
-        GetUrlIgnoreList((kq*) ((byte*) p + 4)).RemoveUrl(new string(url));
+        GetUrlIgnoreList((IUrlIgnoreList_Handle*) ((byte*) p + 4)).RemoveUrl(new string(url));
     }
 
     internal static unsafe void NetSnifferUrlIgnoreListAddHost(
@@ -619,15 +619,15 @@ internal partial class Module1
         char* szHost,
         [MarshalAs(UnmanagedType.U1)] bool isIgnoreSubhosts)
     {
-        if (GetUrlIgnoreListObject((kq*) ((byte*) p + 4)) == null)
+        if (GetUrlIgnoreListObject((IUrlIgnoreList_Handle*) ((byte*) p + 4)) == null)
             return;
-        GetUrlIgnoreList((kq*) ((byte*) p + 4)).AddHost(new string(szHost), isIgnoreSubhosts);
+        GetUrlIgnoreList((IUrlIgnoreList_Handle*) ((byte*) p + 4)).AddHost(new string(szHost), isIgnoreSubhosts);
     }
 
     internal static unsafe void NetSnifferUrlIgnoreListRemoveHost(CNetSnifferUrlIgnoreList* p, char* szHost)
     {
-        if (GetUrlIgnoreListObject((kq*) ((byte*) p + 4)) == null)
+        if (GetUrlIgnoreListObject((IUrlIgnoreList_Handle*) ((byte*) p + 4)) == null)
             return;
-        GetUrlIgnoreList((kq*) ((byte*) p + 4)).RemoveHost(new string(szHost));
+        GetUrlIgnoreList((IUrlIgnoreList_Handle*) ((byte*) p + 4)).RemoveHost(new string(szHost));
     }
 }

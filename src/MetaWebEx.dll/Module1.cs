@@ -85,8 +85,8 @@ internal partial class Module1
 	internal unsafe static void ConstructTormeraSystemDefaultPlaybackDevice(CTormeraSystemDefaultPlaybackDevice* p, ITormeraManager* pTormeraManager, IAudioCore audioCore)
 	{
 		*(int*)((byte*)p + 8) = (int)pTormeraManager;
-		AllocAudioCore((dd*)((byte*)p + 12));
-		SetAudioCore((dd*)((byte*)p + 12), audioCore);
+		AllocAudioCore((IAudioCore_Handle*)((byte*)p + 12));
+		SetAudioCore((IAudioCore_Handle*)((byte*)p + 12), audioCore);
 	}
 
 	internal unsafe static void DestroyFormatString(CFormatString* p)
@@ -95,20 +95,20 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static IAudioCore GetAudioCore(dd* p)
+	internal unsafe static IAudioCore GetAudioCore(IAudioCore_Handle* p)
 	{
 		return (IAudioCore)((GCHandle)((IntPtr)(*(int*)p))).Target;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static IAudioCore GetAudioCoreObject(dd* p)
+	internal unsafe static IAudioCore GetAudioCoreObject(IAudioCore_Handle* p)
 	{
 		return (IAudioCore)((GCHandle)((IntPtr)(*(int*)p))).Target;
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static dd* SetAudioCore(dd* p, IAudioCore t)
+	internal unsafe static IAudioCore_Handle* SetAudioCore(IAudioCore_Handle* p, IAudioCore t)
 	{
 		GCHandle handle = (GCHandle)((IntPtr)(*(int*)p));
 		handle.Target = (object)t;
@@ -117,7 +117,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FreeAudioCore(dd* p)
+	internal unsafe static void FreeAudioCore(IAudioCore_Handle* p)
 	{
 		((GCHandle)((IntPtr)(*(int*)p))).Free();
 		*(int*)p = 0;
@@ -125,7 +125,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal unsafe static dd* AllocAudioCore(dd* p)
+	internal unsafe static IAudioCore_Handle* AllocAudioCore(IAudioCore_Handle* p)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(null);
 		*(int*)p = (int)value;
@@ -158,8 +158,8 @@ internal partial class Module1
 
 	internal unsafe static void ConstructTormeraSystemPlaybackDeviceEnabler(CTormeraSystemPlaybackDeviceEnabler* p, IAudioCore audioCore)
 	{
-		AllocAudioCore((dd*)((byte*)p + 4));
-		SetAudioCore((dd*)((byte*)p + 4), audioCore);
+		AllocAudioCore((IAudioCore_Handle*)((byte*)p + 4));
+		SetAudioCore((IAudioCore_Handle*)((byte*)p + 4), audioCore);
 	}
 
 	internal unsafe static void DestroyUdeSignalManager(ICaptureCoreUDESignalManager* p)
@@ -168,11 +168,11 @@ internal partial class Module1
 
 	internal unsafe static void CaptureCoreInitialize(CCaptureCore* p, ManagedInterfaces.IFeaturesValidator featuresValidator, PostProcessing.IPostProcessing postProcessingQueue, ITormeraManager* pTormeraManager)
 	{
-		SetFeaturesValidator((gi*)((byte*)p + 408), featuresValidator);
+		SetFeaturesValidator((IFeaturesValidator_Handle*)((byte*)p + 408), featuresValidator);
 		SetPostProcessing((gj*)((byte*)p + 404), postProcessingQueue);
 		*(int*)((byte*)p + 24) = (int)pTormeraManager;
 		CaptureCoreLicenseChecker captureCoreLicenseChecker = GetCaptureCoreLicenseChecker((gv*)((byte*)p + 228));
-		ManagedInterfaces.IFeaturesValidator featuresValidator2 = GetFeaturesValidator((gi*)((byte*)p + 408));
+		ManagedInterfaces.IFeaturesValidator featuresValidator2 = GetFeaturesValidator((IFeaturesValidator_Handle*)((byte*)p + 408));
 		captureCoreLicenseChecker.Init(featuresValidator2);
 	}
 
@@ -405,9 +405,9 @@ internal partial class Module1
 	{
 		if (*(byte*)((byte*)p + 268) != 0)
 		{
-			if (null != (object)GetCOMediatorObject((gc*)((byte*)p + 544)))
+			if (null != (object)GetCOMediatorObject((ICOMediatorManaged_Handle*)((byte*)p + 544)))
 			{
-				GetCOMediator((gc*)((byte*)p + 544)).FinalizeCO();
+				GetCOMediator((ICOMediatorManaged_Handle*)((byte*)p + 544)).FinalizeCO();
 			}
 			*(sbyte*)((byte*)p + 268) = 0;
 		}
@@ -609,7 +609,7 @@ internal partial class Module1
 
 	internal unsafe static ManagedInterfaces.IAdaptiveStreamingJoiner CaptureCoreGetAdaptiveStreamingJoiner(CCaptureCore* p)
 	{
-		return GetAdaptiveStreamingJoinerObject((gh*)((byte*)p + 412));
+		return GetAdaptiveStreamingJoinerObject((AdaptiveStreamingJoinerManaged_Handle*)((byte*)p + 412));
 	}
 
 	internal unsafe static IHookEngine* CaptureCoreGetHookEngine(CCaptureCore* p)
@@ -619,7 +619,7 @@ internal partial class Module1
 
 	internal unsafe static IFingerprintService CaptureCoreGetFingerprintService(CCaptureCore* p)
 	{
-		return GetFingerprintServiceObject((ge*)((byte*)p + 536));
+		return GetFingerprintServiceObject((FingerprintServiceManaged_Handle*)((byte*)p + 536));
 	}
 
 	internal unsafe static void DestroyFnSharedPtr(boost.fn* p)
@@ -657,9 +657,9 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool CaptureCoreIsActiveTagPollingBroken(CCaptureCore* p)
 	{
-		if (null != (object)GetMetaWebExConfigObject((gg*)((byte*)p + 416)))
+		if (null != (object)GetMetaWebExConfigObject((MetaWebExConfigManaged_Handle*)((byte*)p + 416)))
 		{
-			return GetMetaWebExConfig((gg*)((byte*)p + 416)).ActiveTagPollingBroken;
+			return GetMetaWebExConfig((MetaWebExConfigManaged_Handle*)((byte*)p + 416)).ActiveTagPollingBroken;
 		}
 		return false;
 	}

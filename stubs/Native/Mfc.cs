@@ -18,7 +18,7 @@ using System.Runtime.InteropServices;
 // pointer to the text at +0, a fixed buffer of 128 bytes at +4
 [StructLayout(LayoutKind.Sequential, Size = 132)] public struct CStringT_char_StrTraitMFCDLL_wchar_t_0x01 { }
 // CArray<ProfileData>: vtable, data at +4, size at +8, capacity at +12, grow-by at +16
-[StructLayout(LayoutKind.Sequential, Size = 20)] public struct js { }
+[StructLayout(LayoutKind.Sequential, Size = 20)] public struct CArray_ProfileData { }
 
 namespace CaptureCore
 {
@@ -248,7 +248,7 @@ internal partial class Module1
     }
 
     // CArray<ProfileData>::SetSize: elements of 52 bytes, new ones zeroed
-    internal static unsafe void ProfileArraySetSize(js* array, int newSize, int growBy)
+    internal static unsafe void ProfileArraySetSize(CArray_ProfileData* array, int newSize, int growBy)
     {
         const int elementSize = 52;
         int* fields = (int*)array;

@@ -40,7 +40,7 @@ namespace CaptureCore.Tests
             *At(core, 268) = 1;
             *(ATL.ac*)At(core, 420) = Text("session-7");
             *(short*)At(core, 424) = 0x0101;
-            Module1.SetSiteHint((gf*)At(core, 428), new SiteHint());
+            Module1.SetSiteHint((SiteHint_Handle*)At(core, 428), new SiteHint());
             Module1.CaptureCoreSetTvSessionTags(core, new ManagedInterfaces.TvSessionTags());
             UserDataEventsManaged events = Module1.GetUserDataEvents((UserDataEventsManaged_Handle*)At(core, 216));
             events.SetSessionInfo("session-7", true);
@@ -53,7 +53,7 @@ namespace CaptureCore.Tests
             Assert.True(mediator.Finalized == 1 && *At(core, 268) == 0);
             Assert.Equal("", new string(Module1.CStringGetString((ATL.ae*)At(core, 420))));
             Assert.Equal(0, *(short*)At(core, 424));
-            Assert.True(Module1.GetSiteHint((gf*)At(core, 428)) == null && Module1.GetTvSessionTags((gd*)At(core, 540)) == null);
+            Assert.True(Module1.GetSiteHint((SiteHint_Handle*)At(core, 428)) == null && Module1.GetTvSessionTags((TvSessionTags_Handle*)At(core, 540)) == null);
             TormeraComponents.UserDataEvents.Posted.Clear();
             events.PostRequest(new IUserDataEvents.EventRequest { Command = "x" });
             Assert.Empty(TormeraComponents.UserDataEvents.Posted[0].Parameters);

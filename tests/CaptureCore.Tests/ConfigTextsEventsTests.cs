@@ -20,7 +20,7 @@ namespace CaptureCore.Tests
 
         static MetaWebExConfigManaged Config(CCaptureCore* core)
         {
-            return Module1.GetMetaWebExConfig((gg*)((byte*)core + 416));
+            return Module1.GetMetaWebExConfig((MetaWebExConfigManaged_Handle*)((byte*)core + 416));
         }
 
         static UserDataEvents.PostedRequest Post(CCaptureCore* core, string command)

@@ -72,11 +72,11 @@ namespace CaptureCore.Tests
         void DownloadPlain(int itemId, string url)
         {
             CDownloaderNative* native = (CDownloaderNative*)Module1.@new(8);
-            Module1.AllocDownloaderListener((jt*)((byte*)native + 4));
+            Module1.AllocDownloaderListener((IDownloaderListener_Handle*)((byte*)native + 4));
             CDownloaderNativeMethods.Method_SetListener(native, listener);
             Assert.True(Module1.SCDownloaderStartDownload(null, (uint)itemId, url, PathOf("copy"), native));
             Assert.True(listener.Finished.WaitOne(10000));
-            Module1.FreeDownloaderListener((jt*)((byte*)native + 4));
+            Module1.FreeDownloaderListener((IDownloaderListener_Handle*)((byte*)native + 4));
             Module1.free(native);
         }
 
@@ -204,14 +204,14 @@ namespace CaptureCore.Tests
         {
             JoinerListener joinerListener = new JoinerListener();
             CMediaJoinerListenerNative* native = (CMediaJoinerListenerNative*)Module1.@new(8);
-            Module1.SetMediaJoinerListener(Module1.AllocMediaJoinerListener((jv*)((byte*)native + 4)), joinerListener);
+            Module1.SetMediaJoinerListener(Module1.AllocMediaJoinerListener((IMediaJoinerListener_Handle*)((byte*)native + 4)), joinerListener);
 
             Module1.MediaJoinerListenerOnStarted(native, 3);
             Module1.MediaJoinerListenerOnProgress(native, 1);
             Module1.MediaJoinerListenerOnEnded(native, true, false);
 
             Assert.Equal(new[] { "started 3", "progress 1", "ended True False" }, joinerListener.Heard);
-            Module1.FreeMediaJoinerListener((jv*)((byte*)native + 4));
+            Module1.FreeMediaJoinerListener((IMediaJoinerListener_Handle*)((byte*)native + 4));
             Module1.free(native);
         }
     }

@@ -26,12 +26,12 @@ namespace CaptureCore.Tests
             Assert.True(Module1.ConstructPlaybackDeviceResolver(resolver, reseter) == resolver);
 
             Assert.Equal((int)manager, *(int*)((byte*)device + 8));
-            Assert.Same(audioCore, Module1.GetAudioCore((dd*)((byte*)device + 12)));
-            Assert.Same(audioCore, Module1.GetAudioCoreObject((dd*)((byte*)enabler + 4)));
+            Assert.Same(audioCore, Module1.GetAudioCore((IAudioCore_Handle*)((byte*)device + 12)));
+            Assert.Same(audioCore, Module1.GetAudioCoreObject((IAudioCore_Handle*)((byte*)enabler + 4)));
             Assert.Equal((int)reseter, *(int*)resolver);
 
-            Module1.FreeAudioCore((dd*)((byte*)device + 12));
-            Module1.FreeAudioCore((dd*)((byte*)enabler + 4));
+            Module1.FreeAudioCore((IAudioCore_Handle*)((byte*)device + 12));
+            Module1.FreeAudioCore((IAudioCore_Handle*)((byte*)enabler + 4));
             foreach (void* p in new void*[] { manager, reseter, device, enabler, resolver }) Module1.free(p);
             Module1.DestroyCaptureCore(core);
         }

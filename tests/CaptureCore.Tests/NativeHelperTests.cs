@@ -255,7 +255,7 @@ namespace CaptureCore.Tests
             Assert.False(IsThumbnailDark(image, properties));
         }
 
-        static byte[] Serialize(js* array, byte[] input)
+        static byte[] Serialize(CArray_ProfileData* array, byte[] input)
         {
             var stream = input == null ? new MemoryStream() : new MemoryStream(input);
             var archive = (CArchive*)@new(28);
@@ -268,7 +268,7 @@ namespace CaptureCore.Tests
         [Fact]
         public void ProfileArrayIsWrittenToAndReadBackFromAnArchive()
         {
-            js* array = (js*)@new(20), back = (js*)@new(20);
+            CArray_ProfileData* array = (CArray_ProfileData*)@new(20), back = (CArray_ProfileData*)@new(20);
             ProfileArraySetSize(array, 3, -1);
             for (int i = 0; i < 156; i++) ((byte*)I(array, 4))[i] = (byte)i;
             byte[] written = Serialize(array, null);
@@ -281,7 +281,7 @@ namespace CaptureCore.Tests
         [Fact]
         public void ShortOrBrokenArchiveThrows()
         {
-            var array = (js*)@new(20);
+            var array = (CArray_ProfileData*)@new(20);
             Assert.Equal(3, Assert.Throws<CArchiveException>(() => Serialize(array, new byte[] { 3, 0, 1, 2 })).Cause);
             Assert.Equal(3, Assert.Throws<CArchiveException>(() => Serialize(array, new byte[] { 3 })).Cause);
             Assert.Throws<CInvalidArgException>(() => Serialize(array, new byte[] { 255, 255, 255, 255, 255, 255 }));

@@ -35,8 +35,8 @@ namespace CaptureCore.Tests
                 new WeakReference(Module1.GetMetaWebEx((IMetaWebEx_Handle*)((byte*)core + 12))),
                 new WeakReference(Module1.GetCaptureCoreManaged((CaptureCoreManaged_Handle*)((byte*)core + 400))),
                 new WeakReference(Module1.GetCaptureCoreLicenseChecker((CaptureCoreLicenseCheckerManaged_Handle*)((byte*)core + 228))),
-                new WeakReference(Module1.GetMetaWebExConfig((gg*)((byte*)core + 416))),
-                new WeakReference(Module1.GetDownloadingItemsInfoResolver((gb*)((byte*)core + 548))),
+                new WeakReference(Module1.GetMetaWebExConfig((MetaWebExConfigManaged_Handle*)((byte*)core + 416))),
+                new WeakReference(Module1.GetDownloadingItemsInfoResolver((DownloadingItemsInfoResolver_Handle*)((byte*)core + 548))),
             };
             Module1.DestroyCaptureCore(core);
             return held;

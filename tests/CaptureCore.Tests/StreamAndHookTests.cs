@@ -182,10 +182,10 @@ namespace CaptureCore.Tests
             ConstructHookEngine(engine);
 
             HookEngineNativeSetHookEngine(engine, null);
-            Assert.Null(GetHookEngine((kb*)((byte*)engine + 4)));
-            Assert.Null(GetAudioHook((ka*)((byte*)engine + 12)));
-            Assert.Null(GetVideoHook((kf*)((byte*)engine + 28)));
-            Assert.Null(GetVideoFrameConverter((kc*)((byte*)engine + 44)));
+            Assert.Null(GetHookEngine((IHookEngine_Handle*)((byte*)engine + 4)));
+            Assert.Null(GetAudioHook((IAudioHook_Handle*)((byte*)engine + 12)));
+            Assert.Null(GetVideoHook((IVideoHook_Handle*)((byte*)engine + 28)));
+            Assert.Null(GetVideoFrameConverter((IVideoFrameConverter_Handle*)((byte*)engine + 44)));
 
             DestroyHookEngine(engine);
             free(engine);
@@ -196,7 +196,7 @@ namespace CaptureCore.Tests
         {
             var native = (CHookingVideoRecorderListenerNative*)@new(8);
             var listener = new MetaWebEx.HookingVideoRecorderListener();
-            SetHookingVideoRecorderListener(AllocHookingVideoRecorderListener((kg*)((byte*)native + 4)), listener);
+            SetHookingVideoRecorderListener(AllocHookingVideoRecorderListener((IHookingVideoRecorderListener_Handle*)((byte*)native + 4)), listener);
             var status = (byte*)@new(248);
             *(double*)status = 1500.0;
             *(int*)(status + 16) = 45;
@@ -221,7 +221,7 @@ namespace CaptureCore.Tests
             Assert.Equal(44u, captured.VSyncStatus.Audio.FrameNumber);
             Assert.Null(captured.VSyncStatus.Video);
 
-            FreeHookingVideoRecorderListener((kg*)((byte*)native + 4));
+            FreeHookingVideoRecorderListener((IHookingVideoRecorderListener_Handle*)((byte*)native + 4));
             free(native);
             free(status);
             free(pixels);

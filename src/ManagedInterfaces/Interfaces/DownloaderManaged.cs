@@ -14,7 +14,7 @@ internal class DownloaderManaged : MetaWebEx.IDownloader, IDisposable
     {
         m_pScDownloader = pScDownloader;
         m_pDownloaderNative = (CDownloaderNative*)Module1.@new(8);
-        Module1.AllocDownloaderListener((jt*)((byte*)m_pDownloaderNative + 4));
+        Module1.AllocDownloaderListener((IDownloaderListener_Handle*)((byte*)m_pDownloaderNative + 4));
         _alternativeQualityDownloader = new AlternativeQualityDownloader(pScDownloader);
     }
     #region IDispose

@@ -111,8 +111,8 @@ public partial class AlternativeQualityDownload
             if (!_cancelled && _audioDownloadResult == OperationResult.SUCCEEDED && _videoDownloadResult == OperationResult.SUCCEEDED)
             {
                 m_pMultiplexerListenerNative = (CAudioVideoMultiplexerListenerNative*)Module1.@new(8);
-                Module1.AllocMultiplexerListener((ju*)((byte*)m_pMultiplexerListenerNative + 4));
-                Module1.SetMultiplexerListener((ju*)((byte*)m_pMultiplexerListenerNative + 4), this);
+                Module1.AllocMultiplexerListener((IAudioVideoMultiplexerListener_Handle*)((byte*)m_pMultiplexerListenerNative + 4));
+                Module1.SetMultiplexerListener((IAudioVideoMultiplexerListener_Handle*)((byte*)m_pMultiplexerListenerNative + 4), this);
                 Module1.MultiplexerMultiplex(null, audioFilePath, videoFilePath, _startParams.FilePath, m_pMultiplexerListenerNative);
                 if (_multiplexingSucceeded && _multiplexingFilePath == _startParams.FilePath)
                 {
@@ -148,7 +148,7 @@ public partial class AlternativeQualityDownload
     private static unsafe CDownloaderNative* NewDownloaderNative(CDownloaderListenerProxy proxy)
     {
         CDownloaderNative* pNative = (CDownloaderNative*)Module1.@new(8);
-        Module1.AllocDownloaderListener((jt*)((byte*)pNative + 4));
+        Module1.AllocDownloaderListener((IDownloaderListener_Handle*)((byte*)pNative + 4));
         Module1.DownloaderNativeSetListener(pNative, proxy);
         return pNative;
     }
@@ -157,7 +157,7 @@ public partial class AlternativeQualityDownload
     {
         if (pNative != null)
         {
-            Module1.FreeDownloaderListener((jt*)((byte*)pNative + 4));
+            Module1.FreeDownloaderListener((IDownloaderListener_Handle*)((byte*)pNative + 4));
             Operators.Delete(pNative);
         }
     }
@@ -178,7 +178,7 @@ public partial class AlternativeQualityDownload
         m_pVideoDownloaderNative = null;
         if (m_pMultiplexerListenerNative != null)
         {
-            Module1.FreeMultiplexerListener((ju*)((byte*)m_pMultiplexerListenerNative + 4));
+            Module1.FreeMultiplexerListener((IAudioVideoMultiplexerListener_Handle*)((byte*)m_pMultiplexerListenerNative + 4));
             Operators.Delete(m_pMultiplexerListenerNative);
             m_pMultiplexerListenerNative = null;
         }
