@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Security;
-using he = CaptureCoreManaged_Handle;
 
 partial class Module1
 {
@@ -18,7 +17,7 @@ partial class Module1
         *(byte*)((nint)p+308) = 1;
         *(byte*)((nint)p+309) = 1;
         *(int*)((nint)p+312) = 50;
-        AllocCaptureCoreManaged((he*)((nint)p+400), new CaptureCore.CaptureCoreManaged());
+        AllocCaptureCoreManaged((CaptureCoreManaged_Handle*)((nint)p+400), new CaptureCore.CaptureCoreManaged());
         AllocPostProcessing((PostProcessingDeviceManaged_Handle*)((nint)p+404));
         AllocFeaturesValidator((IFeaturesValidator_Handle*)((nint)p+408));
         SetAdaptiveStreamingJoiner(AllocAdaptiveStreamingJoiner((AdaptiveStreamingJoinerManaged_Handle*)((nint)p+412)), new CaptureCore.AdaptiveStreamingJoinerManaged());
@@ -47,7 +46,7 @@ partial class Module1
         FreeUserDataEvents((UserDataEventsManaged_Handle*)((nint)p+216));
         FreeCaptureCoreLicenseChecker((CaptureCoreLicenseCheckerManaged_Handle*)((nint)p+228));
         CStringDestruct((ATL.ac*)((nint)p+420));
-        FreeCaptureCoreManaged((he*)((nint)p+400));
+        FreeCaptureCoreManaged((CaptureCoreManaged_Handle*)((nint)p+400));
         FreePostProcessing((PostProcessingDeviceManaged_Handle*)((nint)p+404));
         FreeFeaturesValidator((IFeaturesValidator_Handle*)((nint)p+408));
         FreeAdaptiveStreamingJoiner((AdaptiveStreamingJoinerManaged_Handle*)((nint)p+412));
@@ -90,7 +89,7 @@ partial class Module1
         FreeVideoFrameConverter((IVideoFrameConverter_Handle*)((nint)engine+44));
     }
     [SecuritySafeCriticalAttribute]
-    internal static unsafe he* AllocCaptureCoreManaged(he* holder, CaptureCore.CaptureCoreManaged captureCoreManaged)
+    internal static unsafe CaptureCoreManaged_Handle* AllocCaptureCoreManaged(CaptureCoreManaged_Handle* holder, CaptureCore.CaptureCoreManaged captureCoreManaged)
     {
         System.IntPtr pointer = (System.IntPtr)GCHandle.Alloc(captureCoreManaged);
         *(int*)(holder) = (int)(pointer);

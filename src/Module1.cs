@@ -1,8 +1,3 @@
-using ha = IMetaWebEx_Handle;
-using he = CaptureCoreManaged_Handle;
-using gv = CaptureCoreLicenseCheckerManaged_Handle;
-using gw = UserDataEventsManaged_Handle;
-using gj = PostProcessingDeviceManaged_Handle;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -20,7 +15,7 @@ internal partial class Module1
     internal unsafe static void CaptureCoreOnScreenCaptureIgnored(CCaptureCore* p)
     {
         CCaptureCore* ptr = (CCaptureCore*)((sbyte*)p - 4);
-        he* statePtr = (he*)((sbyte*)ptr + 400);
+        CaptureCoreManaged_Handle* statePtr = (CaptureCoreManaged_Handle*)((sbyte*)ptr + 400);
         
         if (GetCaptureCoreManaged(statePtr).featureStates != null)
         {
@@ -31,7 +26,7 @@ internal partial class Module1
     internal unsafe static void CaptureCoreOnScreenCaptureReady(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool timeLimitReached)
     {
         CCaptureCore* ptr = (CCaptureCore*)((sbyte*)p - 4);
-        he* statePtr = (he*)((sbyte*)ptr + 400);
+        CaptureCoreManaged_Handle* statePtr = (CaptureCoreManaged_Handle*)((sbyte*)ptr + 400);
         
         if (GetCaptureCoreManaged(statePtr).featureStates != null)
         {
@@ -66,13 +61,13 @@ internal partial class Module1
         
         if (CaptureCoreIsFeatureEnabled(p, false))
         {
-            he* statePtr = (he*)((sbyte*)p + 400);
+            CaptureCoreManaged_Handle* statePtr = (CaptureCoreManaged_Handle*)((sbyte*)p + 400);
             flag3 = GetCaptureCoreManaged(statePtr).HasActiveRecording(false);
         }
         
         if (CaptureCoreIsFeatureEnabled(p, true))
         {
-            he* statePtr = (he*)((sbyte*)p + 400);
+            CaptureCoreManaged_Handle* statePtr = (CaptureCoreManaged_Handle*)((sbyte*)p + 400);
             flag2 = GetCaptureCoreManaged(statePtr).HasActiveRecording(true);
         }
         
@@ -111,7 +106,7 @@ internal partial class Module1
     
     internal unsafe static void CaptureCoreOnNewItem(CCaptureCore* p, CaptureCore.CaptureCoreTormeraItem item)
     {
-        he* statePtr = (he*)((sbyte*)p + 400);
+        CaptureCoreManaged_Handle* statePtr = (CaptureCoreManaged_Handle*)((sbyte*)p + 400);
         GetCaptureCoreManaged(statePtr).OnNewItem(item);
     }
     
@@ -154,7 +149,7 @@ internal partial class Module1
     internal unsafe static void CaptureCoreSetSessionTags(CCaptureCore* p, ATL.ac* artist, ATL.ac* album, int year, ATL.ac* genre, int trackNumber, [MarshalAs(UnmanagedType.U1)] bool autoIncrementTrackNumber)
     {
         SessionTags sessionTags = null;
-        ha* recorderPtr = (ha*)((sbyte*)p + 12);
+        IMetaWebEx_Handle* recorderPtr = (IMetaWebEx_Handle*)((sbyte*)p + 12);
         
         if (GetMetaWebExObject(recorderPtr) != null)
         {
@@ -179,7 +174,7 @@ internal partial class Module1
     
     internal unsafe static void CaptureCoreSetSessionTagsActive(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool value)
     {
-        ha* recorderPtr = (ha*)((sbyte*)p + 12);
+        IMetaWebEx_Handle* recorderPtr = (IMetaWebEx_Handle*)((sbyte*)p + 12);
 
         if (GetMetaWebExObject(recorderPtr) != null)
         {
@@ -281,7 +276,7 @@ internal partial class Module1
             }
             else
             {
-                gv* metaWebExConfigPtr = (gv*)((sbyte*)p + 228);
+                CaptureCoreLicenseCheckerManaged_Handle* metaWebExConfigPtr = (CaptureCoreLicenseCheckerManaged_Handle*)((sbyte*)p + 228);
                 GetCaptureCoreLicenseChecker(metaWebExConfigPtr).GetDownloadSizeLimit(true, true);
             }
         }
@@ -321,7 +316,7 @@ internal partial class Module1
     {
         MetaWebEx.IFeature feature0;
         
-        ha* recorderPtr = (ha*)((sbyte*)p + 12);
+        IMetaWebEx_Handle* recorderPtr = (IMetaWebEx_Handle*)((sbyte*)p + 12);
         
         if (GetMetaWebExObject(recorderPtr) == null)
         {
@@ -343,7 +338,7 @@ internal partial class Module1
     {
         MetaWebEx.IFeature feature0;
         
-        ha* recorderPtr = (ha*)((sbyte*)p + 12);
+        IMetaWebEx_Handle* recorderPtr = (IMetaWebEx_Handle*)((sbyte*)p + 12);
         
         if (GetMetaWebExObject(recorderPtr) == null)
         {
@@ -363,7 +358,7 @@ internal partial class Module1
     
     internal unsafe static void CaptureCoreCaptureSubtitles(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool bCapture)
     {
-        ha* recorderPtr = (ha*)((sbyte*)p + 12);
+        IMetaWebEx_Handle* recorderPtr = (IMetaWebEx_Handle*)((sbyte*)p + 12);
         byte b;
         
         if (GetMetaWebEx(recorderPtr).InternetVideoFeature != null)
@@ -411,7 +406,7 @@ internal partial class Module1
     
     internal unsafe static void CaptureCoreSetAdvancedSplitting(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool bEnable)
     {
-        ha* recorderPtr = (ha*)((sbyte*)p + 12);
+        IMetaWebEx_Handle* recorderPtr = (IMetaWebEx_Handle*)((sbyte*)p + 12);
         
         if (GetMetaWebExObject(recorderPtr) != null)
         {
@@ -423,7 +418,7 @@ internal partial class Module1
     {
         MetaWebEx.RecordingSpeed recordingSpeed0;
         
-        ha* recorderPtr = (ha*)((sbyte*)p + 12);
+        IMetaWebEx_Handle* recorderPtr = (IMetaWebEx_Handle*)((sbyte*)p + 12);
         
         if (GetMetaWebExObject(recorderPtr) == null)
         {
@@ -439,7 +434,7 @@ internal partial class Module1
     
     internal unsafe static void CaptureCoreSetInternetVideoRecordingSpeed(CCaptureCore* p, MetaWebEx.RecordingSpeed value)
     {
-        ha* recorderPtr = (ha*)((sbyte*)p + 12);
+        IMetaWebEx_Handle* recorderPtr = (IMetaWebEx_Handle*)((sbyte*)p + 12);
         
         if (GetMetaWebExObject(recorderPtr) != null)
         {
@@ -474,7 +469,7 @@ internal partial class Module1
         *(sbyte*)((sbyte*)p + 424) = 0;
         *(sbyte*)((sbyte*)p + 425) = 0;
         
-        gw* uderaw2 = (gw*)((sbyte*)p + 216);
+        UserDataEventsManaged_Handle* uderaw2 = (UserDataEventsManaged_Handle*)((sbyte*)p + 216);
         CaptureCore.UserDataEventsManaged userDataEvents = GetUserDataEvents(uderaw2);
         
         string message = new string(CStringGetString((ATL.ae*)((sbyte*)p + 420)));
@@ -933,7 +928,7 @@ internal partial class Module1
     }
     
     [SecuritySafeCritical]
-    internal unsafe static PostProcessing.IPostProcessing GetPostProcessing(gj* p)
+    internal unsafe static PostProcessing.IPostProcessing GetPostProcessing(PostProcessingDeviceManaged_Handle* p)
     {
         IntPtr value = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)value;

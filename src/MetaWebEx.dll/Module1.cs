@@ -1,7 +1,3 @@
-using ha = IMetaWebEx_Handle;
-using he = CaptureCoreManaged_Handle;
-using gv = CaptureCoreLicenseCheckerManaged_Handle;
-using gj = PostProcessingDeviceManaged_Handle;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -169,9 +165,9 @@ internal partial class Module1
 	internal unsafe static void CaptureCoreInitialize(CCaptureCore* p, ManagedInterfaces.IFeaturesValidator featuresValidator, PostProcessing.IPostProcessing postProcessingQueue, ITormeraManager* pTormeraManager)
 	{
 		SetFeaturesValidator((IFeaturesValidator_Handle*)((byte*)p + 408), featuresValidator);
-		SetPostProcessing((gj*)((byte*)p + 404), postProcessingQueue);
+		SetPostProcessing((PostProcessingDeviceManaged_Handle*)((byte*)p + 404), postProcessingQueue);
 		*(int*)((byte*)p + 24) = (int)pTormeraManager;
-		CaptureCoreLicenseChecker captureCoreLicenseChecker = GetCaptureCoreLicenseChecker((gv*)((byte*)p + 228));
+		CaptureCoreLicenseChecker captureCoreLicenseChecker = GetCaptureCoreLicenseChecker((CaptureCoreLicenseCheckerManaged_Handle*)((byte*)p + 228));
 		ManagedInterfaces.IFeaturesValidator featuresValidator2 = GetFeaturesValidator((IFeaturesValidator_Handle*)((byte*)p + 408));
 		captureCoreLicenseChecker.Init(featuresValidator2);
 	}
@@ -202,7 +198,7 @@ internal partial class Module1
 	internal unsafe static void CaptureCoreStopInternetFeature(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool isVideo)
 	{
 		IFeature iFeature = null;
-		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((IMetaWebEx_Handle*)((byte*)p + 12)))
 		{
 			return;
 		}
@@ -259,70 +255,70 @@ internal partial class Module1
 
 	internal unsafe static SourcesByCategory CaptureCoreGetWebLinks(CCaptureCore* p)
 	{
-		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((IMetaWebEx_Handle*)((byte*)p + 12)))
 		{
 			return null;
 		}
-		return GetMetaWebEx((ha*)((byte*)p + 12)).SiteMetadata.WebLinks;
+		return GetMetaWebEx((IMetaWebEx_Handle*)((byte*)p + 12)).SiteMetadata.WebLinks;
 	}
 
 	internal unsafe static SiteHints CaptureCoreGetSiteHints(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool isVideo)
 	{
-		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((IMetaWebEx_Handle*)((byte*)p + 12)))
 		{
 			return null;
 		}
 		if (isVideo)
 		{
-			return GetMetaWebEx((ha*)((byte*)p + 12)).SiteMetadata.VideoSiteHints;
+			return GetMetaWebEx((IMetaWebEx_Handle*)((byte*)p + 12)).SiteMetadata.VideoSiteHints;
 		}
-		return GetMetaWebEx((ha*)((byte*)p + 12)).SiteMetadata.AudioSiteHints;
+		return GetMetaWebEx((IMetaWebEx_Handle*)((byte*)p + 12)).SiteMetadata.AudioSiteHints;
 	}
 
 	internal unsafe static SiteHints CaptureCoreGetAudioSiteHints(CCaptureCore* p)
 	{
-		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((IMetaWebEx_Handle*)((byte*)p + 12)))
 		{
 			return null;
 		}
-		return GetMetaWebEx((ha*)((byte*)p + 12)).SiteMetadata.AudioSiteHints;
+		return GetMetaWebEx((IMetaWebEx_Handle*)((byte*)p + 12)).SiteMetadata.AudioSiteHints;
 	}
 
 	internal unsafe static SiteHints CaptureCoreGetVideoSiteHints(CCaptureCore* p)
 	{
-		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((IMetaWebEx_Handle*)((byte*)p + 12)))
 		{
 			return null;
 		}
-		return GetMetaWebEx((ha*)((byte*)p + 12)).SiteMetadata.VideoSiteHints;
+		return GetMetaWebEx((IMetaWebEx_Handle*)((byte*)p + 12)).SiteMetadata.VideoSiteHints;
 	}
 
 	internal unsafe static SiteHints CaptureCoreGetCustomRecordingModesSiteHints(CCaptureCore* p)
 	{
-		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((IMetaWebEx_Handle*)((byte*)p + 12)))
 		{
 			return null;
 		}
-		return GetMetaWebEx((ha*)((byte*)p + 12)).SiteMetadata.CustomRecordingModesSiteHints;
+		return GetMetaWebEx((IMetaWebEx_Handle*)((byte*)p + 12)).SiteMetadata.CustomRecordingModesSiteHints;
 	}
 
 	internal unsafe static IList<string> CaptureCoreGetKnownBrowserNames(CCaptureCore* p)
 	{
-		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((IMetaWebEx_Handle*)((byte*)p + 12)))
 		{
 			return null;
 		}
-		SiteMetadata siteMetadata = GetMetaWebEx((ha*)((byte*)p + 12)).SiteMetadata;
+		SiteMetadata siteMetadata = GetMetaWebEx((IMetaWebEx_Handle*)((byte*)p + 12)).SiteMetadata;
 		return SiteMetadata.KnownBrowserNames;
 	}
 
 	internal unsafe static IDomainRecognizer CaptureCoreGetDomainRecognizer(CCaptureCore* p)
 	{
-		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((IMetaWebEx_Handle*)((byte*)p + 12)))
 		{
 			return null;
 		}
-		return GetMetaWebEx((ha*)((byte*)p + 12)).DomainRecognizer;
+		return GetMetaWebEx((IMetaWebEx_Handle*)((byte*)p + 12)).DomainRecognizer;
 	}
 
 	internal unsafe static IBrowsersUrlsMonitor CaptureCoreCreateBrowsersUrlsMonitor(CCaptureCore* p)
@@ -415,46 +411,46 @@ internal partial class Module1
 
 	internal unsafe static double CaptureCoreGetStreamRecorderAvgVolumeLevel(CCaptureCore* p)
 	{
-		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((IMetaWebEx_Handle*)((byte*)p + 12)))
 		{
 			return 0.0;
 		}
-		return ((IStreamRecorderFeature)GetMetaWebEx((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).GetAvgVolumeLevel();
+		return ((IStreamRecorderFeature)GetMetaWebEx((IMetaWebEx_Handle*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).GetAvgVolumeLevel();
 	}
 
 	internal unsafe static double CaptureCoreGetStreamRecorderAvgVolumeLevel(CCaptureCore* p, int streamingProcessId)
 	{
-		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((IMetaWebEx_Handle*)((byte*)p + 12)))
 		{
 			return 0.0;
 		}
-		return ((IStreamRecorderFeature)GetMetaWebEx((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).GetAvgVolumeLevel(streamingProcessId);
+		return ((IStreamRecorderFeature)GetMetaWebEx((IMetaWebEx_Handle*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).GetAvgVolumeLevel(streamingProcessId);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool CaptureCoreIsStreamRecorderRecording(CCaptureCore* p)
 	{
-		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((IMetaWebEx_Handle*)((byte*)p + 12)))
 		{
 			return false;
 		}
-		return ((IStreamRecorderFeature)GetMetaWebEx((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsRecording();
+		return ((IStreamRecorderFeature)GetMetaWebEx((IMetaWebEx_Handle*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsRecording();
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool CaptureCoreIsStreamRecorderRecording(CCaptureCore* p, int streamingProcessId)
 	{
-		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((IMetaWebEx_Handle*)((byte*)p + 12)))
 		{
 			return false;
 		}
-		return ((IStreamRecorderFeature)GetMetaWebEx((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsRecording(streamingProcessId);
+		return ((IStreamRecorderFeature)GetMetaWebEx((IMetaWebEx_Handle*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsRecording(streamingProcessId);
 	}
 
 	internal unsafe static void CaptureCoreSetStreamRecorderMuted(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool value)
 	{
 		IFeature iFeature = null;
-		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((IMetaWebEx_Handle*)((byte*)p + 12)))
 		{
 			return;
 		}
@@ -475,7 +471,7 @@ internal partial class Module1
 	internal unsafe static void CaptureCoreSetStreamRecorderVolume(CCaptureCore* p, int value)
 	{
 		IFeature iFeature = null;
-		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((IMetaWebEx_Handle*)((byte*)p + 12)))
 		{
 			return;
 		}
@@ -495,81 +491,81 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool CaptureCoreIsStreamRecorderHooking(CCaptureCore* p)
 	{
-		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((IMetaWebEx_Handle*)((byte*)p + 12)))
 		{
 			return false;
 		}
-		return ((IStreamRecorderFeature)GetMetaWebEx((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsHooking;
+		return ((IStreamRecorderFeature)GetMetaWebEx((IMetaWebEx_Handle*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsHooking;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool CaptureCoreIsStreamRecorderHighSpeedHooking(CCaptureCore* p)
 	{
-		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((IMetaWebEx_Handle*)((byte*)p + 12)))
 		{
 			return false;
 		}
-		return ((IStreamRecorderFeature)GetMetaWebEx((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsHighSpeedHooking;
+		return ((IStreamRecorderFeature)GetMetaWebEx((IMetaWebEx_Handle*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsHighSpeedHooking;
 	}
 
 	internal unsafe static void CaptureCoreSetStreamRecorderHighSpeedHooking(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool value)
 	{
-		if (null != (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
+		if (null != (object)GetMetaWebExObject((IMetaWebEx_Handle*)((byte*)p + 12)))
 		{
-			((IStreamRecorderFeature)GetMetaWebEx((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsHighSpeedHooking = value;
+			((IStreamRecorderFeature)GetMetaWebEx((IMetaWebEx_Handle*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsHighSpeedHooking = value;
 		}
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool CaptureCoreIsStreamRecorderOptimizedForAudiobooks(CCaptureCore* p)
 	{
-		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((IMetaWebEx_Handle*)((byte*)p + 12)))
 		{
 			return false;
 		}
-		return ((IStreamRecorderFeature)GetMetaWebEx((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsOptimizedForAudiobooks;
+		return ((IStreamRecorderFeature)GetMetaWebEx((IMetaWebEx_Handle*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsOptimizedForAudiobooks;
 	}
 
 	internal unsafe static void CaptureCoreSetStreamRecorderOptimizedForAudiobooks(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool value)
 	{
-		if (null != (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
+		if (null != (object)GetMetaWebExObject((IMetaWebEx_Handle*)((byte*)p + 12)))
 		{
-			((IStreamRecorderFeature)GetMetaWebEx((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsOptimizedForAudiobooks = value;
+			((IStreamRecorderFeature)GetMetaWebEx((IMetaWebEx_Handle*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsOptimizedForAudiobooks = value;
 		}
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool CaptureCoreIsStreamRecorderStudioQuality(CCaptureCore* p)
 	{
-		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((IMetaWebEx_Handle*)((byte*)p + 12)))
 		{
 			return false;
 		}
-		return ((IStreamRecorderFeature)GetMetaWebEx((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsStudioQualityRecording;
+		return ((IStreamRecorderFeature)GetMetaWebEx((IMetaWebEx_Handle*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsStudioQualityRecording;
 	}
 
 	internal unsafe static void CaptureCoreSetStreamRecorderStudioQuality(CCaptureCore* p, [MarshalAs(UnmanagedType.U1)] bool value)
 	{
-		if (null != (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
+		if (null != (object)GetMetaWebExObject((IMetaWebEx_Handle*)((byte*)p + 12)))
 		{
-			((IStreamRecorderFeature)GetMetaWebEx((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsStudioQualityRecording = value;
+			((IStreamRecorderFeature)GetMetaWebEx((IMetaWebEx_Handle*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).IsStudioQualityRecording = value;
 		}
 	}
 
 	internal unsafe static RecordingSpeed CaptureCoreGetStreamRecorderRecordingSpeed(CCaptureCore* p)
 	{
-		if (null == (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
+		if (null == (object)GetMetaWebExObject((IMetaWebEx_Handle*)((byte*)p + 12)))
 		{
 			return null;
 		}
-		return ((IStreamRecorderFeature)GetMetaWebEx((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).CurrentRecordingSpeed;
+		return ((IStreamRecorderFeature)GetMetaWebEx((IMetaWebEx_Handle*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).CurrentRecordingSpeed;
 	}
 
 	internal unsafe static void CaptureCoreSetStreamRecorderRecordingSpeed(CCaptureCore* p, RecordingSpeed value)
 	{
-		if (null != (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
+		if (null != (object)GetMetaWebExObject((IMetaWebEx_Handle*)((byte*)p + 12)))
 		{
-			((IStreamRecorderFeature)GetMetaWebEx((ha*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).CurrentRecordingSpeed = value;
+			((IStreamRecorderFeature)GetMetaWebEx((IMetaWebEx_Handle*)((byte*)p + 12)).StreamRecorderWithTaggingFeature).CurrentRecordingSpeed = value;
 		}
 	}
 
@@ -588,9 +584,9 @@ internal partial class Module1
 			case IPostProcessingQueue.CJob.eStates.eStopped:
 			case IPostProcessingQueue.CJob.eStates.eError:
 				item.SetDownloadingStatus(IPostProcessingQueue.CJob.eStates.eWaiting);
-				return null != (object)GetMetaWebExObject((ha*)((byte*)p + 12)) && GetMetaWebEx((ha*)((byte*)p + 12)).StartItem(item.coreItem.MetaWebId);
+				return null != (object)GetMetaWebExObject((IMetaWebEx_Handle*)((byte*)p + 12)) && GetMetaWebEx((IMetaWebEx_Handle*)((byte*)p + 12)).StartItem(item.coreItem.MetaWebId);
 			case IPostProcessingQueue.CJob.eStates.eWaiting:
-				return null != (object)GetMetaWebExObject((ha*)((byte*)p + 12)) && GetMetaWebEx((ha*)((byte*)p + 12)).StartItem(item.coreItem.MetaWebId);
+				return null != (object)GetMetaWebExObject((IMetaWebEx_Handle*)((byte*)p + 12)) && GetMetaWebEx((IMetaWebEx_Handle*)((byte*)p + 12)).StartItem(item.coreItem.MetaWebId);
 			case IPostProcessingQueue.CJob.eStates.eFinished:
 				return item.ExportDownloadedFile();
 			default:
@@ -598,10 +594,10 @@ internal partial class Module1
 			}
 		}
 		case CaptureCoreCategory.Recording:
-			return null != (object)GetMetaWebExObject((ha*)((byte*)p + 12)) && GetMetaWebEx((ha*)((byte*)p + 12)).StartItem(item.coreItem.MetaWebId);
+			return null != (object)GetMetaWebExObject((IMetaWebEx_Handle*)((byte*)p + 12)) && GetMetaWebEx((IMetaWebEx_Handle*)((byte*)p + 12)).StartItem(item.coreItem.MetaWebId);
 		case CaptureCoreCategory.Failed:
 			item.coreItem.Reset();
-			return null != (object)GetMetaWebExObject((ha*)((byte*)p + 12)) && GetMetaWebEx((ha*)((byte*)p + 12)).StartItem(item.coreItem.MetaWebId);
+			return null != (object)GetMetaWebExObject((IMetaWebEx_Handle*)((byte*)p + 12)) && GetMetaWebEx((IMetaWebEx_Handle*)((byte*)p + 12)).StartItem(item.coreItem.MetaWebId);
 		default:
 			return false;
 		}
@@ -648,9 +644,9 @@ internal partial class Module1
 
 	internal unsafe static void CaptureCoreClearCache(CCaptureCore* p)
 	{
-		if (null != (object)GetMetaWebExObject((ha*)((byte*)p + 12)))
+		if (null != (object)GetMetaWebExObject((IMetaWebEx_Handle*)((byte*)p + 12)))
 		{
-			GetMetaWebEx((ha*)((byte*)p + 12)).ClearCache();
+			GetMetaWebEx((IMetaWebEx_Handle*)((byte*)p + 12)).ClearCache();
 		}
 	}
 
@@ -689,7 +685,7 @@ internal partial class Module1
 
 	internal unsafe static void CaptureCoreOnNewDetectedItem(CCaptureCore* p, CaptureCoreTormeraItem item)
 	{
-		GetCaptureCoreManaged((he*)((byte*)p + 400)).OnNewDetectedItem(item);
+		GetCaptureCoreManaged((CaptureCoreManaged_Handle*)((byte*)p + 400)).OnNewDetectedItem(item);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -701,7 +697,7 @@ internal partial class Module1
 	internal unsafe static void CaptureCoreOnProgressTimeReport(CCaptureCore* p, int id, int elapsedSeconds)
 	{
 		CaptureCoreTormeraItem captureCoreTormeraItem = null;
-		captureCoreTormeraItem = GetCaptureCoreManaged((he*)((byte*)p + 400)).GetItem(id);
+		captureCoreTormeraItem = GetCaptureCoreManaged((CaptureCoreManaged_Handle*)((byte*)p + 400)).GetItem(id);
 		if (null != (object)captureCoreTormeraItem)
 		{
 			captureCoreTormeraItem.OnProgressTimeReport(elapsedSeconds);
@@ -712,7 +708,7 @@ internal partial class Module1
 	internal unsafe static bool CaptureCoreCanSetItemDescription(CCaptureCore* p, int id)
 	{
 		CaptureCoreTormeraItem captureCoreTormeraItem = null;
-		captureCoreTormeraItem = GetCaptureCoreManaged((he*)((byte*)p + 400)).GetItem(id);
+		captureCoreTormeraItem = GetCaptureCoreManaged((CaptureCoreManaged_Handle*)((byte*)p + 400)).GetItem(id);
 		if (null == (object)captureCoreTormeraItem)
 		{
 			return true;
@@ -728,21 +724,21 @@ internal partial class Module1
 	{
 		CaptureCore.StreamingProcessInfo captureCoreStreamingProcessInfo = null;
 		captureCoreStreamingProcessInfo = StreamingProcessInfoFromEngine(processInfo);
-		GetCaptureCoreManaged((he*)((byte*)p + 400)).OnStreamingProcessCreated(captureCoreStreamingProcessInfo);
+		GetCaptureCoreManaged((CaptureCoreManaged_Handle*)((byte*)p + 400)).OnStreamingProcessCreated(captureCoreStreamingProcessInfo);
 	}
 
 	internal unsafe static void CaptureCoreOnStreamingProcessDestroyed(CCaptureCore* p, IMetaWebExListener.StreamingProcessInfo processInfo)
 	{
 		CaptureCore.StreamingProcessInfo captureCoreStreamingProcessInfo = null;
 		captureCoreStreamingProcessInfo = StreamingProcessInfoFromEngine(processInfo);
-		GetCaptureCoreManaged((he*)((byte*)p + 400)).OnStreamingProcessDestroyed(captureCoreStreamingProcessInfo);
+		GetCaptureCoreManaged((CaptureCoreManaged_Handle*)((byte*)p + 400)).OnStreamingProcessDestroyed(captureCoreStreamingProcessInfo);
 	}
 
 	internal unsafe static void CaptureCoreSetRecordSoundcardFeatureState(CCaptureCore* p, Capture.FeatureState state)
 	{
-		if (null != (object)GetCaptureCoreManaged((he*)((byte*)p + 400)).featureStates)
+		if (null != (object)GetCaptureCoreManaged((CaptureCoreManaged_Handle*)((byte*)p + 400)).featureStates)
 		{
-			GetCaptureCoreManaged((he*)((byte*)p + 400)).featureStates.RecordSoundcardFeatureState = state;
+			GetCaptureCoreManaged((CaptureCoreManaged_Handle*)((byte*)p + 400)).featureStates.RecordSoundcardFeatureState = state;
 		}
 		if (state == Capture.FeatureState.Disabled && *(int*)((byte*)p + 24) != 0)
 		{
@@ -752,9 +748,9 @@ internal partial class Module1
 
 	internal unsafe static void CaptureCoreOnScreenCaptureEnabled(CCaptureCore* p)
 	{
-		if (null != (object)GetCaptureCoreManaged((he*)((byte*)p + 396)).featureStates)
+		if (null != (object)GetCaptureCoreManaged((CaptureCoreManaged_Handle*)((byte*)p + 396)).featureStates)
 		{
-			GetCaptureCoreManaged((he*)((byte*)p + 396)).featureStates.ScreenCaptureFeatureState = Capture.FeatureState.Enabled;
+			GetCaptureCoreManaged((CaptureCoreManaged_Handle*)((byte*)p + 396)).featureStates.ScreenCaptureFeatureState = Capture.FeatureState.Enabled;
 		}
 	}
 }
